@@ -1,0 +1,62 @@
+using System.IO;
+using System.Collections;
+using System.Runtime.CompilerServices;
+
+namespace net.zaltaro.game.logic.msg
+{
+    internal class MceBuyGood : IMsg
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int startPos = (int)mem.Position;
+            while (mem.Position - (long)startPos < (long)len)
+            {
+                uint value = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(value & 7U);
+                switch ((int)(value >> 3))
+                {
+                    case 1:
+                        break;
+                    case 2:
+                        break;
+                    case 3:
+                        break;
+                    default:
+                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + BuyGoodStrings.GetString(754244920, 1081897152, 1332897548));
+                        break;
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteMemory(MyMemoryStream mem)
+        {
+            for (int i = 0; i < this.actions.Count; i++)
+            {
+                WriteUtils.writeTag(mem, WireType.LENGTH_DELIMITED, 1U);
+                WriteUtils.write_TYPE_MESSAGE(mem, (BuyGood)this.actions[i]);
+            }
+            if (this.hasIsSell)
+            {
+                WriteUtils.writeTag(mem, WireType.VARINT, 2U);
+                WriteUtils.write_TYPE_BOOL(mem, this.isSell);
+            }
+        }
+
+        public ArrayList actions;
+
+        public bool isSell;
+
+        public bool hasIsSell;
+
+        public string qq;
+    }
+}

@@ -1,0 +1,50 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+
+namespace net.zaltaro.game.logic.msg
+{
+    internal class MceCupReward : IMsg
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int startPos = (int)mem.Position;
+            while (mem.Position - (long)startPos < (long)len)
+            {
+                uint value = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(value & 7U);
+                switch ((int)(value >> 3))
+                {
+                    case 1:
+                        this.itemId = ReadUtils.read_TYPE_STRING(mem);
+                        break;
+                    case 2:
+                        break;
+                    case 3:
+                        break;
+                    default:
+                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + CupRewardStrings.GetString(1936576624, 1684123098, 557223613));
+                        break;
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteMemory(MyMemoryStream mem)
+        {
+            WriteUtils.writeTag(mem, WireType.LENGTH_DELIMITED, 1U);
+            WriteUtils.write_TYPE_STRING(mem, this.itemId);
+        }
+
+        public string itemId;
+
+        public string qq;
+    }
+}

@@ -1,0 +1,56 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+
+namespace net.zaltaro.game.logic.msg
+{
+    internal class MceFortuneExchange : IMsg
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MceFortuneExchange() { AppCore.NoInlineProbe.Checkpoint(); }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int startPos = (int)mem.Position;
+            while (mem.Position - (long)startPos < (long)len)
+            {
+                uint value = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(value & 7U);
+                switch ((int)(value >> 3))
+                {
+                    case 1:
+                        break;
+                    case 2:
+                        break;
+                    case 3:
+                        break;
+                    default:
+                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + FortuneExchangeStrings.GetString(1113186352, 114922884, 915004921));
+                        break;
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteMemory(MyMemoryStream mem)
+        {
+            WriteUtils.writeTag(mem, WireType.VARINT, 1U);
+            WriteUtils.write_TYPE_INT32(mem, this.index);
+            WriteUtils.writeTag(mem, WireType.VARINT, 2U);
+            WriteUtils.write_TYPE_INT32(mem, this.shopIndex);
+        }
+
+        public int index;
+
+        public int shopIndex;
+
+        public string qq;
+    }
+}

@@ -1,0 +1,45 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+
+namespace net.zaltaro.game.logic.msg
+{
+    internal class MceFortunePoint : IMsg
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int startPos = (int)mem.Position;
+            while (mem.Position - (long)startPos < (long)len)
+            {
+                uint value = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(value & 7U);
+                switch ((int)(value >> 3))
+                {
+                    case 1:
+                        break;
+                    case 2:
+                        break;
+                    case 3:
+                        break;
+                    default:
+                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + FortunePointStrings.GetString(925155568, 1848087878, 1542083747));
+                        break;
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void WriteMemory(MyMemoryStream mem)
+        {
+        }
+
+        public string qq;
+    }
+}

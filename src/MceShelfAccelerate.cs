@@ -1,0 +1,88 @@
+using System.IO;
+using net.zaltaro.game.events;
+using Diagnostics2;
+
+namespace net.zaltaro.game.logic.msg
+{
+	/// <summary>
+	/// Encodes the shelf id, acceleration type and level as fields 1 to 3, and each one is optional
+	/// on write.
+	/// </summary>
+	internal class MceShelfAccelerate : IMsg
+	{
+		public void WriteText(string qq)
+		{
+			this.Qq = qq;
+		}
+
+		public void WriteStream(MemoryStream mem, int len)
+		{
+			int num = (int)mem.Position;
+			while (mem.Position - num < (long)len)
+			{
+				uint num2 = ReadUtils.read_TYPE_UINT32(mem);
+				int num3 = (int)(num2 & 7U);
+				int num4 = (int)(num2 >> 3);
+				int num5 = num4;
+				if (num5 != 1)
+				{
+					if (num5 != 2)
+					{
+						if (num5 != 3)
+						{
+							mem.Seek(mem.Position + (long)num3, SeekOrigin.Current);
+							Logger.ForwardIfEnabled(base.GetType().Name + "readUnkonwnTag");
+						}
+						else
+						{
+							// Reading fills the values but leaves hasAccType and hasLvl unset, so
+							// callers set those flags before writing.
+							this.Level = ReadUtils.read_TYPE_INT32(mem);
+						}
+					}
+					else
+					{
+						this.accType = ReadUtils.read_TYPE_INT32(mem);
+					}
+				}
+				else
+				{
+					this.id = ReadUtils.read_TYPE_STRING(mem);
+				}
+			}
+		}
+
+		public void WriteMemory(MyMemoryStream mem)
+		{
+			// A null id leaves field 1 out; the string needs no separate flag.
+			if (this.id != null)
+			{
+				WriteUtils.writeTag(mem, WireType.LENGTH_DELIMITED, 1U);
+				WriteUtils.write_TYPE_STRING(mem, this.id);
+			}
+			if (this.hasAccType)
+			{
+				WriteUtils.writeTag(mem, WireType.VARINT, 2U);
+				WriteUtils.write_TYPE_INT32(mem, this.accType);
+			}
+			if (this.hasLvl)
+			{
+				// Field 3 as a varint uses tag byte 0x18.
+				WriteUtils.writeTag(mem, WireType.VARINT, 3U);
+				WriteUtils.write_TYPE_INT32(mem, this.Level);
+			}
+		}
+
+		public string id;
+
+		public int accType;
+
+		public bool hasAccType;
+
+		public int Level;
+
+		public bool hasLvl;
+
+		public string Qq;
+	}
+}

@@ -1,0 +1,56 @@
+namespace net.zaltaro.game.logic.msg
+{
+    using System.Collections;
+    using System.IO;
+    using Diagnostics2;
+
+    /// <summary>
+    /// Collects limited ids into limitedId. Nothing is written to the session.
+    /// </summary>
+    internal class MseLimit : IMsg
+    {
+        public ArrayList limitedId = new ArrayList();
+        public string qq;
+
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int lengthBegin = (int) mem.Position;
+            while ((mem.Position - lengthBegin) < len)
+            {
+                uint key = ReadUtils.read_TYPE_UINT32(mem);
+                int tag = ((int) key) & 7;
+                int field = ((int) key) >> 3;
+                switch (field)
+                {
+                    case 1:
+                        // Wire type 2 carries a packed list of int32 values in one length-prefixed
+                        // block, and any other tag is a single value. Accepting both lets either
+                        // encoding of the repeated field arrive.
+                        if (tag == (int) WireType.LENGTH_DELIMITED)
+                        {
+                            ReadUtils.readPackedRepeatedINT32(mem, this.limitedId);
+                        }
+                        else
+                        {
+                            this.limitedId.Add(ReadUtils.read_TYPE_INT32(mem));
+                        }
+                        break;
+
+                    default:
+                        mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                        Logger.ForwardIfEnabled(this.GetType().Name + LabelStrings.DecodeLabelString(1955936591, 244546833, 1793686456));
+                        break;
+                }
+            }
+        }
+
+        public void WriteMemory(MyMemoryStream mem)
+        {
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System.IO;
+using App.Game;
+using App.Session2;
+using Diagnostics2;
+
+namespace net.zaltaro.game.logic.msg
+{
+    /// <summary>
+    /// Parses the reply to placing goods and logs the outcome for the player identified by qq.
+    /// </summary>
+    class MseSetGood: IMsg {
+
+        public bool succ;// = 1;
+        public int bagspace;// = 2;
+        private int error = 0;
+
+        private bool hasError;
+        public int bagmaxspace;// = 4;
+        public string qq;
+
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int endBytePos = (int)mem.Position;
+            while (mem.Position - endBytePos < len)
+            {
+                // Each field starts with a varint key. The low three bits are the wire type and
+                // the rest the field number, so key 0x20 gives field 4, wire type 0.
+                uint key = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(key & 0x07);
+                int filedOrdinal = (int)(key >> 3);
+                switch(filedOrdinal) {
+                case 1:
+                    succ = ReadUtils.read_TYPE_BOOL(mem);
+                    break;
+                case 2:
+                    bagspace = ReadUtils.read_TYPE_INT32(mem);
+                    break;
+                case 3:
+                    error = ReadUtils.read_TYPE_INT32(mem);
+                    break;
+                case 4:
+                    bagmaxspace = ReadUtils.read_TYPE_INT32(mem);
+                    break;
+                default:
+                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+
+				    Logger.ForwardIfEnabled(GetType().Name+"--@@--error:no this filedOrdinal!");
+                    break;
+                }
+            }
+    		
+    		// qq must be set through WriteText first, because the session lookup uses it.
+    		GameState currentQQ=SessionState.FindChannel(qq);	
+    		// Only field 3 decides the log. 0 and 2 each write a message; any other code writes
+    		// nothing.
+    		if (error==0)
+    		{
+    			Logger.WriteLog(qq, "你的家庭" + currentQQ.GetNextMapIndex() + "荣登妥投,增加货架空格");   	
+    		}else
+    		if (error==2)
+    		{
+    			Logger.WriteLog(qq, "你的家庭" + currentQQ.GetNextMapIndex() + "没有这师傅供...");   	
+    		}
+    		
+
+        }
+
+        public void WriteMemory(MyMemoryStream mem)
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,78 @@
+using System.Collections;
+using System.IO;
+using App.Game;
+using App.Session2;
+using Diagnostics2;
+
+namespace net.zaltaro.game.logic.msg
+{
+    /// <summary>
+    /// Holds the shelf upgrade list and replaces the list kept in session for qq.
+    /// </summary>
+    class MseShelfLevelUpList: IMsg {
+        private int totalSize;
+		private bool hasTotalSize;
+		private int usedSize;
+		private bool hasUsedSize;
+		public ArrayList details = new ArrayList();
+		public int minClearSecond;
+        public string qq;
+
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int endBytePos = (int)mem.Position;
+            while (mem.Position - endBytePos < len)
+            {
+                uint key = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(key & 0x07);
+                int filedOrdinal = (int)(key >> 3);
+                switch(filedOrdinal) {
+                case 1:
+                    totalSize = ReadUtils.read_TYPE_INT32(mem);
+                    break;
+                case 2:
+                    usedSize = ReadUtils.read_TYPE_INT32(mem);
+                    break;
+                // Field 3 repeats, and each occurrence appends one ShelfLevelUpDetail in arrival
+                // order. details is created with the instance, so a reused instance would keep
+                // older entries.
+                case 3:
+                    details.Add(ReadUtils.read_TYPE_MESSAGE(mem, new ShelfLevelUpDetail()));
+                    break;
+                case 4:
+                    minClearSecond = ReadUtils.read_TYPE_INT32(mem);
+                    break;
+                default:
+                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+
+				    Logger.ForwardIfEnabled(GetType().Name+"--@@--error:no this filedOrdinal!");
+                    break;
+                }
+            }
+    		
+    		GameState currentQQ=SessionState.FindChannel(qq);	
+    		try
+    		{
+    			currentQQ.ShelfLevelUps=null;
+    		}
+    		catch
+    		{
+    		}
+    		// The session keeps a reference to this object, so later changes to its fields show
+    		// through there.
+    		currentQQ.ShelfLevelUps=this;
+
+
+        }
+
+        public void WriteMemory(MyMemoryStream mem)
+        {
+
+        }
+
+    }
+}

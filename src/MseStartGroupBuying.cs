@@ -1,0 +1,65 @@
+using System.Collections;
+using System.IO;
+using AppCore;
+
+namespace net.zaltaro.game.logic.msg
+{
+    /// <summary>
+    /// Reply to starting a group buy. This parser stores nothing in session and writes no log.
+    /// </summary>
+    class MseStartGroupBuying: IMsg {
+        public int time;
+		public ArrayList groupbuyid;
+
+		private int _err;
+		private bool _hasErr;
+		private int _specialFlag;
+		private bool _hasSpecialFlag;
+        public string qq;
+
+        public MseStartGroupBuying() {
+            NoInlineProbe.Checkpoint();
+            groupbuyid = new ArrayList();
+        }
+
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            byte[] smeId = mem.ToArray();
+            // Reads until len bytes past the starting position have been taken.
+            int endBytePos = (int)mem.Position;
+            while (mem.Position - endBytePos < len)
+            {
+                uint key = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(key & 0x07);
+                int filedOrdinal = (int)(key >> 3);
+                switch(filedOrdinal) {
+                case 1:
+
+                    break;
+                case 2:
+
+                    break;
+                case 3:
+
+                    break;
+                // Unlike the other parsers here, unknown field numbers are not logged.
+                default:
+                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+                    break;
+                }
+            }
+            
+    		
+        }
+
+        public void WriteMemory(MyMemoryStream mem)
+        {
+
+        }
+
+    }
+}

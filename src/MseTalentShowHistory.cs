@@ -1,0 +1,54 @@
+using System.Collections;
+using System.IO;
+using Diagnostics2;
+
+namespace net.zaltaro.game.logic.msg
+{
+    /// <summary>
+    /// Talent contest history. Each entry in item is one MseTalentShowHistoryItem.
+    /// </summary>
+    class MseTalentShowHistory: IMsg {
+		public ArrayList item = new ArrayList();
+        public string qq;
+
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int endBytePos = (int)mem.Position;
+            while (mem.Position - endBytePos < len)
+            {
+                uint key = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(key & 0x07);
+                int filedOrdinal = (int)(key >> 3);
+                switch(filedOrdinal) {
+                // Field 1 repeats. Every occurrence is parsed as its own nested message and
+                // appended in arrival order, and the list starts empty with each new instance.
+                case 1:
+                    item.Add(ReadUtils.read_TYPE_MESSAGE(mem, new MseTalentShowHistoryItem()));
+                    break;
+                case 2:
+
+                    break;
+                case 3:
+
+                    break;
+                default:
+                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+
+				    Logger.ForwardIfEnabled(GetType().Name+"--@@--error:no this filedOrdinal!");
+                    break;
+                }
+            }
+            
+        }
+
+        public void WriteMemory(MyMemoryStream mem)
+        {
+
+        }
+
+    }
+}

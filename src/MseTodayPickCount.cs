@@ -1,0 +1,57 @@
+using System.IO;
+using Diagnostics2;
+
+namespace net.zaltaro.game.logic.msg
+{
+    /// <summary>
+    /// Reply with the daily pick count. This parser keeps nothing in session and writes no log for
+    /// the player.
+    /// </summary>
+    class MseTodayPickCount: IMsg {
+        private int _num;
+		private bool _hasNum;
+		private int _canPickMax;
+		private bool _hasCanPickMax;
+        public string qq;
+
+        public void WriteText(string qq)
+        {
+            this.qq = qq;
+        }
+        public void WriteStream(MemoryStream mem, int len)
+        {
+            int endBytePos = (int)mem.Position;
+            // Reads until len bytes past the starting position are consumed. Field numbers other
+            // than 1 to 3 are logged as unknown.
+            while (mem.Position - endBytePos < len)
+            {
+                uint key = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(key & 0x07);
+                int filedOrdinal = (int)(key >> 3);
+                switch(filedOrdinal) {
+                case 1:
+
+                    break;
+                case 2:
+
+                    break;
+                case 3:
+
+                    break;
+                default:
+                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+
+				    Logger.ForwardIfEnabled(GetType().Name+"--@@--error:no this filedOrdinal!");
+                    break;
+                }
+            }
+            
+        }
+
+        public void WriteMemory(MyMemoryStream mem)
+        {
+
+        }
+
+    }
+}
