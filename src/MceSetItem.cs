@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using net.zaltaro.game.events;
 using Diagnostics2;
 
 namespace net.zaltaro.game.logic.msg

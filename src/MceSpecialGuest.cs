@@ -1,5 +1,4 @@
 using System.IO;
-using net.zaltaro.game.events;
 using Diagnostics2;
 
 namespace net.zaltaro.game.logic.msg

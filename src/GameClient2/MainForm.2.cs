@@ -13,7 +13,7 @@ using net.zaltaro.common;
 using Jayrock.Json;
 using Jayrock.Json.Conversion;
 
-using Model2;
+using App.Game;
 using GameDataCache;
 using Game.Players;
 using App.Session2;

@@ -16,6 +16,7 @@ using Diagnostics2;
 using GameDataCache;
 using Game.Players;
 using Persistence;
+using df;
 
 namespace GameClient2
 {
@@ -593,8 +594,8 @@ namespace GameClient2
 						meet.SubItems.Add(ResourceStrings.ReadResourceString(862844514, 923011707, 476872063));
 					}
 
-					if(map.Rank>0){
-						meet.SubItems.Add(ResourceStrings.ReadResourceString(1805592660, 923011681, 476872057)+map.Rank);
+					if(map.FlightPower>0){
+						meet.SubItems.Add(ResourceStrings.ReadResourceString(1805592660, 923011681, 476872057)+map.FlightPower);
 					}else{
 						meet.SubItems.Add(ResourceStrings.ReadResourceString(226778996, 923011681, 476872063));
 					}
@@ -642,7 +643,7 @@ namespace GameClient2
 					StatsRecord prop=(StatsRecord)DataCache.GoodsById[id];
 					// Category 7 rows go to FourteenthList and category 4 rows to FifteenthList.
 					// Each list has its own row counter.
-					if(prop.Category==7)
+					if(prop.Kind==7)
 					{
 						ListViewItem meet=FourteenthList.Items.Add(count++.ToString());
 
@@ -655,7 +656,7 @@ namespace GameClient2
 						meet.SubItems.Add(typeid+"");
 						meet.SubItems.Add(prop.Streak+"");
 					}
-					if (prop.Category==4)
+					if (prop.Kind==4)
 					{
 						ListViewItem meet=FifteenthList.Items.Add(mapcount++.ToString());
 						int typeid=DataCache.GetLevelOffset(id);

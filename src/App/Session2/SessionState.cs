@@ -1,0 +1,44 @@
+using System.Collections;
+using App.Game;
+
+namespace App.Session2
+{
+    /// <summary>
+    /// The accounts of this run: each one's GameState, and its UserProfile in ChannelIndex.
+    /// </summary>
+    internal static class SessionState
+    {
+        private static readonly Hashtable channels = Hashtable.Synchronized(new Hashtable());
+
+        /// <summary>qq -> Persistence.UserProfile of every logged-in account.</summary>
+        public static Hashtable ChannelIndex = Hashtable.Synchronized(new Hashtable());
+
+        /// <summary>The account's state, created with all its tables on first use.</summary>
+        public static GameState FindChannel(string qq)
+        {
+            lock (channels)
+            {
+                GameState state = (GameState)channels[qq];
+                if (state == null)
+                {
+                    state = new GameState();
+                    state.Key = qq;
+                    state.GuestTable = new Hashtable();
+                    state.VisitTable = new Hashtable();
+                    state.PendingList = new ArrayList();
+                    state.FriendTable = new Hashtable();
+                    state.BossTable = new Hashtable();
+                    state.CupTable = new Hashtable();
+                    state.History = new ArrayList();
+                    channels[qq] = state;
+                }
+                return state;
+            }
+        }
+
+        public static void RegisterChannel(string qq, GameState state)
+        {
+            channels[qq] = state;
+        }
+    }
+}
