@@ -1,0 +1,116 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Diagnostics2;
+using Xunit;
+
+namespace GameClient2.Tests
+{
+    /// <summary>The main window's own jobs: tray, hot key, side panel, About, log pane, closing.</summary>
+    public class WindowTests
+    {
+        private static void With(Action<MainForm> job)
+        {
+            MainForm form = FormDriver.Open();
+            try
+            {
+                job(form);
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void MinimizeHidesAndTrayDoubleClickRestores()
+        {
+            With(form =>
+            {
+                form.WindowState = FormWindowState.Minimized;
+                FormDriver.Call(form, "HideWhenMinimized", form, EventArgs.Empty);
+                Assert.False(form.Visible);
+                NotifyIcon tray = FormDriver.Get<NotifyIcon>(form, "trayIcon");
+                FormDriver.Call(form, "ShowMainWindow", tray, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                Assert.True(form.Visible);
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+            });
+        }
+
+        [Fact]
+        public void ChosenHotKeyHidesWindow()
+        {
+            With(form =>
+            {
+                Dialogs.Answer(() => FormDriver.Call(form, "ShowHotKeySettings", null, EventArgs.Empty), "F12");
+                FormDriver.Call(form, "OnKeyDown", new KeyEventArgs(Keys.F11));
+                Assert.True(form.Visible);
+                FormDriver.Call(form, "OnKeyDown", new KeyEventArgs(Keys.F12));
+                Assert.False(form.Visible);
+            });
+        }
+
+        [Fact]
+        public void SidePanelCollapsesAndExpands()
+        {
+            With(form =>
+            {
+                Panel panel = FormDriver.Get<Panel>(form, "LeftPanel");
+                FormDriver.Call(form, "CollapsePanels", null, EventArgs.Empty);
+                Assert.False(panel.Visible);
+                FormDriver.Call(form, "ExpandPanels", null, EventArgs.Empty);
+                Assert.True(panel.Visible);
+            });
+        }
+
+        [Fact]
+        public void AboutShowsNameAndVersion()
+        {
+            With(form =>
+            {
+                var seen = Dialogs.Answer(() => FormDriver.Call(form, "ShowAboutDialog", null, EventArgs.Empty), DialogResult.OK);
+                Assert.Single(seen);
+                Assert.Contains(Application.ProductName, seen[0]);
+                Assert.Contains(Application.ProductVersion, seen[0]);
+            });
+        }
+
+        [Fact]
+        public void LogPaneShowsCurrentAccountLinesClearsAndCopies()
+        {
+            With(form =>
+            {
+                RichTextBox log = FormDriver.Get<RichTextBox>(form, "LogBox");
+                FormDriver.Set(form, "ApiToken", "70001");
+                Logger.WriteLog("70001", "own line");
+                Logger.WriteLog("70002", "other account");
+                var writer = new Thread(() => Logger.WriteLog("70001", "from a thread"));
+                writer.Start();
+                writer.Join();
+                Assert.True(Dialogs.Wait(() => log.Text.Contains("from a thread")));
+                Assert.Contains("own line", log.Text);
+                Assert.DoesNotContain("other account", log.Text);
+
+                FormDriver.Call(form, "CopyLogToClipboard", null, null);
+                Assert.Equal(log.Text, Clipboard.GetText());
+                FormDriver.Call(form, "ClearLog", null, null);
+                Assert.Equal("", log.Text);
+            });
+        }
+
+        [Fact]
+        public void ClosingHidesTrayIconAndUnhooksLog()
+        {
+            MainForm form = FormDriver.Open();
+            NotifyIcon tray = FormDriver.Get<NotifyIcon>(form, "trayIcon");
+            FormDriver.Set(form, "ApiToken", "70003");
+            bool trayShownAtClose = true;
+            form.FormClosed += (s, e) => trayShownAtClose = tray.Visible;
+            form.Close();
+            form.Dispose();
+            Assert.False(trayShownAtClose);
+            Logger.WriteLog("70003", "after close");
+        }
+    }
+}
