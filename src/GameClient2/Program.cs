@@ -9,7 +9,6 @@ namespace GameClient2
 		static void Main()
 		{
 			Application.EnableVisualStyles();
-			Application.SetCompatibleTextRenderingDefault(false);
 			Application.Run(new MainForm());
 		}
 	}
