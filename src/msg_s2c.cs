@@ -682,7 +682,7 @@ namespace net.zaltaro.game.logic.msg
 		public bool hasLeftSecond;
 		public bool timeLimited;
 		public bool hasTimeLimited;
-		public ArrayList materials;
+		public ArrayList materials = new ArrayList();
 		public string qq;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
