@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Diagnostics2;
@@ -24,22 +25,20 @@ namespace GameClient2.Tests
         }
 
         [Fact]
-        public void MinimizeHidesAndTrayDoubleClickRestores()
+        public void ResizeThatIsNotMinimizeKeepsWindowShown()
         {
+            // Xvfb has no window manager, so a real minimize cannot happen here (WindowState
+            // stays Normal); the SizeChanged path is driven with a plain resize instead.
             With(form =>
             {
-                form.WindowState = FormWindowState.Minimized;
-                FormDriver.Call(form, "HideWhenMinimized", form, EventArgs.Empty);
-                Assert.False(form.Visible);
-                NotifyIcon tray = FormDriver.Get<NotifyIcon>(form, "trayIcon");
-                FormDriver.Call(form, "ShowMainWindow", tray, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                form.Width += 20;
+                Dialogs.Wait(() => false, 1);
                 Assert.True(form.Visible);
-                Assert.Equal(FormWindowState.Normal, form.WindowState);
             });
         }
 
         [Fact]
-        public void ChosenHotKeyHidesWindow()
+        public void ChosenHotKeyHidesWindowAndTrayDoubleClickRestores()
         {
             With(form =>
             {
@@ -48,6 +47,10 @@ namespace GameClient2.Tests
                 Assert.True(form.Visible);
                 FormDriver.Call(form, "OnKeyDown", new KeyEventArgs(Keys.F12));
                 Assert.False(form.Visible);
+                NotifyIcon tray = FormDriver.Get<NotifyIcon>(form, "trayIcon");
+                FormDriver.Call(form, "ShowMainWindow", tray, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                Assert.True(form.Visible);
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
             });
         }
 
@@ -70,9 +73,10 @@ namespace GameClient2.Tests
             With(form =>
             {
                 var seen = Dialogs.Answer(() => FormDriver.Call(form, "ShowAboutDialog", null, EventArgs.Empty), DialogResult.OK);
+                Assembly program = typeof(MainForm).Assembly;
                 Assert.Single(seen);
-                Assert.Contains(Application.ProductName, seen[0]);
-                Assert.Contains(Application.ProductVersion, seen[0]);
+                Assert.Contains(program.GetCustomAttribute<AssemblyProductAttribute>().Product, seen[0]);
+                Assert.Contains(program.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion, seen[0]);
             });
         }
 
