@@ -266,16 +266,29 @@ namespace GameDataCache
             return cells;
         }
 
-        /// <summary>Whether the map's power-ups give this item auto-collect.</summary>
+        /// <summary>Whether map.powerup holds an auto-collect power-up (kind 1) for this item.</summary>
         public static bool HasAutoCollectPowerUp(MseMapInfo map, string itemId)
         {
-            throw new NotImplementedException();
+            return HasPowerUp(map, itemId, 1);
         }
 
-        /// <summary>Whether the map's power-ups give this item an extra slot.</summary>
+        /// <summary>Whether map.powerup holds an extra-slot power-up (kind 2) for this item.</summary>
         public static bool HasExtraSlotPowerUp(MseMapInfo map, string itemId)
         {
-            throw new NotImplementedException();
+            return HasPowerUp(map, itemId, 2);
+        }
+
+        private static bool HasPowerUp(MseMapInfo map, string itemId, int kind)
+        {
+            for (int i = 0; i < map.powerup.Count; i++)
+            {
+                ShelfPowerUp p = (ShelfPowerUp)map.powerup[i];
+                if (p.itemId == itemId && p.kind == kind)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private static JsonObject Region(int mapId, int sw)
