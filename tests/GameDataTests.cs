@@ -33,6 +33,13 @@ namespace GameClient2.Tests
             return form;
         }
 
+        // A list sorts once its tab has been shown, as when the user clicks its header.
+        private static void ShowTab(MainForm form, string tab)
+        {
+            FormDriver.Get<TabControl>(form, "MainTabs").SelectedTab = FormDriver.Get<TabPage>(form, tab);
+            Application.DoEvents();
+        }
+
         private static MseMapInfo MapWithPowerUps()
         {
             var map = new MseMapInfo();
@@ -83,8 +90,9 @@ namespace GameClient2.Tests
             Assert.Equal(new[] { "1", "冰柜", "冰柜", "2,3", "1", "面包", "5", "60", "a", "4" }, Row(list, 0));
             Assert.Equal(new[] { "2", "木货架", "货架", "4,1", "3", "", "0", "0", "b", "2" }, Row(list, 1));
             Assert.Equal("1", Row(list, 2)[9]);
-            FormDriver.Call(form, "OnItemColumnClick", list, new ColumnClickEventArgs(1));
-            Assert.Equal(new[] { "木货架", "冰柜", "盆栽" }.OrderBy(t => t, System.StringComparer.CurrentCulture), Column(list, 1));
+            ShowTab(form, "FourthTab");
+            FormDriver.Call(form, "OnItemColumnClick", list, new ColumnClickEventArgs(9));
+            Assert.Equal(new[] { "c", "b", "a" }, Column(list, 8));
 
             FormDriver.Get<ComboBox>(form, "FifthCombo").SelectedIndex = 2;
             Assert.Empty(list.Items);
@@ -104,6 +112,7 @@ namespace GameClient2.Tests
 
             FormDriver.Call(form, "OnRefreshBagClicked", null, null);
             Assert.Equal(new[] { "2", "面包", "406", "12" }, Row(bag, 1));
+            ShowTab(form, "FifthTab");
 
             FormDriver.Call(form, "OnBagColumnClick", bag, new ColumnClickEventArgs(3));
             Assert.Equal(new[] { "2", "3", "12" }, Column(bag, 3));
