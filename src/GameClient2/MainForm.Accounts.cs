@@ -1,21 +1,213 @@
-// TEMPORARY SKELETON: the account handlers, filled by the accounts and server work.
 using System;
+using System.Collections;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
+using Microsoft.VisualBasic;
+using net.zaltaro.game.logic.msg;
+using App.Config;
+using App.Game;
+using App.Net.Transport;
+using App.Session2;
+using Diagnostics2;
+using Persistence;
+
 namespace GameClient2
 {
+	/// <summary>
+	/// The account list: logging accounts in, their options, details and log, pausing, resuming
+	/// and removing them, and the heartbeat that keeps them updated.
+	/// </summary>
 	public partial class MainForm
 	{
-		private void ShowLoginForm(object sender, EventArgs e) { }
-		private void OpenMultiLogin(object sender, EventArgs e) { }
-		private void OpenOptionsWindow(object sender, EventArgs e) { }
-		private void OnTaskSelected(object sender, EventArgs e) { }
-		private void ShowSelectedDetails(object sender, EventArgs e) { }
-		private void ShowThreadDetails(object sender, LinkLabelLinkClickedEventArgs e) { }
-		private void SuspendSelectedThreads(object sender, EventArgs e) { }
-		private void ResumeSelectedThreads(object sender, EventArgs e) { }
-		private void RemoveSelectedTasks(object sender, EventArgs e) { }
-		private void OnClearHistoryClicked(object sender, EventArgs e) { }
-		private void OnStartClicked(object sender, EventArgs e) { }
-		private void OnOpenServerLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) { }
+		private void ShowLoginForm(object sender, EventArgs e)
+		{
+			LogIn(Interaction.InputBox("Account id:", "Log in", "", -1, -1));
+		}
+
+		/// <summary>Logs in every account of a text file, one id a line.</summary>
+		private void OpenMultiLogin(object sender, EventArgs e)
+		{
+			using (OpenFileDialog dialog = new OpenFileDialog())
+			{
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				foreach (string line in File.ReadAllLines(dialog.FileName))
+				{
+					LogIn(line);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds the account to ChannelIndex (AutoUpdate on) and the list, makes it the current one
+		/// and asks the server for its shop. An empty id logs nothing in.
+		/// </summary>
+		private void LogIn(string qq)
+		{
+			qq = qq.Trim();
+			if (qq.Length == 0)
+			{
+				return;
+			}
+			UserProfile profile = new UserProfile();
+			profile.AutoUpdate = true;
+			SessionState.ChannelIndex[qq] = profile;
+			ListViewItem row = ServerList.Items.Add(qq);
+			row.SubItems.Add(AppConfig.ServerUrl);
+			ApiToken = qq;
+			Logger.WriteLog(qq, "Logging in at " + AppConfig.ServerUrl);
+			ConnectionManager.SendMessage(qq, new MceInit(), false);
+			ConnectionManager.SendMessage(qq, new MceMapDetail(), false);
+		}
+
+		private void OpenOptionsWindow(object sender, EventArgs e)
+		{
+			if (ServerList.SelectedItems.Count == 0)
+			{
+				return;
+			}
+			string qq = ServerList.SelectedItems[0].Text;
+			using (Form dialog = new Form())
+			{
+				PropertyGrid grid = new PropertyGrid();
+				grid.Dock = DockStyle.Fill;
+				grid.SelectedObject = SessionState.ChannelIndex[qq];
+				dialog.Text = qq;
+				dialog.Controls.Add(grid);
+				dialog.ShowDialog(this);
+			}
+		}
+
+		private void OnTaskSelected(object sender, EventArgs e)
+		{
+			if (ServerList.SelectedItems.Count == 0)
+			{
+				return;
+			}
+			ApiToken = ServerList.SelectedItems[0].Text;
+			GameState state = SessionState.FindChannel(ApiToken);
+			StringBuilder text = new StringBuilder();
+			lock (state.History)
+			{
+				foreach (string line in state.History)
+				{
+					text.AppendLine(line);
+				}
+			}
+			LogBox.Text = text.ToString();
+		}
+
+		private void ShowSelectedDetails(object sender, EventArgs e)
+		{
+			if (ServerList.SelectedItems.Count > 0)
+			{
+				ShowSummary(ServerList.SelectedItems[0].Text);
+			}
+		}
+
+		private void ShowThreadDetails(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			if (ApiToken != null)
+			{
+				ShowSummary(ApiToken);
+			}
+		}
+
+		private void ShowSummary(string qq)
+		{
+			MessageBox.Show(SessionState.FindChannel(qq).BuildSummary(), qq);
+		}
+
+		private void SuspendSelectedThreads(object sender, EventArgs e)
+		{
+			SetAutoUpdate(false);
+		}
+
+		private void ResumeSelectedThreads(object sender, EventArgs e)
+		{
+			SetAutoUpdate(true);
+		}
+
+		private void SetAutoUpdate(bool on)
+		{
+			foreach (ListViewItem row in ServerList.SelectedItems)
+			{
+				((UserProfile)SessionState.ChannelIndex[row.Text]).AutoUpdate = on;
+				Logger.WriteLog(row.Text, on ? "Updates resumed" : "Updates paused");
+			}
+		}
+
+		private void RemoveSelectedTasks(object sender, EventArgs e)
+		{
+			foreach (ListViewItem row in new ArrayList(ServerList.SelectedItems))
+			{
+				SessionState.ChannelIndex.Remove(row.Text);
+				ServerList.Items.Remove(row);
+				if (row.Text == ApiToken)
+				{
+					ApiToken = null;
+				}
+			}
+		}
+
+		private void OnClearHistoryClicked(object sender, EventArgs e)
+		{
+			if (ApiToken == null)
+			{
+				return;
+			}
+			GameState state = SessionState.FindChannel(ApiToken);
+			lock (state.History)
+			{
+				state.History.Clear();
+			}
+			LogBox.Clear();
+		}
+
+		/// <summary>
+		/// RefreshTimer's tick: a heartbeat for every account whose AutoUpdate is on, and the
+		/// current account's name, level and money in the status bar.
+		/// </summary>
+		private void OnStartClicked(object sender, EventArgs e)
+		{
+			ArrayList accounts;
+			lock (SessionState.ChannelIndex.SyncRoot)
+			{
+				accounts = new ArrayList(SessionState.ChannelIndex.Keys);
+			}
+			foreach (string qq in accounts)
+			{
+				UserProfile profile = (UserProfile)SessionState.ChannelIndex[qq];
+				if (profile.AutoUpdate)
+				{
+					ConnectionManager.SendMessage(qq, new MceHeartbeat(), false);
+				}
+			}
+			if (ApiToken != null)
+			{
+				GameState state = SessionState.FindChannel(ApiToken);
+				StatusLabel.Text = state.Token + "  level " + state.Version + "  money " + state.Revision;
+			}
+		}
+
+		private void OnOpenServerLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			if (ServerList.SelectedItems.Count == 0)
+			{
+				return;
+			}
+			string url = ServerList.SelectedItems[0].SubItems[1].Text;
+			try
+			{
+				System.Diagnostics.Process.Start(url);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Cannot open " + url + ": " + ex.Message);
+			}
+		}
 	}
 }
