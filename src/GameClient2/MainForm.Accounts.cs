@@ -30,7 +30,9 @@ namespace GameClient2
 		{
 			using (OpenFileDialog dialog = new OpenFileDialog())
 			{
-				if (dialog.ShowDialog(this) != DialogResult.OK)
+				// A cancelled dialog leaves FileName empty, as in the map files' dialogs.
+				dialog.ShowDialog(this);
+				if (dialog.FileName.Length == 0)
 				{
 					return;
 				}

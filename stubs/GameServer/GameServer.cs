@@ -28,7 +28,7 @@ namespace GameServer
         public Server(int port)
         {
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            seedFile = Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "seed.txt");
+            seedFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.txt");
         }
 
         public static void Main(string[] args)

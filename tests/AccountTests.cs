@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using App.Game;
+using App.Net.Transport;
+using App.Session2;
+using net.zaltaro.game.logic.msg;
+using Xunit;
+
+namespace GameClient2.Tests
+{
+    /// <summary>
+    /// The account list's handlers and the real ConnectionManager against the stand-in game
+    /// server on the port that tests/App.config's ServerUrl names.
+    /// </summary>
+    public class AccountTests
+    {
+        private const int Port = 18642;
+
+        private static void Click(MainForm form, string handler)
+        {
+            FormDriver.Call(form, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>Pumps events for a while, so that sends already under way are answered.</summary>
+        private static void Settle()
+        {
+            Dialogs.Wait(() => false, 1);
+        }
+
+        [Fact]
+        public void LoggedInAccountsAreListedShownPausedResumedAndRemoved()
+        {
+            var server = new GameServer.Server(Port);
+            server.Start();
+            MainForm form = FormDriver.Open();
+            string file = Path.GetTempFileName();
+            try
+            {
+                Dialogs.Answer(() => Click(form, "ShowLoginForm"), "acc-one");
+                File.WriteAllText(file, "acc-two\n\n");
+                Dialogs.Answer(() => Click(form, "OpenMultiLogin"), file);
+
+                ListView list = FormDriver.Get<ListView>(form, "ServerList");
+                Assert.Equal(new[] { "acc-one", "acc-two" }, list.Items.Cast<ListViewItem>().Select(r => r.Text));
+                Assert.Equal("http://127.0.0.1:18642/", list.Items[1].SubItems[1].Text);
+                Assert.True(((Persistence.UserProfile)SessionState.ChannelIndex["acc-two"]).AutoUpdate);
+
+                // The stand-in's seed shop reaches the account's state.
+                GameState two = SessionState.FindChannel("acc-two");
+                Assert.True(Dialogs.Wait(() => two.VisitTable.Count == 2 && two.PlayerInfo != null && two.ActiveGuests != null));
+                Assert.Equal("acc-two", two.Token);
+                Assert.Equal(10, two.Version);
+                Assert.Equal(5000, two.Revision);
+                Assert.Equal(3, two.BagInfo.goods.Count);
+                Assert.Equal(2, two.SpecialGuests.specialinfo.Count);
+                Assert.Equal(3, two.ActiveGuests.randGuest.Count);
+                Assert.Equal(3, ((MseMapInfo)two.VisitTable[0]).items.Count);
+                Assert.Equal(702, ((ItemOnMap)((MseMapInfo)two.VisitTable[0]).items[1]).propid);
+
+                // Selecting an account makes it current and shows its log; details show its summary.
+                list.Items[0].Selected = true;
+                Click(form, "OnTaskSelected");
+                Assert.Equal("acc-one", FormDriver.Get<string>(form, "ApiToken"));
+                Assert.Contains("Logging in at http://127.0.0.1:18642/", FormDriver.Get<RichTextBox>(form, "LogBox").Text);
+                var seen = Dialogs.Answer(() => Click(form, "ShowSelectedDetails"));
+                Assert.Equal(SessionState.FindChannel("acc-one").BuildSummary(), seen.Single());
+
+                // Heartbeats reach the stand-in, and the status bar shows the current account.
+                Click(form, "OnStartClicked");
+                Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") > 0));
+                Click(form, "OnStartClicked");
+                Assert.Equal("acc-one  level 10  money 5000", FormDriver.Get<ToolStripStatusLabel>(form, "StatusLabel").Text);
+
+                // Paused, acc-one sends no heartbeat while acc-two goes on; resumed, it sends again.
+                Click(form, "SuspendSelectedThreads");
+                Settle();
+                int paused = server.Heartbeats("acc-one");
+                int other = server.Heartbeats("acc-two");
+                Click(form, "OnStartClicked");
+                Click(form, "OnStartClicked");
+                Settle();
+                Assert.Equal(paused, server.Heartbeats("acc-one"));
+                Assert.True(server.Heartbeats("acc-two") > other);
+                Click(form, "ResumeSelectedThreads");
+                Click(form, "OnStartClicked");
+                Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") > paused));
+
+                // Clearing empties the current account's log and the pane.
+                Click(form, "OnClearHistoryClicked");
+                Assert.Empty(SessionState.FindChannel("acc-one").History);
+                Assert.Equal("", FormDriver.Get<RichTextBox>(form, "LogBox").Text);
+
+                // Removing drops the account from the list and from ChannelIndex.
+                Click(form, "RemoveSelectedTasks");
+                Assert.Equal("acc-two", list.Items.Cast<ListViewItem>().Single().Text);
+                Assert.False(SessionState.ChannelIndex.ContainsKey("acc-one"));
+            }
+            finally
+            {
+                SessionState.ChannelIndex.Remove("acc-one");
+                SessionState.ChannelIndex.Remove("acc-two");
+                File.Delete(file);
+                form.Close();
+                Settle();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void AnEmptyAccountIdIsRefused()
+        {
+            MainForm form = FormDriver.Open();
+            int accounts = SessionState.ChannelIndex.Count;
+            Dialogs.Answer(() => Click(form, "ShowLoginForm"), "  ");
+            Assert.Empty(FormDriver.Get<ListView>(form, "ServerList").Items);
+            Assert.Equal(accounts, SessionState.ChannelIndex.Count);
+            form.Close();
+        }
+
+        [Fact]
+        public void AWaitedSendStoresTheRepliesAndAFailedSendIsLoggedOrThrown()
+        {
+            var server = new GameServer.Server(Port);
+            server.Start();
+            try
+            {
+                var select = new MceSelectMap { id = "acc-wait", index = 2, hasIndex = true };
+                ConnectionManager.SendMessage("acc-wait", select, true);
+                Assert.Equal(1, SessionState.FindChannel("acc-wait").MapInfo.mapindex);
+            }
+            finally
+            {
+                server.Stop();
+            }
+
+            // With the server down a waited send throws; a send on a worker thread logs the failure.
+            Assert.ThrowsAny<Exception>(() => ConnectionManager.SendMessage("acc-down", new MceHeartbeat(), true));
+            ConnectionManager.SendMessage("acc-down", new MceHeartbeat(), false);
+            GameState down = SessionState.FindChannel("acc-down");
+            Assert.True(Dialogs.Wait(() => down.History.Count > 0));
+            Assert.Contains("MceHeartbeat failed: ", (string)down.History[0]);
+        }
+    }
+}
