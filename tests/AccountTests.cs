@@ -63,7 +63,7 @@ namespace GameClient2.Tests
                 list.Items[0].Selected = true;
                 Click(form, "OnTaskSelected");
                 Assert.Equal("acc-one", FormDriver.Get<string>(form, "ApiToken"));
-                Assert.Contains("Logging in at http://127.0.0.1:18642/", FormDriver.Get<RichTextBox>(form, "LogBox").Text);
+                Assert.Contains("登录 http://127.0.0.1:18642/", FormDriver.Get<RichTextBox>(form, "LogBox").Text);
                 var seen = Dialogs.Answer(() => Click(form, "ShowSelectedDetails"));
                 Assert.Equal(SessionState.FindChannel("acc-one").BuildSummary(), seen.Single());
 
@@ -71,7 +71,7 @@ namespace GameClient2.Tests
                 Click(form, "OnStartClicked");
                 Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") > 0));
                 Click(form, "OnStartClicked");
-                Assert.Equal("acc-one  level 10  money 5000", FormDriver.Get<ToolStripStatusLabel>(form, "StatusLabel").Text);
+                Assert.Equal("acc-one  等级:10  金钱:5000", FormDriver.Get<ToolStripStatusLabel>(form, "StatusLabel").Text);
 
                 // Paused, acc-one sends no heartbeat while acc-two goes on; resumed, it sends again.
                 Click(form, "SuspendSelectedThreads");
@@ -140,7 +140,7 @@ namespace GameClient2.Tests
             ConnectionManager.SendMessage("acc-down", new MceHeartbeat(), false);
             GameState down = SessionState.FindChannel("acc-down");
             Assert.True(Dialogs.Wait(() => down.History.Count > 0));
-            Assert.Contains("MceHeartbeat failed: ", (string)down.History[0]);
+            Assert.Contains("MceHeartbeat 失败：", (string)down.History[0]);
         }
     }
 }

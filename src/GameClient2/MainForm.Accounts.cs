@@ -22,7 +22,7 @@ namespace GameClient2
 	{
 		private void ShowLoginForm(object sender, EventArgs e)
 		{
-			LogIn(Interaction.InputBox("Account id:", "Log in", "", -1, -1));
+			LogIn(Interaction.InputBox("账号：", "登录", "", -1, -1));
 		}
 
 		/// <summary>Logs in every account of a text file, one id a line.</summary>
@@ -60,7 +60,7 @@ namespace GameClient2
 			ListViewItem row = ServerList.Items.Add(qq);
 			row.SubItems.Add(AppConfig.ServerUrl);
 			ApiToken = qq;
-			Logger.WriteLog(qq, "Logging in at " + AppConfig.ServerUrl);
+			Logger.WriteLog(qq, "登录 " + AppConfig.ServerUrl);
 			ConnectionManager.SendMessage(qq, new MceInit(), false);
 			ConnectionManager.SendMessage(qq, new MceMapDetail(), false);
 		}
@@ -138,7 +138,7 @@ namespace GameClient2
 			foreach (ListViewItem row in ServerList.SelectedItems)
 			{
 				((UserProfile)SessionState.ChannelIndex[row.Text]).AutoUpdate = on;
-				Logger.WriteLog(row.Text, on ? "Updates resumed" : "Updates paused");
+				Logger.WriteLog(row.Text, on ? "恢复更新" : "暂停更新");
 			}
 		}
 
@@ -191,7 +191,7 @@ namespace GameClient2
 			if (ApiToken != null)
 			{
 				GameState state = SessionState.FindChannel(ApiToken);
-				StatusLabel.Text = state.Token + "  level " + state.Version + "  money " + state.Revision;
+				StatusLabel.Text = state.Token + "  等级:" + state.Version + "  金钱:" + state.Revision;
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace GameClient2
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show("Cannot open " + url + ": " + ex.Message);
+				MessageBox.Show("打开链接失败：" + url + " " + ex.Message);
 			}
 		}
 	}

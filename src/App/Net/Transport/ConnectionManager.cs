@@ -40,7 +40,7 @@ namespace App.Net.Transport
                 }
                 catch (Exception ex)
                 {
-                    Logger.WriteLog(qq, msg.GetType().Name + " failed: " + ex.Message);
+                    Logger.WriteLog(qq, msg.GetType().Name + " 失败：" + ex.Message);
                 }
             });
         }
