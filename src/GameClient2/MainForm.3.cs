@@ -101,7 +101,7 @@ namespace GameClient2
 								int py=now.y*CellHeight+8+0;
 
 								Canvas.FillEllipse(Brushes.Green,px+4,py+4,CellWidth-16,CellHeight-16);
-								used.Add(now);
+								used.Add(c);
 
 								top=3;
 
@@ -132,7 +132,7 @@ namespace GameClient2
 								int py=now.y*CellHeight+8+0;
 
 								Canvas.FillEllipse(Brushes.Green,px+4,py+4,CellWidth-16,CellHeight-16);
-								used.Add(now);
+								used.Add(c);
 
 								top=0;
 
@@ -162,7 +162,7 @@ namespace GameClient2
 								int py=now.y*CellHeight+8+0;
 
 								Canvas.FillEllipse(Brushes.Green,px+4,py+4,CellWidth-16,CellHeight-16);
-								used.Add(now);
+								used.Add(c);
 
 								top=1;
 
@@ -193,7 +193,7 @@ namespace GameClient2
 								int py=now.y*CellHeight+8+0;
 
 								Canvas.FillEllipse(Brushes.Green,px+4,py+4,CellWidth-16,CellHeight-16);
-								used.Add(now);
+								used.Add(c);
 
 								top=2;
 
