@@ -80,12 +80,11 @@ namespace GameClient2.Tests
                 int other = server.Heartbeats("acc-two");
                 Click(form, "OnStartClicked");
                 Click(form, "OnStartClicked");
-                Settle();
+                Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-two") >= other + 2), "acc-two's heartbeats go on");
                 Assert.Equal(paused, server.Heartbeats("acc-one"));
-                Assert.True(server.Heartbeats("acc-two") > other);
                 Click(form, "ResumeSelectedThreads");
                 Click(form, "OnStartClicked");
-                Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") > paused));
+                Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") > paused), "acc-one's heartbeats start again");
 
                 // Clearing empties the current account's log and the pane.
                 Click(form, "OnClearHistoryClicked");
