@@ -18,6 +18,13 @@ namespace GameClient2.Tests
     {
         private const int Port = 18642;
 
+        static AccountTests()
+        {
+            // The stand-in runs in this process: its HttpListener callbacks and the program's
+            // sends share one thread pool, which must not have to grow slowly to serve both.
+            System.Threading.ThreadPool.SetMinThreads(16, 16);
+        }
+
         private static void Click(MainForm form, string handler)
         {
             FormDriver.Call(form, handler, null, EventArgs.Empty);
@@ -75,9 +82,11 @@ namespace GameClient2.Tests
 
                 // Paused, acc-one sends no heartbeat while acc-two goes on; resumed, it sends again.
                 Click(form, "SuspendSelectedThreads");
-                Settle();
-                int paused = server.Heartbeats("acc-one");
                 int other = server.Heartbeats("acc-two");
+                Click(form, "OnStartClicked");
+                Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-two") > other), "sends from before the pause are done");
+                int paused = server.Heartbeats("acc-one");
+                other = server.Heartbeats("acc-two");
                 Click(form, "OnStartClicked");
                 Click(form, "OnStartClicked");
                 Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-two") >= other + 2), "acc-two's heartbeats go on");
