@@ -81,12 +81,18 @@ namespace GameClient2.Tests
                 Assert.Equal("acc-one  等级:10  金钱:5000", FormDriver.Get<ToolStripStatusLabel>(form, "StatusLabel").Text);
 
                 // Paused, acc-one sends no heartbeat while acc-two goes on; resumed, it sends again.
+                // Only the clicks below send from here on; the sends under way are let finish.
+                FormDriver.Get<Timer>(form, "RefreshTimer").Stop();
                 Click(form, "SuspendSelectedThreads");
-                int other = server.Heartbeats("acc-two");
-                Click(form, "OnStartClicked");
-                Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-two") > other), "sends from before the pause are done");
+                int sent;
+                do
+                {
+                    sent = server.Heartbeats("acc-one") + server.Heartbeats("acc-two");
+                    Settle();
+                }
+                while (sent != server.Heartbeats("acc-one") + server.Heartbeats("acc-two"));
                 int paused = server.Heartbeats("acc-one");
-                other = server.Heartbeats("acc-two");
+                int other = server.Heartbeats("acc-two");
                 Click(form, "OnStartClicked");
                 Click(form, "OnStartClicked");
                 Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-two") >= other + 2), "acc-two's heartbeats go on");
