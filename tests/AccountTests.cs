@@ -17,13 +17,7 @@ namespace GameClient2.Tests
     public class AccountTests
     {
         private const int Port = 18642;
-
-        static AccountTests()
-        {
-            // The stand-in runs in this process: its HttpListener callbacks and the program's
-            // sends share one thread pool, which must not have to grow slowly to serve both.
-            System.Threading.ThreadPool.SetMinThreads(16, 16);
-        }
+        private static readonly string[] Accounts = { "acc-one", "acc-two", "acc-three", "acc-four" };
 
         private static void Click(MainForm form, string handler)
         {
@@ -46,11 +40,20 @@ namespace GameClient2.Tests
             try
             {
                 Dialogs.Answer(() => Click(form, "ShowLoginForm"), "acc-one");
-                File.WriteAllText(file, "acc-two\n\n");
+                File.WriteAllText(file, "acc-two\n\nacc-three\nacc-four\n");
                 Dialogs.Answer(() => Click(form, "OpenMultiLogin"), file);
 
                 ListView list = FormDriver.Get<ListView>(form, "ServerList");
-                Assert.Equal(new[] { "acc-one", "acc-two" }, list.Items.Cast<ListViewItem>().Select(r => r.Text));
+                Assert.Equal(Accounts, list.Items.Cast<ListViewItem>().Select(r => r.Text));
+
+                // Every account reaches the stand-in at once: MceInit's and MceMapDetail's replies
+                // land, and RefreshTimer's heartbeats arrive.
+                foreach (string qq in Accounts)
+                {
+                    GameState state = SessionState.FindChannel(qq);
+                    Assert.True(Dialogs.Wait(() => state.BagInfo != null && state.VisitTable.Count == 2 && server.Heartbeats(qq) > 0), qq);
+                }
+
                 Assert.Equal("http://127.0.0.1:18642/", list.Items[1].SubItems[1].Text);
                 Assert.True(((Persistence.UserProfile)SessionState.ChannelIndex["acc-two"]).AutoUpdate);
 
@@ -108,13 +111,15 @@ namespace GameClient2.Tests
 
                 // Removing drops the account from the list and from ChannelIndex.
                 Click(form, "RemoveSelectedTasks");
-                Assert.Equal("acc-two", list.Items.Cast<ListViewItem>().Single().Text);
+                Assert.Equal(Accounts.Skip(1), list.Items.Cast<ListViewItem>().Select(r => r.Text));
                 Assert.False(SessionState.ChannelIndex.ContainsKey("acc-one"));
             }
             finally
             {
-                SessionState.ChannelIndex.Remove("acc-one");
-                SessionState.ChannelIndex.Remove("acc-two");
+                foreach (string qq in Accounts)
+                {
+                    SessionState.ChannelIndex.Remove(qq);
+                }
                 File.Delete(file);
                 form.Close();
                 Settle();

@@ -18,7 +18,8 @@ namespace App.Net.Transport
     {
         /// <summary>
         /// With wait the replies are stored when this returns and a failure throws; without it the
-        /// exchange runs on a worker thread and a failure goes to the account's log.
+        /// exchange runs on a background thread of its own (under Mono a thread-pool thread that
+        /// waits on the server starves the pool) and a failure goes to the account's log.
         /// </summary>
         public static void SendMessage(string qq, IMsg msg, bool wait)
         {
@@ -32,7 +33,7 @@ namespace App.Net.Transport
                 Exchange(qq, url);
                 return;
             }
-            ThreadPool.QueueUserWorkItem(delegate
+            new Thread(delegate()
             {
                 try
                 {
@@ -42,7 +43,7 @@ namespace App.Net.Transport
                 {
                     Logger.WriteLog(qq, msg.GetType().Name + " 失败：" + ex.Message);
                 }
-            });
+            }) { IsBackground = true }.Start();
         }
 
         private static void Exchange(string qq, string url)
