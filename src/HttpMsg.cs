@@ -318,8 +318,8 @@ namespace net.zaltaro.game.logic.msg
         public bool hasPopTpye;
         public int gold;
         public bool hasGold;
-        public ArrayList itemId;
-        public ArrayList itemNum;
+        public ArrayList itemId = new ArrayList();
+        public ArrayList itemNum = new ArrayList();
         public int guest;
         public bool hasGuest;
         public int spaceguest;

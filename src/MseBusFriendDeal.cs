@@ -19,7 +19,7 @@ namespace net.zaltaro.game.logic.msg
 	class MseBusFriendDeal:IMsg
 	{
 		private string friendsUid;
-		public ArrayList award;
+		public ArrayList award = new ArrayList();
 		private int succ;
 		public string qq;
 		[MethodImpl(MethodImplOptions.NoInlining)]

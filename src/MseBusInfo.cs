@@ -24,8 +24,8 @@ namespace net.zaltaro.game.logic.msg
 		public bool hasBusState;
 		public int busTime;
 		public bool hasBusTime;
-		public ArrayList friendRouteList;
-		public ArrayList friendDealList;
+		public ArrayList friendRouteList = new ArrayList();
+		public ArrayList friendDealList = new ArrayList();
 		public int freshState;
 		public bool hasFreshState;
 		public int travelId;

@@ -20,7 +20,7 @@ namespace net.zaltaro.game.logic.msg
 	{
 		private int succ;
 		private bool hasSucc;
-		public ArrayList award;
+		public ArrayList award = new ArrayList();
 		public string qq;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteMemory(MyMemoryStream mem)

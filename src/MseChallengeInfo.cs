@@ -17,13 +17,13 @@ namespace net.zaltaro.game.logic.msg
 	class MseChallengeInfo:IMsg
 	{
 		private int challengerYellowDamondLvl;
-		public ArrayList challengerHelpList;
+		public ArrayList challengerHelpList = new ArrayList();
 		private string ownerUrl;
 		private int challengeResult;
-		public ArrayList ownerChallengerList;
+		public ArrayList ownerChallengerList = new ArrayList();
 		private int challengerCnts;
 		private string ownerName;
-		public ArrayList ownerHelpList;
+		public ArrayList ownerHelpList = new ArrayList();
 		private string challengerUid;
 		private bool challengerIsYellowDamond;
 		private string challengerUrl;

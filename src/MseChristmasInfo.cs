@@ -18,7 +18,7 @@ namespace net.zaltaro.game.logic.msg
 	/// </summary>
 	class MseChristmasInfo:IMsg
 	{
-		public ArrayList helpers;
+		public ArrayList helpers = new ArrayList();
 		public int expiredFlag;
 		public int totalNeeds;
 		public string ownerUid;

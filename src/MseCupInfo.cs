@@ -16,7 +16,7 @@ namespace net.zaltaro.game.logic.msg
 	/// </summary>
 	class MseCupInfo:IMsg
 	{
-		public ArrayList cupinfo;
+		public ArrayList cupinfo = new ArrayList();
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteMemory(MyMemoryStream mem)
 		{

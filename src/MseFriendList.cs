@@ -14,7 +14,7 @@ namespace net.zaltaro.game.logic.msg
     internal class MseFriendList : IMsg
     {
         public int type;
-        public ArrayList friendList;
+        public ArrayList friendList = new ArrayList();
         private bool firstPakcet;
         private bool hasFirstPakcet;
         public string qq;

@@ -13,7 +13,7 @@ namespace net.zaltaro.game.logic.msg
     /// </summary>
     internal class MsePathFind : IMsg
     {
-        public ArrayList path;
+        public ArrayList path = new ArrayList();
         public string qq;
 
         public void WriteText(string qq)

@@ -9,7 +9,7 @@ namespace net.zaltaro.game.logic.msg
 	/// </summary>
 	internal class MseUnLockInfo: IMsg
 	{
-		public ArrayList guestList;
+		public ArrayList guestList = new ArrayList();
 		int defaultMapId;
 		bool hasDefaultMapId;
 		public string qq;

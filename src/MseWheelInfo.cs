@@ -11,11 +11,11 @@ namespace net.zaltaro.game.logic.msg
 	{
 		private string ownerUid;
 		private string ownerUrl;
-		public ArrayList buttons;
-		public ArrayList halpers;
+		public ArrayList buttons = new ArrayList();
+		public ArrayList halpers = new ArrayList();
 		private int rewardIndex;
 		private bool reward;
-		public ArrayList friendLvl;
+		public ArrayList friendLvl = new ArrayList();
 		public string qq;
 		public void WriteText(string qq)
 		{

@@ -13,7 +13,7 @@ namespace net.zaltaro.game.logic.msg
 		
 		private bool hasPathId;
 		
-		public System.Collections.ArrayList route;
+		public System.Collections.ArrayList route = new System.Collections.ArrayList();
 		
 		public string qq;
 		

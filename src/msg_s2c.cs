@@ -404,7 +404,7 @@ namespace net.zaltaro.game.logic.msg
 		public bool hasId;
 		public int starlevel;
 		public int speed;
-		public ArrayList needitem;
+		public ArrayList needitem = new ArrayList();
 		public int style;
 		public bool hasStyle;
 		public int suittype;
@@ -540,7 +540,7 @@ namespace net.zaltaro.game.logic.msg
 	internal class GuestUnLockInfo : IMsg
 	{
 		public string guestName;
-		public ArrayList needType;
+		public ArrayList needType = new ArrayList();
 		public int unlockType;
 		public int guestStyle;
 		public string qq;
@@ -592,7 +592,7 @@ namespace net.zaltaro.game.logic.msg
 	{
 		public string id;
 		public int guestIndex;
-		public ArrayList awardCur;
+		public ArrayList awardCur = new ArrayList();
 		public int nextTime;
 		public int lastTime;
 		public int intervalTime;

@@ -165,6 +165,58 @@ namespace GameClient2.Tests
         }
 
         [Fact]
+        public void RepeatedFieldsLandInTheirLists()
+        {
+            // Each reply gets one empty entry of each repeated field: (field number, its list).
+            var bus = new MseBusInfo();
+            var christmas = new MseChristmasInfo();
+            var replies = new object[][]
+            {
+                new object[] { new MseBusFriendDeal(), 2u, "award" },
+                new object[] { bus, 4u, "friendRouteList", 5u, "friendDealList" },
+                new object[] { new MseBusReward(), 2u, "award" },
+                new object[] { new MseChallengeInfo(), 6u, "ownerChallengerList", 7u, "ownerHelpList", 19u, "challengerHelpList" },
+                new object[] { christmas, 6u, "helpers" },
+                new object[] { new MseCupInfo(), 1u, "cupinfo" },
+                new object[] { new MsePopUp(), 3u, "itemId", 4u, "itemNum" },
+                new object[] { new MseWheelInfo(), 3u, "buttons", 6u, "halpers", 9u, "friendLvl" },
+            };
+            foreach (object[] reply in replies)
+            {
+                Decode((IMsg)reply[0], "msg-lists", m =>
+                {
+                    for (int i = 1; i < reply.Length; i += 2) Msg(m, (uint)reply[i], e => { });
+                });
+                for (int i = 2; i < reply.Length; i += 2)
+                {
+                    Assert.True(FormDriver.Get<ArrayList>(reply[0], (string)reply[i]).Count == 1, reply[0].GetType().Name + "." + reply[i]);
+                }
+            }
+            GameState s = SessionState.FindChannel("msg-lists");
+            Assert.Same(bus, s.BusInfo);
+            Assert.Same(christmas, s.ChristmasInfo);
+
+            // Friends are stored and merged into PendingList.
+            var friends = new MseFriendList();
+            Decode(friends, "msg-lists", m => Msg(m, 2, f => { }));
+            Assert.Same(friends, s.Friends);
+            Assert.Equal(friends.friendList, s.PendingList);
+
+            // Lists of the entries inside replies: a path's route, a boss's awards, a guest's needs.
+            var path = new MsePathFind();
+            Decode(path, "msg-lists", m => Msg(m, 1, p => Msg(p, 2, r => { })));
+            Assert.Same(path, s.PathFind);
+            Assert.Single(((PathInfo)path.path[0]).route);
+            var boss = new MseIdleBossOnMapInfo();
+            Decode(boss, "msg-lists", m => Msg(m, 1, b => Msg(b, 3, a => { })));
+            Assert.Same(boss, s.IdleBossOnMap);
+            Assert.Single(((IdleBossOnMap)boss.boss[0]).awardCur);
+            var unlock = new MseUnLockInfo();
+            Decode(unlock, "msg-lists", m => Msg(m, 1, l => Msg(l, 1, g => Int(g, 3, 0))));
+            Assert.Equal(new ArrayList { 0 }, ((GuestUnLockInfo)((GuestUnlockList)unlock.guestList[0]).guestInfo[0]).needType);
+        }
+
+        [Fact]
         public void WriteLogLandsInTheAccountsHistory()
         {
             string seen = null;
