@@ -37,6 +37,10 @@ namespace GameClient2.Tests
             server.Start();
             MainForm form = FormDriver.Open();
             string file = Path.GetTempFileName();
+            // The heartbeats sent to acc-one: one a RefreshTimer tick once it is logged in, one a click.
+            Timer refresh = FormDriver.Get<Timer>(form, "RefreshTimer");
+            int toOne = 0;
+            refresh.Tick += (s, e) => toOne += SessionState.ChannelIndex.ContainsKey("acc-one") ? 1 : 0;
             try
             {
                 Dialogs.Answer(() => Click(form, "ShowLoginForm"), "acc-one");
@@ -81,20 +85,15 @@ namespace GameClient2.Tests
                 Click(form, "OnStartClicked");
                 Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") > 0));
                 Click(form, "OnStartClicked");
+                toOne += 2;
                 Assert.Equal("acc-one  等级:10  金钱:5000", FormDriver.Get<ToolStripStatusLabel>(form, "StatusLabel").Text);
 
                 // Paused, acc-one sends no heartbeat while acc-two goes on; resumed, it sends again.
-                // Only the clicks below send from here on; the sends under way are let finish.
-                FormDriver.Get<Timer>(form, "RefreshTimer").Stop();
+                // Only the clicks below send from here on; acc-one's sends under way are let finish.
+                refresh.Stop();
                 Click(form, "SuspendSelectedThreads");
-                int sent;
-                do
-                {
-                    sent = server.Heartbeats("acc-one") + server.Heartbeats("acc-two");
-                    Settle();
-                }
-                while (sent != server.Heartbeats("acc-one") + server.Heartbeats("acc-two"));
-                int paused = server.Heartbeats("acc-one");
+                Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") == toOne), "acc-one's sent heartbeats arrive");
+                int paused = toOne;
                 int other = server.Heartbeats("acc-two");
                 Click(form, "OnStartClicked");
                 Click(form, "OnStartClicked");
