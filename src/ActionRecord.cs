@@ -112,7 +112,7 @@ namespace net.zaltaro.game.logic.msg
                         this.dealstate = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(mem.Position + wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(GetType().Name + LogStrings.DecodeLogString(1760973311, 895365697, 1221723876));
                         break;
 				}

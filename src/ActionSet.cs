@@ -112,7 +112,7 @@ namespace net.zaltaro.game.logic.msg
 					    this.hasActionIndex = true;
                         break;
                     default:
-                        mem.Seek(mem.Position + wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(GetType().Name + ActionSetStrings.Af15ce11730054406a8077ce06a7ee444(432542634, 1771405968, 2080330347));
                         break;
 				}

@@ -260,7 +260,7 @@ namespace net.zaltaro.game.logic.msg
                         this.moneyNew = ReadUtils.read_TYPE_DOUBLE(mem);/*金币*/
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
 
@@ -370,7 +370,7 @@ namespace net.zaltaro.game.logic.msg
                         this.friendCnt = ReadUtils.read_TYPE_INT32(mem);//好友数
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
 
@@ -415,7 +415,7 @@ namespace net.zaltaro.game.logic.msg
                         this.prices.Add(ReadUtils.read_TYPE_MESSAGE(mem, new PriceItem()));
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
 
@@ -464,11 +464,13 @@ namespace net.zaltaro.game.logic.msg
                         this.num = ReadUtils.read_TYPE_INT32(mem);//剩余次数
                         break;
                     case 2:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         break;
 
                 }//switch
@@ -516,13 +518,16 @@ namespace net.zaltaro.game.logic.msg
                switch (tagn)
                {
                    case 1:
+                       ReadUtils.skipField(mem, wt);
                        break;
                    case 2:
+                       ReadUtils.skipField(mem, wt);
                        break;
                    case 3:
+                       ReadUtils.skipField(mem, wt);
                        break;
                    default:
-                       mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                       ReadUtils.skipField(mem, wt);
                        break;
 
                }//switch
@@ -565,7 +570,7 @@ namespace net.zaltaro.game.logic.msg
                         this.shopRecallInfo.Add(ReadUtils.read_TYPE_MESSAGE(mem, new OneShopRecallInfo()));
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
 
@@ -614,13 +619,16 @@ namespace net.zaltaro.game.logic.msg
                 switch (tagn)
                 {
                     case 1:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     case 2:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         break;
 
                 }//switch
@@ -658,13 +666,16 @@ namespace net.zaltaro.game.logic.msg
                 switch (tagn)
                 {
                     case 1:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     case 2:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         break;
 
                 }//switch
@@ -702,13 +713,16 @@ namespace net.zaltaro.game.logic.msg
                 switch (tagn)
                 {
                     case 1:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     case 2:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, wt);
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         break;
 
                 }//switch
@@ -762,7 +776,7 @@ namespace net.zaltaro.game.logic.msg
                         this.err = ReadUtils.read_TYPE_INT32(mem);//错误码，0成功，9没有该地图/该地图未解锁，10切换地图次数超过当日限制
                         break;
                     default:
-                        mem.Seek(mem.Position + wt, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wt);
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
 

@@ -31,7 +31,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + BusFriendDealStrings.GetString(1581960740, 1551294502, 283353355));
                         break;
                 }

@@ -31,7 +31,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + BusRewardStrings.GetString(1894681849, 1753957207, 2127886278));
                         break;
                 }

@@ -31,7 +31,7 @@ namespace net.zaltaro.game.logic.msg
                         this.travelId = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + BusTravelInfoStrings.GetString(237991204, 1339853085, 572993566));
                         break;
                 }

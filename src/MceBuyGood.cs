@@ -29,7 +29,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + BuyGoodStrings.GetString(754244920, 1081897152, 1332897548));
                         break;
                 }

@@ -29,7 +29,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + CupRewardStrings.GetString(1936576624, 1684123098, 557223613));
                         break;
                 }

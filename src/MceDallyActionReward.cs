@@ -28,7 +28,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + DallyActionRewardStrings.GetString(592592360, 2019532121, 2051060719));
                         break;
                 }

@@ -47,7 +47,7 @@ namespace net.zaltaro.game.logic.msg
                         this.quickFlag = (ReadUtils.read_TYPE_BOOL(mem) ? 1 : 0);
                         break;
                     default:
-                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + EndGroupBuyingExStrings.GetString(234458575, 1748828163, 819757899));
                         break;
                 }

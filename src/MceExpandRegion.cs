@@ -26,14 +26,17 @@ namespace net.zaltaro.game.logic.msg
                 {
                     case 1:
                         this.mapId = ReadUtils.read_TYPE_INT32(mem);
+                        this.hasMapId = true;
                         break;
                     case 2:
                         this.expandRegion = ReadUtils.read_TYPE_INT32(mem);
+                        this.hasExpandRegion = true;
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, wireType);
                         break;
                     default:
-                        mem.Seek(mem.Position + (long)wireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(base.GetType().Name + LabelStrings2.GetString(1176476477, 188008025, 550520124));
                         break;
                 }

@@ -42,7 +42,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + fieldWireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, fieldWireType);
                         Logger.ForwardIfEnabled(base.GetType().Name + FreeGiftButtonStrings.GetString(781478675, 644131724, 1150426275));
                         break;
 

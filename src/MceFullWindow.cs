@@ -34,7 +34,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + fieldWireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, fieldWireType);
                         Logger.ForwardIfEnabled(base.GetType().Name + FullWindowStrings.GetString(48329190, 771982920, 86172605));
                         break;
 

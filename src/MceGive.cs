@@ -41,7 +41,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + fieldWireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, fieldWireType);
                         Logger.ForwardIfEnabled(base.GetType().Name + ChatStrings.GetString(1101609591, 1376016631, 1153744860));
                         break;
 

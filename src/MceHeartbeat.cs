@@ -36,7 +36,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + fieldWireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, fieldWireType);
                         Logger.ForwardIfEnabled(base.GetType().Name + HeartbeatStrings.GetString(1282606163, 1568985205, 1481421868));
                         break;
 

@@ -40,7 +40,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + fieldWireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, fieldWireType);
                         Logger.ForwardIfEnabled(base.GetType().Name + HelpFriendFakeStrings.GetString(777736712, 822674102, 1775383254));
                         break;
 

@@ -37,7 +37,7 @@ namespace net.zaltaro.game.logic.msg
                     case 3:
                         break;
                     default:
-                        mem.Seek(mem.Position + fieldWireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, fieldWireType);
                         // Unrecognised field numbers are logged with the runtime type name from
                         // GetType, so the log shows which message held them.
                         Logger.ForwardIfEnabled(base.GetType().Name + IdleBossRewardStrings.GetString(1810368954, 308899928, 715673013));

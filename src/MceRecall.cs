@@ -32,7 +32,7 @@ namespace net.zaltaro.game.logic.msg
                         this.shopIndex = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(mem.Position + fieldWireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, fieldWireType);
                         Logger.ForwardIfEnabled(base.GetType().Name + DialogStrings.GetString(635739042, 1598471108, 156197773));
                         break;
 

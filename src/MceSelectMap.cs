@@ -40,11 +40,13 @@ namespace net.zaltaro.game.logic.msg
                         break;
                     case 2:
                         this.index = ReadUtils.read_TYPE_INT32(mem);
+                        this.hasIndex = true;
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, fieldWireType);
                         break;
                     default:
-                        mem.Seek(mem.Position + fieldWireType, SeekOrigin.Current);
+                        ReadUtils.skipField(mem, fieldWireType);
                         Logger.ForwardIfEnabled(base.GetType().Name + SelectMapStrings.GetString(1636062389, 393177759, 1658877613));
                         break;
 

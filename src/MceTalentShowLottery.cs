@@ -27,7 +27,7 @@ namespace net.zaltaro.game.logic.msg
 				{
 					if (num5 != 2 && num5 != 3)
 					{
-						mem.Seek(mem.Position + (long)num3, SeekOrigin.Current);
+						ReadUtils.skipField(mem, num3);
 						Logger.ForwardIfEnabled(base.GetType().Name + "readUnkonwnTag");
 					}
 				}

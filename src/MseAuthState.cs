@@ -60,7 +60,7 @@ namespace net.zaltaro.game.logic.msg
 					this.adpath = ReadUtils.read_TYPE_STRING(mem);
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + AuthText.GetString(1500892173, 629700879, 1661384010));
 					break;
 				}

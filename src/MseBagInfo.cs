@@ -64,7 +64,7 @@ namespace net.zaltaro.game.logic.msg
 					this.moneyNew = ReadUtils.read_TYPE_DOUBLE(mem);
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + BagText.GetString(1563650767, 1361211987, 1080912434));
 					break;
 				}

@@ -48,7 +48,7 @@ namespace net.zaltaro.game.logic.msg
 					this.succ = ReadUtils.read_TYPE_INT32(mem);
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + FriendDealText.GetString(2122069195, 1582510465, 370576384));
 					break;
 				}

@@ -71,7 +71,7 @@ namespace net.zaltaro.game.logic.msg
 					this.travelId = ReadUtils.read_TYPE_INT32(mem);
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + StatusStrings.GetString(47578184, 1378665572, 405424558));
 					break;
 				}

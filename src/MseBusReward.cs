@@ -45,7 +45,7 @@ namespace net.zaltaro.game.logic.msg
 					this.award.Add(ReadUtils.read_TYPE_MESSAGE(mem, new AwardItem()));
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + BusRewardText.GetString(1849930547, 1459412308, 570038472));
 					break;
 				}

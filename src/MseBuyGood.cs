@@ -63,7 +63,7 @@ namespace net.zaltaro.game.logic.msg
 					this.moneyNew = ReadUtils.read_TYPE_DOUBLE(mem);
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + BuyText.GetString(1177382570, 457675503, 1179002996));
 					break;
 				}

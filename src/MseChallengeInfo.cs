@@ -130,7 +130,7 @@ namespace net.zaltaro.game.logic.msg
 					this.challengeResult = ReadUtils.read_TYPE_INT32(mem);
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + ChallengeText.GetString(106423977, 1965046657, 1590236347));
 					break;
 				}

@@ -60,7 +60,7 @@ namespace net.zaltaro.game.logic.msg
 					this.expiredFlag = ReadUtils.read_TYPE_INT32(mem);
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + ChristmasText.GetString(275522100, 1664571690, 1700393785));
 					break;
 				}

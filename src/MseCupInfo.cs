@@ -37,11 +37,13 @@ namespace net.zaltaro.game.logic.msg
 					this.cupinfo.Add(ReadUtils.read_TYPE_MESSAGE(mem, new BossCup()));
 					break;
 				case 2:
+					ReadUtils.skipField(mem, size);
 					break;
 				case 3:
+					ReadUtils.skipField(mem, size);
 					break;
 				default:
-					mem.Seek((long)mem.Position + (long)size, SeekOrigin.Current);
+					ReadUtils.skipField(mem, size);
 					Logger.ForwardIfEnabled(GetType().Name + CupText.GetString(1527894216, 101253432, 1533704712));
 					break;
 				}

@@ -43,7 +43,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                        ReadUtils.skipField(mem, tag);
                         Logger.ForwardIfEnabled(this.GetType().Name + FriendBusLogText.Decode(1805334270, 1272051011, 59388907));
                         break;
                 }

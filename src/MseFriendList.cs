@@ -49,7 +49,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                        ReadUtils.skipField(mem, tag);
                         Logger.ForwardIfEnabled(this.GetType().Name + FriendListLogText.Decode(1838106162, 1779398031, 1350449474));
                         break;
                 }

@@ -35,7 +35,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                        ReadUtils.skipField(mem, tag);
                         Logger.ForwardIfEnabled(this.GetType().Name + GiftPacketLogText.Decode(1125472804, 482897522, 125604681));
                         break;
                 }

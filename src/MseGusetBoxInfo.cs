@@ -64,7 +64,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                        ReadUtils.skipField(mem, tag);
                         Logger.ForwardIfEnabled(this.GetType().Name + GuestBoxLogText.Decode(1432178333, 851409273, 1788064406));
                         break;
                 }

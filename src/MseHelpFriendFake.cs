@@ -67,7 +67,7 @@ namespace net.zaltaro.game.logic.msg
                             break;
 
                         default:
-                            mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                            ReadUtils.skipField(mem, tag);
                             Logger.ForwardIfEnabled(this.GetType().Name + HelpFriendLogText.Decode(1581198783, 2021491303, 1446060467));
                             break;
                     }

@@ -38,13 +38,15 @@ namespace net.zaltaro.game.logic.msg
                             break;
 
                         case 2:
+                            ReadUtils.skipField(mem, tag);
                             break;
 
                         case 3:
+                            ReadUtils.skipField(mem, tag);
                             break;
 
                         default:
-                            mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                            ReadUtils.skipField(mem, tag);
                             Logger.ForwardIfEnabled(this.GetType().Name + IdleBossLogText.Decode(538205843, 279005532, 434254533));
                             break;
                     }

@@ -35,16 +35,19 @@ namespace net.zaltaro.game.logic.msg
                     switch (field)
                     {
                         case 1:
+                            ReadUtils.skipField(mem, tag);
                             break;
 
                         case 2:
+                            ReadUtils.skipField(mem, tag);
                             break;
 
                         case 3:
+                            ReadUtils.skipField(mem, tag);
                             break;
 
                         default:
-                            mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                            ReadUtils.skipField(mem, tag);
                             break;
                     }
                 }

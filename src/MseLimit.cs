@@ -42,7 +42,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                        ReadUtils.skipField(mem, tag);
                         Logger.ForwardIfEnabled(this.GetType().Name + LabelStrings.DecodeLabelString(1955936591, 244546833, 1793686456));
                         break;
                 }

@@ -143,7 +143,7 @@ namespace net.zaltaro.game.logic.msg
                                 break;
 
                             default:
-                                mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                                ReadUtils.skipField(mem, tag);
                                 Logger.ForwardIfEnabled(this.GetType().Name + MapInfoLogText.Decode(1262261824, 218408257, 1242754019));
                                 break;
                         }

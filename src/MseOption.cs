@@ -50,7 +50,7 @@ namespace net.zaltaro.game.logic.msg
                             break;
 
                         default:
-                            mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                            ReadUtils.skipField(mem, tag);
                             Logger.ForwardIfEnabled(this.GetType().Name + OptionLogText.Decode(2068009513, 1617814384, 1479579316));
                             break;
                     }

@@ -37,7 +37,7 @@ namespace net.zaltaro.game.logic.msg
                         continue;
                     }
                     // Every field other than 1 is treated as unknown and logged.
-                    mem.Seek((long) (mem.Position + tag), SeekOrigin.Current);
+                    ReadUtils.skipField(mem, tag);
                     Logger.ForwardIfEnabled(this.GetType().Name + PathFindLogText.Decode(1615541957, 1198017317, 2139053565));
                 }
                 GameState state = SessionState.FindChannel(this.qq);

@@ -46,7 +46,7 @@ namespace net.zaltaro.game.logic.msg
                     bagmaxspace = ReadUtils.read_TYPE_INT32(mem);
                     break;
                 default:
-                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+                    ReadUtils.skipField(mem, wireType);
 
 				    Logger.ForwardIfEnabled(GetType().Name+"--@@--error:no this filedOrdinal!");
                     break;

@@ -60,7 +60,7 @@ namespace net.zaltaro.game.logic.msg
                 // Field 3 has no case here, so it goes through this branch and is logged as
                 // unknown.
                 default:
-                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+                    ReadUtils.skipField(mem, wireType);
 
 				    Logger.ForwardIfEnabled(GetType().Name+"--@@--error:no this filedOrdinal!");
                     break;

@@ -39,16 +39,19 @@ namespace net.zaltaro.game.logic.msg
                 switch(filedOrdinal) {
                 case 1:
 
+                    this.time = ReadUtils.read_TYPE_INT32(mem);
                     break;
                 case 2:
 
+                    this.groupbuyid.Add(ReadUtils.read_TYPE_INT32(mem));
                     break;
                 case 3:
 
+                    ReadUtils.skipField(mem, wireType);
                     break;
                 // Unlike the other parsers here, unknown field numbers are not logged.
                 default:
-                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+                    ReadUtils.skipField(mem, wireType);
                     break;
                 }
             }

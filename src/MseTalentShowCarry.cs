@@ -43,7 +43,7 @@ namespace net.zaltaro.game.logic.msg
                     weight = ReadUtils.read_TYPE_INT32(mem);
                     break;
                 default:
-                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+                    ReadUtils.skipField(mem, wireType);
 
 				    Logger.ForwardIfEnabled(GetType().Name+"--@@--error:no this filedOrdinal!");
                     break;

@@ -31,15 +31,18 @@ namespace net.zaltaro.game.logic.msg
                 switch(filedOrdinal) {
                 case 1:
 
+                    ReadUtils.skipField(mem, wireType);
                     break;
                 case 2:
 
+                    ReadUtils.skipField(mem, wireType);
                     break;
                 case 3:
 
+                    ReadUtils.skipField(mem, wireType);
                     break;
                 default:
-                    mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+                    ReadUtils.skipField(mem, wireType);
 
 				    Logger.ForwardIfEnabled(GetType().Name+"--@@--error:no this filedOrdinal!");
                     break;

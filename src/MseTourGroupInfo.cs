@@ -58,19 +58,25 @@ namespace net.zaltaro.game.logic.msg
 						this.wait.Add(((TourGroupInfo)(ReadUtils.read_TYPE_MESSAGE(mem, new TourGroupInfo()))));
 						break;
 					case 6:
+						ReadUtils.skipField(mem, wiretype);
 						break;
 					case 7:
+						ReadUtils.skipField(mem, wiretype);
 						break;
 					case 8:
+						ReadUtils.skipField(mem, wiretype);
 						break;
 					case 9:
+						ReadUtils.skipField(mem, wiretype);
 						break;
 					case 10:
+						ReadUtils.skipField(mem, wiretype);
 						break;
 					case 11:
+						ReadUtils.skipField(mem, wiretype);
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + TourGroupErrors.GetString(1644068107, 521818943, 1528214907));
 						break;
 				}

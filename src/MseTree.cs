@@ -38,7 +38,7 @@ namespace net.zaltaro.game.logic.msg
 						this.key=(ReadUtils.read_TYPE_STRING(mem));
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + TreeErrors.GetString(1513560451, 609554269, 2045766533));
 						break;
 				}

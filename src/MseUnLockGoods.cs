@@ -36,7 +36,7 @@ namespace net.zaltaro.game.logic.msg
 						this.succ=(ReadUtils.read_TYPE_INT32(mem));
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + UnLockGoodsErrors.GetString(656136927, 1758195267, 281314629));
 						break;
 				}

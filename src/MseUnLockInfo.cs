@@ -34,9 +34,10 @@ namespace net.zaltaro.game.logic.msg
 						this.defaultMapId=(ReadUtils.read_TYPE_INT32(mem));
 						break;
 					case 3:
+						ReadUtils.skipField(mem, wiretype);
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + UnLockInfoErrors.GetString(566565885, 1708566365, 1715728594));
 						break;
 				}

@@ -154,7 +154,7 @@ namespace net.zaltaro.game.logic.msg
 				break;								
 
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + VisitErrors.GetString(1017274117, 386375520, 1914268652));
 						break;
 				}

@@ -50,7 +50,7 @@ namespace net.zaltaro.game.logic.msg
 						this.forwardGift=(ReadUtils.read_TYPE_BOOL(mem));
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + TooltipStrings.GetString(939697238, 1628458384, 2111408288));
 						break;
 				}

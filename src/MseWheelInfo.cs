@@ -56,7 +56,7 @@ namespace net.zaltaro.game.logic.msg
 						this.friendLvl.Add((WheelFriendRequest)(ReadUtils.read_TYPE_MESSAGE(mem, new WheelFriendRequest())));
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + WheelInfoErrors.GetString(503067203, 1880272244, 257463988));
 						break;
 				}

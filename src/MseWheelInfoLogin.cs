@@ -50,7 +50,7 @@ namespace net.zaltaro.game.logic.msg
 						this.halpers.Add(((BoxHelper)(ReadUtils.read_TYPE_MESSAGE(mem, new BoxHelper()))));
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + ErrorStrings2.GetString(1875043730, 589680663, 362590770));
 						break;
 				}

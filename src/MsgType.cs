@@ -53,7 +53,7 @@ namespace net.zaltaro.game.logic.msg
 					}
 					default:
 					{
-						mem.Seek((mem.Position + s), SeekOrigin.Current);
+						ReadUtils.skipField(mem, s);
 						// Unknown fields are logged with their field number.
 						Diagnostics2.Logger.ForwardIfEnabled((this.GetType().Name + "消息解析失败，解析出position=" + v));
 						break;
@@ -221,7 +221,7 @@ namespace net.zaltaro.game.logic.msg
 					}
 					default:
 					{
-						mem.Seek((mem.Position + s), SeekOrigin.Current);
+						ReadUtils.skipField(mem, s);
 						Diagnostics2.Logger.ForwardIfEnabled((this.GetType().Name + "消息解析失败，解析出position=" + v));
 						break;
 					}

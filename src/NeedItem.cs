@@ -39,7 +39,7 @@ namespace net.zaltaro.game.logic.msg
 						this.GoodsNum=(ReadUtils.read_TYPE_INT32(mem));
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + NeedItemErrors.GetString(831440562, 962263186, 1716149170));
 						break;
 				}

@@ -41,7 +41,7 @@ namespace net.zaltaro.game.logic.msg
 						this.recallNum=(ReadUtils.read_TYPE_INT32(mem));
 						break;
 					default://skip unknow field,和wiershark找到位置
-						mem.Seek(mem.Position + wiretype, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wiretype);
 						Logger.ForwardIfEnabled(this.GetType().Name + ResourceStringDecoder4.DecodeString(1333395843, 1542489197, 1678102126));
 						break;
 				}

@@ -86,6 +86,30 @@ namespace net.zaltaro.game.logic.msg
             return msg;
         }
 
+        /// <summary>
+        /// Moves past the value of a field that the reader does not take, by its wire type: a
+        /// varint, eight bytes, a byte length and that many bytes, or four bytes.
+        /// </summary>
+        public static void skipField(MemoryStream mem, int wireType)
+        {
+            if (wireType == (int)WireType.VARINT)
+            {
+                readVarint(mem);
+            }
+            else if (wireType == (int)WireType.FIXED_64_BIT)
+            {
+                mem.Seek(8, SeekOrigin.Current);
+            }
+            else if (wireType == (int)WireType.LENGTH_DELIMITED)
+            {
+                mem.Seek(read_TYPE_UINT32(mem), SeekOrigin.Current);
+            }
+            else if (wireType == (int)WireType.FIXED_32_BIT)
+            {
+                mem.Seek(4, SeekOrigin.Current);
+            }
+        }
+
         /// <summary>A byte length, then int32 varints up to it, each appended to list.</summary>
         public static void readPackedRepeatedINT32(MemoryStream mem, ArrayList list)
         {

@@ -41,7 +41,7 @@ namespace net.zaltaro.game.logic.msg {
                         num = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(mem.Position + wireType, System.IO.SeekOrigin.Current);
+                        ReadUtils.skipField(mem, wireType);
                         Diagnostics2.Logger.ForwardIfEnabled(GetType().Name + MessageText.Get(1971966830, 1174206015, 1326564898));
                         break;
                 }

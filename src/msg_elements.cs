@@ -6,8 +6,8 @@ using Diagnostics2;
 
 namespace net.zaltaro.game.logic.msg
 {
-    // The elements carried inside replies and requests, and the active-guest reply. An element
-    // whose field is unknown skips to its own end, so the outer message stays in step.
+    // The elements carried inside replies and requests, and the active-guest reply. A field an
+    // element does not know is skipped by its wire type, so the fields after it are still read.
 
     /// <summary>One bag entry: field 1 typeid, field 2 count.</summary>
     internal class BagItem : IMsg
@@ -34,7 +34,7 @@ namespace net.zaltaro.game.logic.msg
                         count = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(start + len, SeekOrigin.Begin);
+                        ReadUtils.skipField(mem, (int)(tag & 7));
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
                 }
@@ -71,7 +71,7 @@ namespace net.zaltaro.game.logic.msg
                         itemNum = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(start + len, SeekOrigin.Begin);
+                        ReadUtils.skipField(mem, (int)(tag & 7));
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
                 }
@@ -118,7 +118,7 @@ namespace net.zaltaro.game.logic.msg
                         state = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(start + len, SeekOrigin.Begin);
+                        ReadUtils.skipField(mem, (int)(tag & 7));
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
                 }
@@ -176,7 +176,7 @@ namespace net.zaltaro.game.logic.msg
                         y = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(start + len, SeekOrigin.Begin);
+                        ReadUtils.skipField(mem, (int)(tag & 7));
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
                 }
@@ -232,7 +232,7 @@ namespace net.zaltaro.game.logic.msg
                         kind = ReadUtils.read_TYPE_INT32(mem);
                         break;
                     default:
-                        mem.Seek(start + len, SeekOrigin.Begin);
+                        ReadUtils.skipField(mem, (int)(tag & 7));
                         Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                         break;
                 }
@@ -271,7 +271,7 @@ namespace net.zaltaro.game.logic.msg
                 ArrayList list = field == 1 ? randGuest : field == 2 ? randGuestState : null;
                 if (list == null)
                 {
-                    mem.Seek(start + len, SeekOrigin.Begin);
+                    ReadUtils.skipField(mem, wire);
                     Logger.ForwardIfEnabled(GetType().Name + " parseFrom tag skiped");
                 }
                 else if (wire == (int)WireType.LENGTH_DELIMITED)

@@ -62,7 +62,7 @@ namespace net.zaltaro.game.logic.msg
 						pos =  (int) ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						// Logged only for a field number this class does not handle, and it shows
 						// the fields decoded before that point.
 						Logger.ForwardIfEnabled(GetType().Name + "(guestIndex:"+guestIndex+";pos:"+pos+")");
@@ -123,9 +123,10 @@ namespace net.zaltaro.game.logic.msg
 						changeNum =  (int) ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 3:
+						ReadUtils.skipField(mem, wire);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(boxId:"+boxId+";changeNum:"+changeNum+")");
 						break;
 				}
@@ -171,13 +172,16 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
+						boxId =  (int) ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 2:
+						ReadUtils.skipField(mem, wire);
 						break;
 					case 3:
+						ReadUtils.skipField(mem, wire);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(boxId:)");
 						break;
 				}
@@ -233,7 +237,7 @@ namespace net.zaltaro.game.logic.msg
 						itemIdx =  (int) ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(boxId:"+boxId+";selectNum:"+selectNum+";itemIdx:"+itemIdx+")");
 						break;
 				}
@@ -372,7 +376,7 @@ namespace net.zaltaro.game.logic.msg
 						hasSteal =  (bool) ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(uid:"+uid+";nickName:"+nickName+";level:"+level+";canpick:"+canpick+";openid:"+openid+";headurl:"+headurl+";friendtype:"+friendtype+";isYellowDmd:"+isYellowDmd+";isYellowDmdYear:"+isYellowDmdYear+";YellowDmdLvl:"+YellowDmdLvl+";canHire:"+canHire+";guestNum:"+guestNum+";lastUpdate:"+lastUpdate+";billboardCount:"+billboardCount+";randomEvent:"+randomEvent+";isNewFriend:"+isNewFriend+";exp:"+exp+";canFortuneSteal:"+canFortuneSteal+";hasSteal:"+hasSteal+")");
 						break;
 				}
@@ -473,7 +477,7 @@ namespace net.zaltaro.game.logic.msg
 						successExp =  (int) ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(id:"+id+";starlevel:"+starlevel+";speed:"+speed+";style:"+style+";suittype:"+suittype+";typeid:"+typeid+";pathId:"+pathId+";specialType:"+specialType+";successBuy:"+successBuy+";successExp:"+successExp+")");
 						break;
 				}
@@ -526,7 +530,7 @@ namespace net.zaltaro.game.logic.msg
 						mapId =  (int) ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(glock_guestStyle:"+guestStyle+";guestInfo:"+guestInfo+";mapId:"+mapId+")");
 						break;
 				}
@@ -576,7 +580,7 @@ namespace net.zaltaro.game.logic.msg
 						unlockType =  (int) ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(glock_guestStyle:"+guestStyle+";guestName:"+guestName+";unlockType:"+unlockType+")");
 						break;
 				}
@@ -646,7 +650,7 @@ namespace net.zaltaro.game.logic.msg
 						allTime =  (int) ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(id:"+id+";guestIndex:"+guestIndex+";nextTime:"+nextTime+";lastTime:"+lastTime+";intervalTime:"+intervalTime+";cnt:"+cnt+";maxCnt:"+maxCnt+";allTime:"+allTime+")");
 						break;
 				}
@@ -740,7 +744,7 @@ namespace net.zaltaro.game.logic.msg
 						materials.Add ((int)  ReadUtils.read_TYPE_INT32(mem));
 						break;
 					default:
-						mem.Seek(mem.Position + wire, SeekOrigin.Current);
+						ReadUtils.skipField(mem, wire);
 						Logger.ForwardIfEnabled(GetType().Name + "(id:"+id+";propid:"+propid+";posX:"+posX+";posY:"+posY+";direction:"+direction+";goodsid:"+goodsid+";goodscount:"+goodscount+";goodsmoney:"+goodsmoney+";levelingUpTo:"+levelingUpTo+";leftSecond:"+leftSecond+";timeLimited:"+timeLimited+")");
 						break;
 				}

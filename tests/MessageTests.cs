@@ -122,7 +122,7 @@ namespace GameClient2.Tests
             GameState s = Decode(reply, "msg-bag", m =>
             {
                 Msg(m, 1, g => { Int(g, 1, 101); Int(g, 2, 5); });
-                // An unknown field inside an item skips the rest of that item only.
+                // An unknown field inside an item is passed over; the item's later fields are read.
                 Msg(m, 1, g => { Int(g, 1, 102); Int(g, 9, 1); Int(g, 2, 99); });
                 Msg(m, 1, g => { Int(g, 1, 103); Int(g, 2, 8); });
                 WriteUtils.writeTag(m, WireType.FIXED_64_BIT, 7);
@@ -130,7 +130,7 @@ namespace GameClient2.Tests
             });
             Assert.Same(reply, s.BagInfo);
             Assert.Equal(5, s.GetItemCount(101));
-            Assert.Equal(0, s.GetItemCount(102));
+            Assert.Equal(99, s.GetItemCount(102));
             Assert.Equal(8, s.GetItemCount(103));
             Assert.Equal(1234.5, reply.moneyNew);
         }
@@ -214,6 +214,74 @@ namespace GameClient2.Tests
             var unlock = new MseUnLockInfo();
             Decode(unlock, "msg-lists", m => Msg(m, 1, l => Msg(l, 1, g => Int(g, 3, 0))));
             Assert.Equal(new ArrayList { 0 }, ((GuestUnLockInfo)((GuestUnlockList)unlock.guestList[0]).guestInfo[0]).needType);
+        }
+
+        [Fact]
+        public void FieldsTheReaderDoesNotTakeAreSkippedByWireTypeAndLaterFieldsStillRead()
+        {
+            // Every message class: fields it has no member for, one of each wire type, are passed
+            // over and the whole body is consumed. Left out: MceMapDetail reads nothing, and
+            // ActionRecord and MseLimit log such a field through a text that is kept encoded.
+            var leftOut = new[] { "MceMapDetail", "ActionRecord", "MseLimit" };
+            var skipped = new System.Collections.Generic.List<string>();
+            foreach (Type type in typeof(IMsg).Assembly.GetTypes())
+            {
+                if (!typeof(IMsg).IsAssignableFrom(type) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null || Array.IndexOf(leftOut, type.Name) >= 0) continue;
+                MyMemoryStream m = Bytes(w =>
+                {
+                    Int(w, 100, 300);
+                    Str(w, 101, "abc");
+                    WriteUtils.writeTag(w, WireType.FIXED_64_BIT, 102);
+                    w.Write(new byte[8], 0, 8);
+                    WriteUtils.writeTag(w, WireType.FIXED_32_BIT, 103);
+                    w.Write(new byte[4], 0, 4);
+                });
+                var msg = (IMsg)Activator.CreateInstance(type);
+                msg.WriteText("msg-skip");
+                msg.WriteStream(m, (int)m.Length);
+                if (m.Position != m.Length) skipped.Add(type.Name + "@" + m.Position);
+            }
+            Assert.Empty(skipped);
+
+            // Fields with a case but nothing to keep are consumed too: a varint of two bytes in
+            // each, then a field the reply keeps.
+            var replies = new object[][]
+            {
+                new object[] { new MseCupInfo(), 2u, 3u },
+                new object[] { new MseStartGroupBuying(), 3u },
+                new object[] { new MseTalentShowHistory(), 2u, 3u },
+                new object[] { new MseUnLockInfo(), 3u },
+                new object[] { new MseTourGroupInfo(), 6u, 7u, 8u, 9u, 10u, 11u },
+                new object[] { new MseInitEmployeeInfo(), 1u, 2u, 3u },
+                new object[] { new MseIdleBossOnMapInfo(), 2u, 3u },
+                new object[] { new MseTodayPickCount(), 1u, 2u, 3u },
+                new object[] { new MseReadADMax(), 2u, 3u },
+                new object[] { new MseReadMax(), 1u, 2u, 3u },
+                new object[] { new MseRecentlyConsumeActions(), 1u, 2u, 3u },
+                new object[] { new MseRecentlyFriendActions(), 1u, 2u, 3u },
+                new object[] { new MseRecentlyMessageList(), 1u, 2u, 3u },
+                new object[] { new MceBoxLotteryChange(), 3u },
+                new object[] { new MceTourGroupLottery(), 3u },
+            };
+            foreach (object[] reply in replies)
+            {
+                Decode((IMsg)reply[0], "msg-skip", m =>
+                {
+                    for (int i = 1; i < reply.Length; i++) Int(m, (uint)reply[i], 300);
+                });
+            }
+
+            // Values that were read past and not kept: the lottery box and the group buy.
+            var close = new MceBoxLotteryClose();
+            Decode(close, "msg-skip", m => { Int(m, 1, 300); Int(m, 2, 300); });
+            Assert.Equal(300, close.boxId);
+            var group = new MseStartGroupBuying();
+            Decode(group, "msg-skip", m => { Int(m, 1, 300); Int(m, 2, 41); Int(m, 2, 42); Int(m, 3, 300); });
+            Assert.Equal(300, group.time);
+            Assert.Equal(new ArrayList { 41, 42 }, group.groupbuyid);
+            var pop = new MsePopUp();
+            Decode(pop, "msg-skip", m => { Str(m, 99, "x"); Int(m, 2, 300); });
+            Assert.Equal(300, pop.gold);
         }
 
         [Fact]
