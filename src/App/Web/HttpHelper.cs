@@ -20,8 +20,9 @@ namespace App.Web
             System.Net.WebClient wz = new System.Net.WebClient();
             byte[] array = wz.DownloadData(url);
             HTTPResult rs = new HTTPResult();
-            // Each line of this header must hold a name=value pair before its first ';'. For
-            // example "a=1; x=y" stores a -> 1. A line with no '=' makes the call throw.
+            // Each line of this header holds a name=value pair before its first ';'. For example
+            // "a=1; x=y" stores a -> 1. A line with no '=' is skipped, and a repeated name keeps
+            // its last value.
             string allCookies = wz.ResponseHeaders.Get(EmbeddedTitleDecoder.DecodeResourceTitle(356203218, 1628912590, 2082854850));
             if (allCookies != null && allCookies.Trim().Length > 0)
             {
@@ -32,7 +33,8 @@ namespace App.Web
                     char[] splitssss = { ';' };
                     string[] sp = cookkes[i].Split(splitssss);
                     string[] pair = sp[0].Split('=');
-                    rs.allCookies.Add(pair[0], pair[1]);
+                    if (pair.Length >= 2)
+                        rs.allCookies[pair[0]] = pair[1];
                 }
             }
             rs.b = array;
@@ -83,10 +85,11 @@ namespace App.Web
 
             HTTPResult rs = new HTTPResult();
             string body = Encoding.UTF8.GetString(array);
-            // Without this header only result is filled, and b keeps its default.
+            // Without this header the result holds the body and its bytes, with no cookies.
             string responseCookie = wz.ResponseHeaders.Get(EmbeddedTitleDecoder.DecodeResourceTitle(2085033263, 1628912630, 2082854850));
             if (responseCookie == null)
             {
+                rs.b = array;
                 rs.result = body;
                 return rs;
             }
@@ -108,7 +111,7 @@ namespace App.Web
                         f1[0] = f1[0].Substring(1);
                     }
                     if (f1.Length >= 2)
-                        rs.allCookies.Add(f1[0], f1[1]);
+                        rs.allCookies[f1[0]] = f1[1];
                 }
             }
             rs.b = array;
@@ -192,6 +195,8 @@ namespace App.Web
                     mms.Write(buff, 0, count);
                 }
             }
+            stream.Close();
+            response.Close();
             byte[] ee = mms.ToArray();
             HTTPResult rdd = new HTTPResult();
             rdd.result = System.Text.Encoding.UTF8.GetString(ee);
@@ -199,10 +204,11 @@ namespace App.Web
             for (int i = 0; i < response.Cookies.Count; i++)
             {
                 System.Net.Cookie cookieItem = response.Cookies[i];
-                rdd.allCookies.Add(cookieItem.Name, cookieItem.Value);
+                rdd.allCookies[cookieItem.Name] = cookieItem.Value;
             }
-            // Any failure while parsing the raw header is swallowed, such as a piece without '='.
-            // Cookies added before the failure stay in the result.
+            // Any failure while parsing the raw header is swallowed. Cookies added before the
+            // failure stay in the result. A piece without '=' is skipped, and a repeated name
+            // keeps its last value.
             try
             {
                 string sel = response.Headers[EmbeddedTitleDecoder.DecodeResourceTitle(1053359702, 1628912080, 2082854850)];
@@ -217,7 +223,7 @@ namespace App.Web
                         char[] equalsSplit = { '=' };
                         string[] pair = parts[i].Split(equalsSplit);
                         pair[0] = pair[0].Trim();
-                        if (pair[0].Trim().Length > 0 && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1119693936, 1628912066, 2082854872)) && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1970558016, 1628912074, 2082854878)) && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1576513774, 1628912182, 2082854874)))
+                        if (pair.Length >= 2 && pair[0].Trim().Length > 0 && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1119693936, 1628912066, 2082854872)) && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1970558016, 1628912074, 2082854878)) && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1576513774, 1628912182, 2082854874)))
                         {
                             if (pair[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(539888627, 1628912184, 2082854868)))
                             {
@@ -242,7 +248,7 @@ namespace App.Web
                             {
                                 value = pair[1];
                             }
-                            rdd.allCookies.Add(name, value);
+                            rdd.allCookies[name] = value;
                         }
                     }
                 }
