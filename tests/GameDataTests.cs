@@ -180,9 +180,12 @@ namespace GameClient2.Tests
             ListView props = FormDriver.Get<ListView>(form, "FourteenthList");
             ListView goods = FormDriver.Get<ListView>(form, "FifteenthList");
 
+            // Two quick clicks, the second on refresh: each list is filled once.
             FormDriver.Call(form, "OnLoadItemsClicked", null, null);
+            FormDriver.Call(form, "OnRefreshItemsClicked", null, null);
 
             Assert.True(Dialogs.Wait(() => props.Items.Count == 12 && goods.Items.Count == 7));
+            Assert.False(Dialogs.Wait(() => props.Items.Count > 12 || goods.Items.Count > 7, 1));
             string[] fridge = Enumerable.Range(0, 12).Select(i => Row(props, i)).Single(r => r[1] == "大冰柜");
             Assert.Equal(new[] { "4", "45", "冰柜", "900", "4" }, fridge.Skip(2));
             string[] skill = Enumerable.Range(0, 7).Select(i => Row(goods, i)).Single(r => r[1] == "闪购术");
@@ -197,8 +200,10 @@ namespace GameClient2.Tests
             ListView list = FormDriver.Get<ListView>(form, "SixteenthList");
 
             FormDriver.Call(form, "OnLoadStatisticsClicked", null, null);
+            FormDriver.Call(form, "OnLoadStatisticsClicked", null, null);
 
             Assert.True(Dialogs.Wait(() => list.Items.Count == 4));
+            Assert.False(Dialogs.Wait(() => list.Items.Count > 4, 1));
             string[] bread = Enumerable.Range(0, 4).Select(i => Row(list, i)).Single(r => r[1] == "面包");
             Assert.Equal(new[] { "4", "30", (30f / 4f).ToString() }, bread.Skip(2));
             form.Close();

@@ -190,6 +190,34 @@ namespace GameClient2.Tests
             Assert.False(CellHas(map, 2, 2, Color.Green) || CellHas(map, 9, 0, Color.Green));
             // Counted: a 2x2, d 1x4 (type 4), b, e, g 2, h on the first cell, i on the last.
             AssertCount(map, 14);
+
+            // Under the grid: the map, the account and the file's creation time.
+            var saved = (JsonObject)JsonConvert.Import(JJMUtil.DesDecrypt(File.ReadAllText(file)));
+            var expected = new Bitmap(map.Width, map.Height);
+            using (Graphics g = Graphics.FromImage(expected))
+            {
+                g.Clear(Color.White);
+                g.DrawString("1地图,0账号," + DateUtil.toString(Convert.ToInt32(saved["createTime"])), new Font("宋体", 9), Brushes.Red, 5, 250);
+            }
+            for (int x = 0; x < map.Width; x++)
+                for (int y = 246; y < 266; y++)
+                    Assert.Equal(expected.GetPixel(x, y), map.GetPixel(x, y));
+        }
+
+        [Fact]
+        public void WalkStaysInsideTheGridAndStopsWhereNoWayIsOpen()
+        {
+            Open("map-edge", "x");
+            string file = TempFile();
+            // Row 0 leads left to column 6, then items on both sides lead it down to the bottom row.
+            string items = string.Join(",", Enumerable.Range(1, 7).SelectMany(y => new[] { 5, 7 }.Select(x =>
+                "{\"posX\":" + x + ",\"posY\":" + y + ",\"propType\":0,\"direction\":0}")));
+            File.WriteAllText(file, "{\"mapId\":0,\"appendJson\":[" + items + "]}");
+            string[] seen;
+            Bitmap map = LoadAndWalk(file, out seen);
+            Assert.Equal(new[] { "Open", "hidden:55956276" }, seen);
+            Assert.True(CellHas(map, 6, 7, Color.Green));
+            Assert.False(CellHas(map, 6, 8, Color.Green) || CellHas(map, 5, 8, Color.Green));
         }
 
         [Fact]

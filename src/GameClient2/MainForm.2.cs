@@ -147,7 +147,7 @@ namespace GameClient2
 				content=content.Substring(0, content.Length-1);
 				int lvl=mi.perfactLvl;
 				int createTime=DateUtil.getCurTime();
-				content="{\"createTime\":"+createTime+",\"perfectLvl\":"+lvl+",\"mapId\":"+idx+",\"title\":\""+this.AccountTextBox.Text+"\",\"itemNum\":"+itemNum+",\"appendJson\":["+content+"]}";
+				content="{\"createTime\":"+createTime+",\"perfectLvl\":"+lvl+",\"mapId\":"+idx+",\"title\":\""+this.AccountTextBox.Text.Replace("\\","\\\\").Replace("\"","\\\"")+"\",\"itemNum\":"+itemNum+",\"appendJson\":["+content+"]}";
 				SaveFileDialog sfd=new SaveFileDialog();
 				sfd.Filter="司令关卡文件(*.sla)|*.sla";
 				sfd.ShowDialog();
@@ -168,9 +168,9 @@ namespace GameClient2
 					if(this.AccountTextBox.Text!="obvinix"){
 						carr=System.Text.Encoding.UTF8.GetBytes(JJMUtil.DesEncrypt(content));
 					}
-					Stream fs=fi.OpenWrite();
-					fs.Write(carr, 0, carr.Length);
-					fs.Close();
+					using(Stream fs=fi.OpenWrite()){
+						fs.Write(carr, 0, carr.Length);
+					}
 				}
 				
 			}
@@ -213,7 +213,10 @@ namespace GameClient2
 					try{
 						// Files written by SaveMapFile have no "w", so sw stays 0 for them.
 						sw=int.Parse(ret["w"].ToString());
-						ct=int.Parse(ret["title"].ToString());
+					}
+					catch{}
+					try{
+						ct=int.Parse(ret["createTime"].ToString());
 					}
 					catch{}
 					

@@ -173,7 +173,7 @@ namespace GameClient2
 						
 						c.x=now.x;
 						c.y=now.y+1;
-						if (!DrawnPoints.Contains(c) && c.y>=0 && c.x<GridColumns && c.x>=0)
+						if (!DrawnPoints.Contains(c) && c.y>=0 && c.y<GridRows && c.x<GridColumns && c.x>=0)
 						{
 							if (top!=0)// J not go back
 							{
@@ -215,6 +215,7 @@ namespace GameClient2
 				int textY=CellHeight*GridRows+26;
 				Font font=new Font(ResourceStrings.ReadResourceString(1012373957, 923011089, 476872059),9f,FontStyle.Regular);
 				Canvas.DrawString(ResourceStrings.ReadResourceString(134438010, 923011077, 476872051)+count,font,Brushes.Red,200f,(float)textY);
+				font.Dispose();
 
 			}
 			catch (Exception ex)
@@ -477,7 +478,7 @@ namespace GameClient2
 						int v=(int)it.Current;
 						int e=(int)h[v];
 						string text=DataCache.GetPlayerLabel(v);
-						n=ResourceStrings.ReadResourceString(1443985028, 923011325, 476872053)+text+ResourceStrings.ReadResourceString(897469486, 923011321, 476872059)+e+ResourceStrings.ReadResourceString(350486219, 923011303, 476872057);
+						n+=ResourceStrings.ReadResourceString(1443985028, 923011325, 476872053)+text+ResourceStrings.ReadResourceString(897469486, 923011321, 476872059)+e+ResourceStrings.ReadResourceString(350486219, 923011303, 476872057);
 					}
 					// Drops the last character of the built text.
 					n=n.Substring(0,n.Length-1);
@@ -624,7 +625,7 @@ namespace GameClient2
 		#region OnLoadItemsClicked
 		private void OnLoadItemsClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			new Thread(new ThreadStart(this.LoadItemLists)).Start();
+			this.BeginInvoke(new ThreadStart(this.LoadItemLists));
 		}
 		#endregion
 		#region LoadItemLists
@@ -680,7 +681,7 @@ namespace GameClient2
 		#region OnRefreshItemsClicked
 		private void OnRefreshItemsClicked(object sender,System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			new Thread(new ThreadStart(this.LoadItemLists)).Start();
+			this.BeginInvoke(new ThreadStart(this.LoadItemLists));
 		}
 		#endregion
 		#region OnMapColumnClick
@@ -819,7 +820,7 @@ namespace GameClient2
 		#region OnLoadStatisticsClicked
 		private void OnLoadStatisticsClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			new Thread(new ThreadStart(this.LoadStatistics)).Start();
+			this.BeginInvoke(new ThreadStart(this.LoadStatistics));
 		}
 		#endregion
 		
