@@ -23,10 +23,13 @@ namespace net.zaltaro.game.logic.msg
                 switch ((int)(value >> 3))
                 {
                     case 1:
+                        ReadUtils.skipField(mem, wireType);
                         break;
                     case 2:
+                        ReadUtils.skipField(mem, wireType);
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, wireType);
                         break;
                     default:
                         ReadUtils.skipField(mem, wireType);

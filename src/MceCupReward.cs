@@ -25,8 +25,10 @@ namespace net.zaltaro.game.logic.msg
                         this.itemId = ReadUtils.read_TYPE_STRING(mem);
                         break;
                     case 2:
+                        ReadUtils.skipField(mem, wireType);
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, wireType);
                         break;
                     default:
                         ReadUtils.skipField(mem, wireType);

@@ -31,10 +31,13 @@ namespace net.zaltaro.game.logic.msg
                 switch(field)
                 { 
                     case 1:
+                        ReadUtils.skipField(mem, fieldWireType);
                         break;
                     case 2:
+                        ReadUtils.skipField(mem, fieldWireType);
                         break;
                     case 3:
+                        ReadUtils.skipField(mem, fieldWireType);
                         break;
                     default:
                         ReadUtils.skipField(mem, fieldWireType);

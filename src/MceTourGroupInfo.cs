@@ -27,6 +27,10 @@ namespace net.zaltaro.game.logic.msg
 					ReadUtils.skipField(mem, num3);
 					Logger.ForwardIfEnabled(base.GetType().Name + "readUnkonwnTag");
 				}
+				else
+				{
+					ReadUtils.skipField(mem, num3);
+				}
 			}
 		}
 

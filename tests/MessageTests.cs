@@ -243,8 +243,8 @@ namespace GameClient2.Tests
             }
             Assert.Empty(skipped);
 
-            // Fields with a case but nothing to keep are consumed too: a varint of two bytes in
-            // each, then a field the reply keeps.
+            // Fields with a case but nothing to keep are consumed too: a two-byte varint in each,
+            // and the whole body is read.
             var replies = new object[][]
             {
                 new object[] { new MseCupInfo(), 2u, 3u },
@@ -262,6 +262,8 @@ namespace GameClient2.Tests
                 new object[] { new MseRecentlyMessageList(), 1u, 2u, 3u },
                 new object[] { new MceBoxLotteryChange(), 3u },
                 new object[] { new MceTourGroupLottery(), 3u },
+                new object[] { new MceTalentShowBuy(), 2u, 3u },
+                new object[] { new MceHeartbeat(), 1u, 2u, 3u },
             };
             foreach (object[] reply in replies)
             {
