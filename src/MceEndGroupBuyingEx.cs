@@ -16,11 +16,11 @@ namespace net.zaltaro.game.logic.msg
         public void WriteStream(MemoryStream mem, int len)
         {
             int startPos = (int)mem.Position;
-            while (mem.Position - (long)startPos < (long)len)
+            while (mem.Position - startPos < len)
             {
-                uint value = ReadUtils.read_TYPE_UINT32(mem);
-                int wireType = (int)(value & 7U);
-                switch ((int)(value >> 3))
+                uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = (int)(tag & 7U);
+                switch ((int)(tag >> 3))
                 {
                     case 1:
                         this.groupbuyid = ReadUtils.read_TYPE_INT32(mem);

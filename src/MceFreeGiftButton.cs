@@ -53,12 +53,12 @@ namespace net.zaltaro.game.logic.msg
             }
         }
         
-        public void WriteMemory(MyMemoryStream param1)
+        public void WriteMemory(MyMemoryStream mem)
         {
-            WriteUtils.writeTag(param1, WireType.LENGTH_DELIMITED, 1);
-            WriteUtils.write_TYPE_STRING(param1, this.id);
-            WriteUtils.writeTag(param1, WireType.VARINT, 2);
-            WriteUtils.write_TYPE_INT32(param1, this.act);
+            WriteUtils.writeTag(mem, WireType.LENGTH_DELIMITED, 1);
+            WriteUtils.write_TYPE_STRING(mem, this.id);
+            WriteUtils.writeTag(mem, WireType.VARINT, 2);
+            WriteUtils.write_TYPE_INT32(mem, this.act);
         }
         
         public void WriteText(string qq)

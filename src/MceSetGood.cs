@@ -18,20 +18,19 @@ namespace net.zaltaro.game.logic.msg
 		public void WriteStream(MemoryStream mem, int len)
 		{
 			// Parsing stops once len bytes past this starting offset have been consumed.
-			int num = (int)mem.Position;
-			while (mem.Position - num < (long)len)
+			int start = (int)mem.Position;
+			while (mem.Position - start < len)
 			{
-				uint num2 = ReadUtils.read_TYPE_UINT32(mem);
+				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				// The low three bits are the wire type and the rest is the field number. For
 				// example, tag byte 0x0A gives field 1 with wire type 2.
-				int num3 = (int)(num2 & 7U);
-				int num4 = (int)(num2 >> 3);
-				int num5 = num4;
-				if (num5 != 1)
+				int wireType = (int)(tag & 7U);
+				int fieldNumber = (int)(tag >> 3);
+				if (fieldNumber != 1)
 				{
-					if (num5 != 2)
+					if (fieldNumber != 2)
 					{
-						ReadUtils.skipField(mem, num3);
+						ReadUtils.skipField(mem, wireType);
 						Logger.ForwardIfEnabled(base.GetType().Name + "readUnkonwnTag");
 					}
 					else

@@ -15,21 +15,20 @@ namespace net.zaltaro.game.logic.msg
 
 		public void WriteStream(MemoryStream mem, int len)
 		{
-			int num = (int)mem.Position;
-			while (mem.Position - num < (long)len)
+			int start = (int)mem.Position;
+			while (mem.Position - start < len)
 			{
-				uint num2 = ReadUtils.read_TYPE_UINT32(mem);
-				int num3 = (int)(num2 & 7U);
-				int num4 = (int)(num2 >> 3);
-				int num5 = num4;
-				if (num5 != 1 && num5 != 2 && num5 != 3)
+				uint tag = ReadUtils.read_TYPE_UINT32(mem);
+				int wireType = (int)(tag & 7U);
+				int fieldNumber = (int)(tag >> 3);
+				if (fieldNumber != 1 && fieldNumber != 2 && fieldNumber != 3)
 				{
-					ReadUtils.skipField(mem, num3);
+					ReadUtils.skipField(mem, wireType);
 					Logger.ForwardIfEnabled(base.GetType().Name + "readUnkonwnTag");
 				}
 				else
 				{
-					ReadUtils.skipField(mem, num3);
+					ReadUtils.skipField(mem, wireType);
 				}
 			}
 		}

@@ -1,4 +1,3 @@
-#undef DEBUG
 using System.Runtime.CompilerServices;
 using System.IO;
 using System.Text;
@@ -34,12 +33,12 @@ namespace net.zaltaro.game.logic.msg
 			int start = (int)mem.Position;
 			// Decoding stops once len bytes past the start position have been consumed, so fields
 			// beyond this message are not read.
-			while((long)mem.Position - (long)((ulong)start) < (long)len)
+			while(mem.Position - start < len)
 			{
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				// The low three bits of a tag are the wire type and the rest is the field number.
 				// For example, tag 26 gives wire type 2 and field 3.
-				int size = (int)(tag & 7u);
+				int wireType = (int)(tag & 7u);
 				uint fieldNumber = tag >> 3;
 				switch ((int)fieldNumber)
 				{
@@ -60,7 +59,7 @@ namespace net.zaltaro.game.logic.msg
 					this.adpath = ReadUtils.read_TYPE_STRING(mem);
 					break;
 				default:
-					ReadUtils.skipField(mem, size);
+					ReadUtils.skipField(mem, wireType);
 					Logger.ForwardIfEnabled(GetType().Name + AuthText.GetString(1500892173, 629700879, 1661384010));
 					break;
 				}

@@ -1,4 +1,3 @@
-#undef DEBUG
 using System.Runtime.CompilerServices;
 using System.Collections;
 using System.IO;
@@ -37,10 +36,10 @@ namespace net.zaltaro.game.logic.msg
 		public void WriteStream(MemoryStream mem,int len)
 		{
 			int start = (int)mem.Position;
-			while((long)mem.Position - (long)((ulong)start) < (long)len)
+			while(mem.Position - start < len)
 			{
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
-				int size = (int)(tag & 7u);
+				int wireType = (int)(tag & 7u);
 				uint fieldNumber = tag >> 3;
 				switch ((int)fieldNumber)
 				{
@@ -64,7 +63,7 @@ namespace net.zaltaro.game.logic.msg
 					this.moneyNew = ReadUtils.read_TYPE_DOUBLE(mem);
 					break;
 				default:
-					ReadUtils.skipField(mem, size);
+					ReadUtils.skipField(mem, wireType);
 					Logger.ForwardIfEnabled(GetType().Name + BagText.GetString(1563650767, 1361211987, 1080912434));
 					break;
 				}

@@ -1,4 +1,3 @@
-#undef DEBUG
 using System;
 using System.Runtime.CompilerServices;
 using System.Collections;
@@ -30,10 +29,10 @@ namespace net.zaltaro.game.logic.msg
 		public void WriteStream(MemoryStream mem,int len)
 		{
 			int start = (int)mem.Position;
-			while((long)mem.Position - (long)((ulong)start) < (long)len)
+			while(mem.Position - start < len)
 			{
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
-				int size = (int)(tag & 7u);
+				int wireType = (int)(tag & 7u);
 				uint fieldNumber = tag >> 3;
 				int k = (int)fieldNumber;
 				switch (k)
@@ -48,7 +47,7 @@ namespace net.zaltaro.game.logic.msg
 					this.succ = ReadUtils.read_TYPE_INT32(mem);
 					break;
 				default:
-					ReadUtils.skipField(mem, size);
+					ReadUtils.skipField(mem, wireType);
 					Logger.ForwardIfEnabled(GetType().Name + FriendDealText.GetString(2122069195, 1582510465, 370576384));
 					break;
 				}

@@ -1,4 +1,3 @@
-#undef DEBUG
 using System;
 using System.Runtime.CompilerServices;
 using System.Collections;
@@ -30,10 +29,10 @@ namespace net.zaltaro.game.logic.msg
 		public void WriteStream(MemoryStream mem,int len)
 		{
 			int start = (int)mem.Position;
-			while((long)mem.Position - (long)((ulong)start) < (long)len)
+			while(mem.Position - start < len)
 			{
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
-				int size = (int)(tag & 7u);
+				int wireType = (int)(tag & 7u);
 				uint fieldNumber = tag >> 3;
 				int k = (int)fieldNumber;
 				switch (k)
@@ -45,7 +44,7 @@ namespace net.zaltaro.game.logic.msg
 					this.award.Add(ReadUtils.read_TYPE_MESSAGE(mem, new AwardItem()));
 					break;
 				default:
-					ReadUtils.skipField(mem, size);
+					ReadUtils.skipField(mem, wireType);
 					Logger.ForwardIfEnabled(GetType().Name + BusRewardText.GetString(1849930547, 1459412308, 570038472));
 					break;
 				}

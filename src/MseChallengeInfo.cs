@@ -1,4 +1,3 @@
-#undef DEBUG
 using System.Runtime.CompilerServices;
 using System.Collections;
 using System.IO;
@@ -47,10 +46,10 @@ namespace net.zaltaro.game.logic.msg
 		public void WriteStream(MemoryStream mem,int len)
 		{
 			int start = (int)mem.Position;
-			while((long)mem.Position - (long)((ulong)start) < (long)len)
+			while(mem.Position - start < len)
 			{
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
-				int size = (int)(tag & 7u);
+				int wireType = (int)(tag & 7u);
 				uint fieldNumber = tag >> 3;
 				switch ((int)fieldNumber)
 				{
@@ -130,7 +129,7 @@ namespace net.zaltaro.game.logic.msg
 					this.challengeResult = ReadUtils.read_TYPE_INT32(mem);
 					break;
 				default:
-					ReadUtils.skipField(mem, size);
+					ReadUtils.skipField(mem, wireType);
 					Logger.ForwardIfEnabled(GetType().Name + ChallengeText.GetString(106423977, 1965046657, 1590236347));
 					break;
 				}

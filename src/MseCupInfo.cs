@@ -1,4 +1,3 @@
-#undef DEBUG
 using System.Runtime.CompilerServices;
 using System.Collections;
 using System.IO;
@@ -25,10 +24,10 @@ namespace net.zaltaro.game.logic.msg
 		public void WriteStream(MemoryStream mem,int len)
 		{
 			int start = (int)mem.Position;
-			while((long)mem.Position - (long)((ulong)start) < (long)len)
+			while(mem.Position - start < len)
 			{
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
-				int size = (int)(tag & 7u);
+				int wireType = (int)(tag & 7u);
 				uint fieldNumber = tag >> 3;
 				switch ((int)fieldNumber)
 				{
@@ -37,13 +36,13 @@ namespace net.zaltaro.game.logic.msg
 					this.cupinfo.Add(ReadUtils.read_TYPE_MESSAGE(mem, new BossCup()));
 					break;
 				case 2:
-					ReadUtils.skipField(mem, size);
+					ReadUtils.skipField(mem, wireType);
 					break;
 				case 3:
-					ReadUtils.skipField(mem, size);
+					ReadUtils.skipField(mem, wireType);
 					break;
 				default:
-					ReadUtils.skipField(mem, size);
+					ReadUtils.skipField(mem, wireType);
 					Logger.ForwardIfEnabled(GetType().Name + CupText.GetString(1527894216, 101253432, 1533704712));
 					break;
 				}

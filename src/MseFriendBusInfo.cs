@@ -29,9 +29,9 @@ namespace net.zaltaro.game.logic.msg
             // 15. Field 1 repeats, and each occurrence adds one entry.
             while ((mem.Position - lengthBegin) < len)
             {
-                uint key = ReadUtils.read_TYPE_UINT32(mem);
-                int tag = ((int) key) & 7;
-                int field = ((int) key) >> 3;
+                uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = ((int) tag) & 7;
+                int field = ((int) tag) >> 3;
                 switch (field)
                 {
                     case 1:
@@ -43,7 +43,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        ReadUtils.skipField(mem, tag);
+                        ReadUtils.skipField(mem, wireType);
                         Logger.ForwardIfEnabled(this.GetType().Name + FriendBusLogText.Decode(1805334270, 1272051011, 59388907));
                         break;
                 }

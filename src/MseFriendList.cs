@@ -31,9 +31,9 @@ namespace net.zaltaro.game.logic.msg
             // the caller.
             while ((mem.Position - lengthBegin) < len)
             {
-                uint key = ReadUtils.read_TYPE_UINT32(mem);
-                int tag = ((int) key) & 7;
-                int field = ((int) key) >> 3;
+                uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = ((int) tag) & 7;
+                int field = ((int) tag) >> 3;
                 switch (field)
                 {
                     case 1:
@@ -49,7 +49,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        ReadUtils.skipField(mem, tag);
+                        ReadUtils.skipField(mem, wireType);
                         Logger.ForwardIfEnabled(this.GetType().Name + FriendListLogText.Decode(1838106162, 1779398031, 1350449474));
                         break;
                 }

@@ -25,9 +25,9 @@ namespace net.zaltaro.game.logic.msg
             int lengthBegin = (int) mem.Position;
             while ((mem.Position - lengthBegin) < len)
             {
-                uint key = ReadUtils.read_TYPE_UINT32(mem);
-                int tag = ((int) key) & 7;
-                int field = ((int) key) >> 3;
+                uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = ((int) tag) & 7;
+                int field = ((int) tag) >> 3;
                 switch (field)
                 {
                     case 1:
@@ -35,7 +35,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        ReadUtils.skipField(mem, tag);
+                        ReadUtils.skipField(mem, wireType);
                         Logger.ForwardIfEnabled(this.GetType().Name + GiftPacketLogText.Decode(1125472804, 482897522, 125604681));
                         break;
                 }

@@ -34,9 +34,9 @@ namespace net.zaltaro.game.logic.msg
             // per occurrence, and unknown fields are logged with the type name.
             while ((mem.Position - lengthBegin) < len)
             {
-                uint key = ReadUtils.read_TYPE_UINT32(mem);
-                int tag = ((int) key) & 7;
-                int field = ((int) key) >> 3;
+                uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = ((int) tag) & 7;
+                int field = ((int) tag) >> 3;
                 switch (field)
                 {
                     case 1:
@@ -64,7 +64,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        ReadUtils.skipField(mem, tag);
+                        ReadUtils.skipField(mem, wireType);
                         Logger.ForwardIfEnabled(this.GetType().Name + GuestBoxLogText.Decode(1432178333, 851409273, 1788064406));
                         break;
                 }

@@ -33,9 +33,9 @@ namespace net.zaltaro.game.logic.msg
                 int lengthBegin = (int) mem.Position;
                 while ((mem.Position - lengthBegin) < len)
                 {
-                    uint key = ReadUtils.read_TYPE_UINT32(mem);
-                    int tag = ((int) key) & 7;
-                    int field = ((int) key) >> 3;
+                    uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                    int wireType = ((int) tag) & 7;
+                    int field = ((int) tag) >> 3;
                     switch (field)
                     {
                         case 1:
@@ -67,7 +67,7 @@ namespace net.zaltaro.game.logic.msg
                             break;
 
                         default:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             Logger.ForwardIfEnabled(this.GetType().Name + HelpFriendLogText.Decode(1581198783, 2021491303, 1446060467));
                             break;
                     }

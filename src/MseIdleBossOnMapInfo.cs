@@ -28,9 +28,9 @@ namespace net.zaltaro.game.logic.msg
                 int lengthBegin = (int) mem.Position;
                 while ((mem.Position - lengthBegin) < len)
                 {
-                    uint key = ReadUtils.read_TYPE_UINT32(mem);
-                    int tag = ((int) key) & 7;
-                    int field = ((int) key) >> 3;
+                    uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                    int wireType = ((int) tag) & 7;
+                    int field = ((int) tag) >> 3;
                     switch (field)
                     {
                         case 1:
@@ -38,15 +38,15 @@ namespace net.zaltaro.game.logic.msg
                             break;
 
                         case 2:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             break;
 
                         case 3:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             break;
 
                         default:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             Logger.ForwardIfEnabled(this.GetType().Name + IdleBossLogText.Decode(538205843, 279005532, 434254533));
                             break;
                     }

@@ -29,25 +29,25 @@ namespace net.zaltaro.game.logic.msg
                 int lengthBegin = (int) mem.Position;
                 while ((mem.Position - lengthBegin) < len)
                 {
-                    uint key = ReadUtils.read_TYPE_UINT32(mem);
-                    int tag = ((int) key) & 7;
-                    int field = ((int) key) >> 3;
+                    uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                    int wireType = ((int) tag) & 7;
+                    int field = ((int) tag) >> 3;
                     switch (field)
                     {
                         case 1:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             break;
 
                         case 2:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             break;
 
                         case 3:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             break;
 
                         default:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             break;
                     }
                 }

@@ -22,16 +22,16 @@ namespace net.zaltaro.game.logic.msg
             int lengthBegin = (int) mem.Position;
             while ((mem.Position - lengthBegin) < len)
             {
-                uint key = ReadUtils.read_TYPE_UINT32(mem);
-                int tag = ((int) key) & 7;
-                int field = ((int) key) >> 3;
+                uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                int wireType = ((int) tag) & 7;
+                int field = ((int) tag) >> 3;
                 switch (field)
                 {
                     case 1:
                         // Wire type 2 carries a packed list of int32 values in one length-prefixed
-                        // block, and any other tag is a single value. Accepting both lets either
+                        // block, and any other wire type is a single value. Accepting both lets either
                         // encoding of the repeated field arrive.
-                        if (tag == (int) WireType.LENGTH_DELIMITED)
+                        if (wireType == (int) WireType.LENGTH_DELIMITED)
                         {
                             ReadUtils.readPackedRepeatedINT32(mem, this.limitedId);
                         }
@@ -42,7 +42,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
 
                     default:
-                        ReadUtils.skipField(mem, tag);
+                        ReadUtils.skipField(mem, wireType);
                         Logger.ForwardIfEnabled(this.GetType().Name + LabelStrings.DecodeLabelString(1955936591, 244546833, 1793686456));
                         break;
                 }

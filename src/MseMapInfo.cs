@@ -65,9 +65,9 @@ namespace net.zaltaro.game.logic.msg
                 {
                     while ((mem.Position - lengthBegin) < len)
                     {
-                        uint key = ReadUtils.read_TYPE_UINT32(mem);
-                        int tag = ((int) key) & 7;
-                        int field = ((int) key) >> 3;
+                        uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                        int wireType = ((int) tag) & 7;
+                        int field = ((int) tag) >> 3;
                         // Field numbers are not contiguous. Fields 2, 3 and 8 have no case, so
                         // they go to default and get a log line.
                         switch (field)
@@ -143,7 +143,7 @@ namespace net.zaltaro.game.logic.msg
                                 break;
 
                             default:
-                                ReadUtils.skipField(mem, tag);
+                                ReadUtils.skipField(mem, wireType);
                                 Logger.ForwardIfEnabled(this.GetType().Name + MapInfoLogText.Decode(1262261824, 218408257, 1242754019));
                                 break;
                         }

@@ -32,9 +32,9 @@ namespace net.zaltaro.game.logic.msg
                 // and unknown ones are logged with the type name.
                 while ((mem.Position - lengthBegin) < len)
                 {
-                    uint key = ReadUtils.read_TYPE_UINT32(mem);
-                    int tag = ((int) key) & 7;
-                    int field = ((int) key) >> 3;
+                    uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                    int wireType = ((int) tag) & 7;
+                    int field = ((int) tag) >> 3;
                     switch (field)
                     {
                         case 1:
@@ -50,7 +50,7 @@ namespace net.zaltaro.game.logic.msg
                             break;
 
                         default:
-                            ReadUtils.skipField(mem, tag);
+                            ReadUtils.skipField(mem, wireType);
                             Logger.ForwardIfEnabled(this.GetType().Name + OptionLogText.Decode(2068009513, 1617814384, 1479579316));
                             break;
                     }

@@ -28,16 +28,16 @@ namespace net.zaltaro.game.logic.msg
                 int lengthBegin = (int) mem.Position;
                 while ((mem.Position - lengthBegin) < len)
                 {
-                    uint key = ReadUtils.read_TYPE_UINT32(mem);
-                    int tag = ((int) key) & 7;
-                    int field = ((int) key) >> 3;
+                    uint tag = ReadUtils.read_TYPE_UINT32(mem);
+                    int wireType = ((int) tag) & 7;
+                    int field = ((int) tag) >> 3;
                     if (field == 1)
                     {
                         this.path.Add(ReadUtils.read_TYPE_MESSAGE(mem, new PathInfo()));
                         continue;
                     }
                     // Every field other than 1 is treated as unknown and logged.
-                    ReadUtils.skipField(mem, tag);
+                    ReadUtils.skipField(mem, wireType);
                     Logger.ForwardIfEnabled(this.GetType().Name + PathFindLogText.Decode(1615541957, 1198017317, 2139053565));
                 }
                 GameState state = SessionState.FindChannel(this.qq);

@@ -24,15 +24,15 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
-            while (mem.Position - endBytePos < len)
+            int start = (int)mem.Position;
+            while (mem.Position - start < len)
             {
                 // Each field starts with a varint key. The low three bits are the wire type and
                 // the rest the field number, so key 0x20 gives field 4, wire type 0.
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
-                switch(filedOrdinal) {
+                int fieldNumber = (int)(key >> 3);
+                switch(fieldNumber) {
                 case 1:
                     succ = ReadUtils.read_TYPE_BOOL(mem);
                     break;
@@ -54,16 +54,16 @@ namespace net.zaltaro.game.logic.msg
             }
     		
     		// qq must be set through WriteText first, because the session lookup uses it.
-    		GameState currentQQ=SessionState.FindChannel(qq);	
+    		GameState state=SessionState.FindChannel(qq);	
     		// Only field 3 decides the log. 0 and 2 each write a message; any other code writes
     		// nothing.
     		if (error==0)
     		{
-    			Logger.WriteLog(qq, "你的家庭" + currentQQ.GetNextMapIndex() + "荣登妥投,增加货架空格");   	
+    			Logger.WriteLog(qq, "你的家庭" + state.GetNextMapIndex() + "荣登妥投,增加货架空格");   	
     		}else
     		if (error==2)
     		{
-    			Logger.WriteLog(qq, "你的家庭" + currentQQ.GetNextMapIndex() + "没有这师傅供...");   	
+    			Logger.WriteLog(qq, "你的家庭" + state.GetNextMapIndex() + "没有这师傅供...");   	
     		}
     		
 

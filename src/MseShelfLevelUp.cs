@@ -30,14 +30,14 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
+            int start = (int)mem.Position;
             // Stops once len bytes from the starting position have been consumed.
-            while (mem.Position - endBytePos < len)
+            while (mem.Position - start < len)
             {
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
-                switch(filedOrdinal) {
+                int fieldNumber = (int)(key >> 3);
+                switch(fieldNumber) {
                 case 1:
                     returnResult = ReadUtils.read_TYPE_INT32(mem);
                     break;
@@ -70,9 +70,9 @@ namespace net.zaltaro.game.logic.msg
             // Only result 1 looks up the session and logs; any other result is parsed but not
             // reported.
             if(returnResult==1){
-                GameState currentQQ=SessionState.FindChannel(qq);	
+                GameState state=SessionState.FindChannel(qq);	
 				
-				Logger.WriteLog(qq, "你的家庭"+currentQQ.GetNextMapIndex()  + "升级+");
+				Logger.WriteLog(qq, "你的家庭"+state.GetNextMapIndex()  + "升级+");
 			} 
         }
 

@@ -24,13 +24,13 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
-            while (mem.Position - endBytePos < len)
+            int start = (int)mem.Position;
+            while (mem.Position - start < len)
             {
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
-                switch(filedOrdinal) {
+                int fieldNumber = (int)(key >> 3);
+                switch(fieldNumber) {
                 case 1:
                     totalSize = ReadUtils.read_TYPE_INT32(mem);
                     break;
@@ -54,17 +54,17 @@ namespace net.zaltaro.game.logic.msg
                 }
             }
     		
-    		GameState currentQQ=SessionState.FindChannel(qq);	
+    		GameState state=SessionState.FindChannel(qq);	
     		try
     		{
-    			currentQQ.ShelfLevelUps=null;
+    			state.ShelfLevelUps=null;
     		}
     		catch
     		{
     		}
     		// The session keeps a reference to this object, so later changes to its fields show
     		// through there.
-    		currentQQ.ShelfLevelUps=this;
+    		state.ShelfLevelUps=this;
 
 
         }

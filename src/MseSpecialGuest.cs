@@ -39,13 +39,13 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
-            while (mem.Position - endBytePos < len)
+            int start = (int)mem.Position;
+            while (mem.Position - start < len)
             {
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
-                switch(filedOrdinal) {
+                int fieldNumber = (int)(key >> 3);
+                switch(fieldNumber) {
                 case 1:
                     exp = ReadUtils.read_TYPE_INT32(mem);
                     break;
@@ -75,17 +75,17 @@ namespace net.zaltaro.game.logic.msg
             }
             
 		
-    		GameState currentQQ=SessionState.FindChannel(qq);	
+    		GameState state=SessionState.FindChannel(qq);	
     		try
     		{
-    			currentQQ.SpecialGuests=null;
+    			state.SpecialGuests=null;
     		}
     		catch
     		{
     		}
     		// Any previous SpecialGuests object is replaced, not merged, so guest entries from an
     		// older reply are dropped.
-    		currentQQ.SpecialGuests=this;
+    		state.SpecialGuests=this;
 
     	
         }

@@ -30,13 +30,13 @@ namespace net.zaltaro.game.logic.msg
         {
             byte[] smeId = mem.ToArray();
             // Reads until len bytes past the starting position have been taken.
-            int endBytePos = (int)mem.Position;
-            while (mem.Position - endBytePos < len)
+            int start = (int)mem.Position;
+            while (mem.Position - start < len)
             {
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
-                switch(filedOrdinal) {
+                int fieldNumber = (int)(key >> 3);
+                switch(fieldNumber) {
                 case 1:
 
                     this.time = ReadUtils.read_TYPE_INT32(mem);

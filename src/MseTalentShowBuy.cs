@@ -34,15 +34,15 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
-            while (mem.Position - endBytePos < len)
+            int start = (int)mem.Position;
+            while (mem.Position - start < len)
             {
                 // The key is split as elsewhere: the low three bits are the wire type and the rest
                 // the field number, so key 0x28 is field 5 (money).
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
-                switch(filedOrdinal) {
+                int fieldNumber = (int)(key >> 3);
+                switch(fieldNumber) {
                 case 1:
                     ret = ReadUtils.read_TYPE_INT32(mem);
                     break;
@@ -68,12 +68,12 @@ namespace net.zaltaro.game.logic.msg
 
             // qq must be set through WriteText first, because the lookup uses it to find the
             // player's state.
-            GameState currentQQ=SessionState.FindChannel(qq);
-            if(currentQQ.TalentShowBuy != null){
-                currentQQ.TalentShowBuy = null;
+            GameState state=SessionState.FindChannel(qq);
+            if(state.TalentShowBuy != null){
+                state.TalentShowBuy = null;
             }
             // Replaces any earlier purchase reply, so readers only see the latest one.
-            currentQQ.TalentShowBuy = this;
+            state.TalentShowBuy = this;
 
         }
 

@@ -24,15 +24,15 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
-            while (mem.Position - endBytePos < len)
+            int start = (int)mem.Position;
+            while (mem.Position - start < len)
             {
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
+                int fieldNumber = (int)(key >> 3);
                 // Field numbers 1 to 3 map to ret, kind and weight; any other number is logged as
                 // unknown.
-                switch(filedOrdinal) {
+                switch(fieldNumber) {
                 case 1:
                     ret = ReadUtils.read_TYPE_INT32(mem);
                     break;

@@ -19,15 +19,15 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
+            int start = (int)mem.Position;
             // Here len is this entry's own length, so the loop stops once that many bytes from its
             // start have been read.
-            while (mem.Position - endBytePos < len)
+            while (mem.Position - start < len)
             {
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
-                switch(filedOrdinal) {
+                int fieldNumber = (int)(key >> 3);
+                switch(fieldNumber) {
                 case 1:
                     // time is kept as the received string; it is not parsed into a date here.
                     time = ReadUtils.read_TYPE_STRING(mem);

@@ -36,17 +36,17 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
-            while (mem.Position - endBytePos < len)
+            int start = (int)mem.Position;
+            while (mem.Position - start < len)
             {
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
+                int fieldNumber = (int)(key >> 3);
                 // Field layout: 1 is score; 2 and 3 are weightCount and weightMax; 4 and 5 are
                 // their index values; 6 to 8 are carryHand, carryBarrow and carryCar; 9 to 11 are
                 // the matching Buy fields; 12 to 14 are lottery1 to lottery3. Field 14 with wire
                 // type 0 arrives as key 0x70.
-                switch(filedOrdinal) {
+                switch(fieldNumber) {
                 case 1:
                     score = ReadUtils.read_TYPE_INT32(mem);
                     break;
@@ -99,14 +99,14 @@ namespace net.zaltaro.game.logic.msg
     		
     		// qq must be set through WriteText before parsing, since the session lookup depends on
     		// it.
-    		GameState currentQQ=SessionState.FindChannel(qq);
+    		GameState state=SessionState.FindChannel(qq);
     		
-    		if(currentQQ.TalentShowInfo != null){
-                currentQQ.TalentShowInfo = null;
+    		if(state.TalentShowInfo != null){
+                state.TalentShowInfo = null;
             }
             // Replaces the previous overview entirely. A field absent from this reply is 0 on this
             // object rather than keeping an older value.
-            currentQQ.TalentShowInfo = this;
+            state.TalentShowInfo = this;
             
 
         }

@@ -20,15 +20,15 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            int endBytePos = (int)mem.Position;
+            int start = (int)mem.Position;
             // Reads until len bytes past the starting position are consumed. Field numbers other
             // than 1 to 3 are logged as unknown.
-            while (mem.Position - endBytePos < len)
+            while (mem.Position - start < len)
             {
                 uint key = ReadUtils.read_TYPE_UINT32(mem);
                 int wireType = (int)(key & 0x07);
-                int filedOrdinal = (int)(key >> 3);
-                switch(filedOrdinal) {
+                int fieldNumber = (int)(key >> 3);
+                switch(fieldNumber) {
                 case 1:
 
                     ReadUtils.skipField(mem, wireType);

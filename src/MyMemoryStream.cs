@@ -20,10 +20,10 @@ namespace net.zaltaro.game.logic.msg
 		/// </summary>
 		public int beginBlock()
 		{
-			byte[] length = DataUtil.int2Byte((int)this.Position);
-			bytearray.Write(length, 0, length.Length);
-			int mem = ((int)bytearray.Length);
-			if ((mem % 8) != 4)
+			byte[] positionBytes = DataUtil.int2Byte((int)this.Position);
+			bytearray.Write(positionBytes, 0, positionBytes.Length);
+			int blockOffset = ((int)bytearray.Length);
+			if ((blockOffset % 8) != 4)
 			{
 				throw new Exception();
 			}
@@ -34,7 +34,7 @@ namespace net.zaltaro.game.logic.msg
 			
 			byte[] headstart = DataUtil.int2Byte((int)this.Position);
 			bytearray.Write(headstart, 0, headstart.Length);
-			return mem;
+			return blockOffset;
 		}
 		
 		
@@ -42,7 +42,7 @@ namespace net.zaltaro.game.logic.msg
 		/// Needs the offset returned by beginBlock. The side stream length must be a multiple of 8
 		/// on entry.
 		/// </summary>
-		public void endBlock(int mem)
+		public void endBlock(int blockOffset)
 		{
 			if ((bytearray.Length % 8) != 0)
 			{
@@ -50,12 +50,12 @@ namespace net.zaltaro.game.logic.msg
 			}
 			byte[] endpos = DataUtil.int2Byte((int)this.Position);
 			bytearray.Write(endpos, 0, endpos.Length);//写入结束位置
-			bytearray.Position=mem + 8;
+			bytearray.Position=blockOffset + 8;
 			byte[] startpos = new byte[4];
 			bytearray.Read(startpos,0,4);//读取头起始位置
 			int start = DataUtil.byte2Int(startpos);
 			
-			bytearray.Position=mem;
+			bytearray.Position=blockOffset;
 			endpos = DataUtil.int2Byte((int)this.Position);
 			bytearray.Write(endpos, 0, endpos.Length);//写入结束位置
 			// The length covers the bytes from the head start up to here. For example, start 10

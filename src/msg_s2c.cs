@@ -41,12 +41,12 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			// Fields are read until len bytes have been used since entry, and "end" holds the
-			// starting position. The check runs only between fields, so a field that crosses the
-			// limit is still read whole and the loop stops after it. For example, with Position 10
-			// and len 6 the loop ends once Position reaches 16 or more.
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			// Fields are read until len bytes have been used since entry. The check runs only
+			// between fields, so a field that crosses the limit is still read whole and the loop
+			// stops after it. For example, with Position 10 and len 6 the loop ends once Position
+			// reaches 16 or more.
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				// The tag keeps the wire type in its low three bits and the field number in the
 				// bits above. For example, tag 0x1A (26) gives wire type 2 and field 3, and tag
@@ -109,8 +109,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
@@ -164,8 +164,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
@@ -220,8 +220,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
@@ -310,8 +310,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
@@ -434,8 +434,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
@@ -516,8 +516,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
@@ -558,8 +558,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
@@ -614,8 +614,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
@@ -698,8 +698,8 @@ namespace net.zaltaro.game.logic.msg
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteStream(MemoryStream mem , int len)
 		{
-			int end=(int)mem.Position;
-			while(mem.Position-end < len ){
+			int start=(int)mem.Position;
+			while(mem.Position-start < len ){
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wire = (int) tag & 0x07;
 				int fieldId = (int) tag >> 3;
