@@ -47,7 +47,7 @@ namespace GameClient2.Tests
                 File.WriteAllText(file, "acc-two\n\nacc-three\nacc-four\n");
                 Dialogs.Answer(() => Click(form, "OpenMultiLogin"), file);
 
-                ListView list = FormDriver.Get<ListView>(form, "ServerList");
+                ListView list = FormDriver.Get<ListView>(form, "AccountList");
                 Assert.Equal(Accounts, list.Items.Cast<ListViewItem>().Select(r => r.Text));
 
                 // Every account reaches the stand-in at once: MceInit's and MceMapDetail's replies
@@ -132,7 +132,7 @@ namespace GameClient2.Tests
             MainForm form = FormDriver.Open();
             int accounts = SessionState.ChannelIndex.Count;
             Dialogs.Answer(() => Click(form, "ShowLoginForm"), "  ");
-            Assert.Empty(FormDriver.Get<ListView>(form, "ServerList").Items);
+            Assert.Empty(FormDriver.Get<ListView>(form, "AccountList").Items);
             Assert.Equal(accounts, SessionState.ChannelIndex.Count);
             form.Close();
         }

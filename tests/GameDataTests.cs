@@ -67,11 +67,11 @@ namespace GameClient2.Tests
 
             FormDriver.Call(form, "RefreshGuestLists", null, null);
 
-            ListView special = FormDriver.Get<ListView>(form, "SeventhList");
+            ListView special = FormDriver.Get<ListView>(form, "SpecialGuestList");
             Assert.Equal(new[] { "1", "美食家", "保留", "2", "12", "无道具", "砍价术", "飞行力+3", "金删愿望+15" }, Row(special, 0));
             // Star 7 clamps to 5; level 12 takes map 0's entry from level 10.
             Assert.Equal(new[] { "2", "富豪", "售出", "1", "20", "安全帽", "闪购术", "雨衣", "飞行力+10", "金删愿望+50", "赠送力+10" }, Row(special, 1));
-            ListView active = FormDriver.Get<ListView>(form, "EighthList");
+            ListView active = FormDriver.Get<ListView>(form, "ActiveGuestList");
             Assert.Equal(new[] { "1", "工人保留", "4", "飞行力+2" }, Row(active, 0));
             Assert.Equal(new[] { "2", "游客售出", "2" }, Row(active, 1));
             form.Close();
@@ -83,9 +83,9 @@ namespace GameClient2.Tests
             GameState state = SessionState.FindChannel("gd-map");
             state.VisitTable[1] = MapWithPowerUps();
             MainForm form = OpenAs("gd-map");
-            ListView list = FormDriver.Get<ListView>(form, "FifthList");
+            ListView list = FormDriver.Get<ListView>(form, "MapItemList");
 
-            FormDriver.Get<ComboBox>(form, "FifthCombo").SelectedIndex = 1;
+            FormDriver.Get<ComboBox>(form, "MapItemsMapSelector").SelectedIndex = 1;
 
             Assert.Equal(new[] { "1", "冰柜", "冰柜", "2,3", "1", "面包", "5", "60", "a", "4" }, Row(list, 0));
             Assert.Equal(new[] { "2", "木货架", "货架", "4,1", "3", "", "0", "0", "b", "2" }, Row(list, 1));
@@ -94,7 +94,7 @@ namespace GameClient2.Tests
             FormDriver.Call(form, "OnItemColumnClick", list, new ColumnClickEventArgs(9));
             Assert.Equal(new[] { "c", "b", "a" }, Column(list, 8));
 
-            FormDriver.Get<ComboBox>(form, "FifthCombo").SelectedIndex = 2;
+            FormDriver.Get<ComboBox>(form, "MapItemsMapSelector").SelectedIndex = 2;
             Assert.Empty(list.Items);
             form.Close();
         }
@@ -134,12 +134,12 @@ namespace GameClient2.Tests
             });
 
             Assert.Empty(seen);
-            foreach (string name in new[] { "BagListView", "FifthList", "SeventhList", "EighthList" })
+            foreach (string name in new[] { "BagListView", "MapItemList", "SpecialGuestList", "ActiveGuestList" })
             {
                 Assert.Empty(FormDriver.Get<ListView>(form, name).Items);
             }
-            Assert.Equal(11, FormDriver.Get<ListView>(form, "EleventhList").Items.Count);
-            Assert.Equal(4, FormDriver.Get<ListView>(form, "SixteenthList").Items.Count);
+            Assert.Equal(11, FormDriver.Get<ListView>(form, "GuestDefinitionList").Items.Count);
+            Assert.Equal(4, FormDriver.Get<ListView>(form, "StatisticsList").Items.Count);
             form.Close();
         }
 
@@ -162,7 +162,7 @@ namespace GameClient2.Tests
         public void GuestDefinitionTabListsEveryDefinitionWithGear()
         {
             MainForm form = FormDriver.Open();
-            ListView list = FormDriver.Get<ListView>(form, "EleventhList");
+            ListView list = FormDriver.Get<ListView>(form, "GuestDefinitionList");
 
             FormDriver.Call(form, "LoadMapList", null, null);
 
@@ -177,8 +177,8 @@ namespace GameClient2.Tests
         public void GoodsTabsListBothCategories()
         {
             MainForm form = FormDriver.Open();
-            ListView props = FormDriver.Get<ListView>(form, "FourteenthList");
-            ListView goods = FormDriver.Get<ListView>(form, "FifteenthList");
+            ListView props = FormDriver.Get<ListView>(form, "PropList");
+            ListView goods = FormDriver.Get<ListView>(form, "GoodsList");
 
             // Two quick clicks, the second on refresh: each list is filled once.
             FormDriver.Call(form, "OnLoadItemsClicked", null, null);
@@ -197,7 +197,7 @@ namespace GameClient2.Tests
         public void StatisticsTabListsGoodsWithPointsPerTier()
         {
             MainForm form = FormDriver.Open();
-            ListView list = FormDriver.Get<ListView>(form, "SixteenthList");
+            ListView list = FormDriver.Get<ListView>(form, "StatisticsList");
 
             FormDriver.Call(form, "OnLoadStatisticsClicked", null, null);
             FormDriver.Call(form, "OnLoadStatisticsClicked", null, null);

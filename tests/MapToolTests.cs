@@ -59,7 +59,7 @@ namespace GameClient2.Tests
 
         private void Title(string title)
         {
-            FormDriver.Get<TextBox>(form, "AccountTextBox").Text = title;
+            FormDriver.Get<TextBox>(form, "MapFileTitleTextBox").Text = title;
         }
 
         public void Dispose()

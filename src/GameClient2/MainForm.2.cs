@@ -35,11 +35,11 @@ namespace GameClient2
 				GameState ctl=SessionState.FindChannel(ApiToken);
 		
 
-			this.EighthList.Items.Clear();
-			this.SeventhList.Items.Clear();
+			this.ActiveGuestList.Items.Clear();
+			this.SpecialGuestList.Items.Clear();
 			for(int i=0; i<ctl.SpecialGuests.specialinfo.Count; i++){
 				SpecialGuestInfo bsg=(SpecialGuestInfo)ctl.SpecialGuests.specialinfo[i];
-				ListViewItem item=this.SeventhList.Items.Add(""+(i+1));
+				ListViewItem item=this.SpecialGuestList.Items.Add(""+(i+1));
 				int star=bsg.starLvl;
 				int style=bsg.style;
 				// Star levels above 5 are clamped, so every higher level shows the level-5 map
@@ -89,7 +89,7 @@ namespace GameClient2
 				int v=(int)ctl.ActiveGuests.randGuestState[i];
 				PlayerInfo gi=(PlayerInfo)DataCache.MapEntriesById[k];
 					
-				ListViewItem item=this.EighthList.Items.Add(""+(i+1));
+				ListViewItem item=this.ActiveGuestList.Items.Add(""+(i+1));
 				item.SubItems.Add(gi.Name+(v==0?"售出":"保留"));
 				item.SubItems.Add(""+gi.Level);
 				if(gi.FlightPower>0){
@@ -113,7 +113,7 @@ namespace GameClient2
 		private void SaveMapFile(object b, EventArgs o)
 		{ //保存
 			try{
-				if(this.AccountTextBox.Text.Trim().Length==0){
+				if(this.MapFileTitleTextBox.Text.Trim().Length==0){
 					MessageBox.Show("请输入存档的标题");
 					return;
 				}
@@ -147,7 +147,7 @@ namespace GameClient2
 				content=content.Substring(0, content.Length-1);
 				int lvl=mi.perfactLvl;
 				int createTime=DateUtil.getCurTime();
-				content="{\"createTime\":"+createTime+",\"perfectLvl\":"+lvl+",\"mapId\":"+idx+",\"title\":\""+this.AccountTextBox.Text.Replace("\\","\\\\").Replace("\"","\\\"")+"\",\"itemNum\":"+itemNum+",\"appendJson\":["+content+"]}";
+				content="{\"createTime\":"+createTime+",\"perfectLvl\":"+lvl+",\"mapId\":"+idx+",\"title\":\""+this.MapFileTitleTextBox.Text.Replace("\\","\\\\").Replace("\"","\\\"")+"\",\"itemNum\":"+itemNum+",\"appendJson\":["+content+"]}";
 				SaveFileDialog sfd=new SaveFileDialog();
 				sfd.Filter="司令关卡文件(*.sla)|*.sla";
 				sfd.ShowDialog();
@@ -165,7 +165,7 @@ namespace GameClient2
 					byte[] carr=System.Text.Encoding.UTF8.GetBytes(content);
 					// Only the title equal to this literal is saved as plain JSON. Every other
 					// title goes through JJMUtil.DesEncrypt.
-					if(this.AccountTextBox.Text!="obvinix"){
+					if(this.MapFileTitleTextBox.Text!="obvinix"){
 						carr=System.Text.Encoding.UTF8.GetBytes(JJMUtil.DesEncrypt(content));
 					}
 					using(Stream fs=fi.OpenWrite()){

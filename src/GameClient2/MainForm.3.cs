@@ -248,7 +248,7 @@ namespace GameClient2
 		private void OnSolveClicked(object sender,System.EventArgs e)
 		{
 			// autoMatch is read here on the UI thread, before the worker starts.
-			if(NineteenthCheckBox.Checked){
+			if(AutoMatchCheckBox.Checked){
 				autoMatch=true;
 			}else{
 				autoMatch=false;
@@ -291,13 +291,13 @@ namespace GameClient2
 				sr.Close();
 
 				try{
-					// If decryption fails the import stops, unless the account box holds one
+					// If decryption fails the import stops, unless the title box holds one
 					// specific value. In that case the raw file text is parsed as JSON.
 					json=net.zaltaro.common.JJMUtil.DesDecrypt(json);
 				}catch{
 					MessageBox.Show(ResourceStrings.ReadResourceString(2031343805, 923012055, 476872013));
 					
-					if(AccountTextBox.Text!= ResourceStrings.ReadResourceString(1938766747, 923012037, 476872049)){
+					if(MapFileTitleTextBox.Text!= ResourceStrings.ReadResourceString(1938766747, 923012037, 476872049)){
 						return;
 					}
 				}
@@ -539,14 +539,14 @@ namespace GameClient2
 		{
 			try
 			{
-				EleventhList.Items.Clear();
+				GuestDefinitionList.Items.Clear();
 				IEnumerator it=DataCache.MapEntriesById.Keys.GetEnumerator();
 				int count=1;
 				while( it.MoveNext())
 				{
 					int id=(int)it.Current;
 					PlayerInfo map=(PlayerInfo)DataCache.MapEntriesById[id];
-					ListViewItem meet=EleventhList.Items.Add(count++.ToString());
+					ListViewItem meet=GuestDefinitionList.Items.Add(count++.ToString());
 							
 					meet.SubItems.Add(map.Name);
 					
@@ -633,8 +633,8 @@ namespace GameClient2
 		{
 			try
 			{
-				FourteenthList.Items.Clear();
-				FifteenthList.Items.Clear();
+				PropList.Items.Clear();
+				GoodsList.Items.Clear();
 				IEnumerator it=DataCache.GoodsById.Keys.GetEnumerator();
 				int count=1;
 				int mapcount=1;
@@ -642,11 +642,11 @@ namespace GameClient2
 				{
 					int id=(int)it.Current;
 					StatsRecord prop=(StatsRecord)DataCache.GoodsById[id];
-					// Category 7 rows go to FourteenthList and category 4 rows to FifteenthList.
+					// Category 7 rows go to PropList and category 4 rows to GoodsList.
 					// Each list has its own row counter.
 					if(prop.Kind==7)
 					{
-						ListViewItem meet=FourteenthList.Items.Add(count++.ToString());
+						ListViewItem meet=PropList.Items.Add(count++.ToString());
 
 						int typeid=DataCache.GetGoodsValue(id);
 						
@@ -659,7 +659,7 @@ namespace GameClient2
 					}
 					if (prop.Kind==4)
 					{
-						ListViewItem meet=FifteenthList.Items.Add(mapcount++.ToString());
+						ListViewItem meet=GoodsList.Items.Add(mapcount++.ToString());
 						int typeid=DataCache.GetLevelOffset(id);
 						
 						meet.SubItems.Add(prop.Title);
@@ -708,11 +708,11 @@ namespace GameClient2
 					columnSorter.SortColumn = e.Column;
 					columnSorter.Order = SortOrder.Ascending;
 				}
-				EleventhList.Sort();
+				GuestDefinitionList.Sort();
 				// After sorting, the first column is renumbered 1..n, so it shows the row's
 				// position and not its original order.
-				for(int i=0 ;i<EleventhList.Items.Count;i++ ){
-					EleventhList.Items[i].Text=(i+1)+"";
+				for(int i=0 ;i<GuestDefinitionList.Items.Count;i++ ){
+					GuestDefinitionList.Items[i].Text=(i+1)+"";
 				}
 			}
 			catch
@@ -742,9 +742,9 @@ namespace GameClient2
 					columnSorter.SortColumn = e.Column;
 					columnSorter.Order = SortOrder.Ascending;
 				}
-				FourteenthList.Sort();
-				for(int i=0 ;i<FourteenthList.Items.Count;i++ ){
-					FourteenthList.Items[i].Text=(i+1)+"";
+				PropList.Sort();
+				for(int i=0 ;i<PropList.Items.Count;i++ ){
+					PropList.Items[i].Text=(i+1)+"";
 				}
 			}
 			catch
@@ -774,9 +774,9 @@ namespace GameClient2
 					columnSorter.SortColumn = e.Column;
 					columnSorter.Order = SortOrder.Ascending;
 				}
-				FifteenthList.Sort();
-				for(int i=0 ;i<FifteenthList.Items.Count;i++ ){
-					FifteenthList.Items[i].Text=(i+1)+"";
+				GoodsList.Sort();
+				for(int i=0 ;i<GoodsList.Items.Count;i++ ){
+					GoodsList.Items[i].Text=(i+1)+"";
 				}
 			}
 			catch
@@ -806,9 +806,9 @@ namespace GameClient2
 					columnSorter.SortColumn = e.Column;
 					columnSorter.Order = SortOrder.Ascending;
 				}
-				SixteenthList.Sort();
-				for(int i=0 ;i<SixteenthList.Items.Count;i++ ){
-					SixteenthList.Items[i].Text=(i+1)+"";
+				StatisticsList.Sort();
+				for(int i=0 ;i<StatisticsList.Items.Count;i++ ){
+					StatisticsList.Items[i].Text=(i+1)+"";
 				}
 			}
 			catch
@@ -829,7 +829,7 @@ namespace GameClient2
 		{
 			try
 			{
-				SixteenthList.Items.Clear();
+				StatisticsList.Items.Clear();
 				IEnumerator it=DataCache.GoodsById.Keys.GetEnumerator();
 				int count=1;
 				while( it.MoveNext())
@@ -839,7 +839,7 @@ namespace GameClient2
 					// Only records with positive Points are listed.
 					if(prop.Points>0)
 					{
-						ListViewItem meet=SixteenthList.Items.Add(count++.ToString());
+						ListViewItem meet=StatisticsList.Items.Add(count++.ToString());
 						
 						meet.SubItems.Add(prop.Title);
 						meet.SubItems.Add(prop.Tier+"");

@@ -57,7 +57,7 @@ namespace GameClient2
 			UserProfile profile = new UserProfile();
 			profile.AutoUpdate = true;
 			SessionState.ChannelIndex[qq] = profile;
-			ListViewItem row = ServerList.Items.Add(qq);
+			ListViewItem row = AccountList.Items.Add(qq);
 			row.SubItems.Add(AppConfig.ServerUrl);
 			ApiToken = qq;
 			Logger.WriteLog(qq, "登录 " + AppConfig.ServerUrl);
@@ -67,11 +67,11 @@ namespace GameClient2
 
 		private void OpenOptionsWindow(object sender, EventArgs e)
 		{
-			if (ServerList.SelectedItems.Count == 0)
+			if (AccountList.SelectedItems.Count == 0)
 			{
 				return;
 			}
-			string qq = ServerList.SelectedItems[0].Text;
+			string qq = AccountList.SelectedItems[0].Text;
 			using (Form dialog = new Form())
 			{
 				PropertyGrid grid = new PropertyGrid();
@@ -85,11 +85,11 @@ namespace GameClient2
 
 		private void OnTaskSelected(object sender, EventArgs e)
 		{
-			if (ServerList.SelectedItems.Count == 0)
+			if (AccountList.SelectedItems.Count == 0)
 			{
 				return;
 			}
-			ApiToken = ServerList.SelectedItems[0].Text;
+			ApiToken = AccountList.SelectedItems[0].Text;
 			GameState state = SessionState.FindChannel(ApiToken);
 			StringBuilder text = new StringBuilder();
 			lock (state.History)
@@ -104,9 +104,9 @@ namespace GameClient2
 
 		private void ShowSelectedDetails(object sender, EventArgs e)
 		{
-			if (ServerList.SelectedItems.Count > 0)
+			if (AccountList.SelectedItems.Count > 0)
 			{
-				ShowSummary(ServerList.SelectedItems[0].Text);
+				ShowSummary(AccountList.SelectedItems[0].Text);
 			}
 		}
 
@@ -135,7 +135,7 @@ namespace GameClient2
 
 		private void SetAutoUpdate(bool on)
 		{
-			foreach (ListViewItem row in ServerList.SelectedItems)
+			foreach (ListViewItem row in AccountList.SelectedItems)
 			{
 				((UserProfile)SessionState.ChannelIndex[row.Text]).AutoUpdate = on;
 				Logger.WriteLog(row.Text, on ? "恢复更新" : "暂停更新");
@@ -144,10 +144,10 @@ namespace GameClient2
 
 		private void RemoveSelectedTasks(object sender, EventArgs e)
 		{
-			foreach (ListViewItem row in new ArrayList(ServerList.SelectedItems))
+			foreach (ListViewItem row in new ArrayList(AccountList.SelectedItems))
 			{
 				SessionState.ChannelIndex.Remove(row.Text);
-				ServerList.Items.Remove(row);
+				AccountList.Items.Remove(row);
 				if (row.Text == ApiToken)
 				{
 					ApiToken = null;
@@ -197,11 +197,11 @@ namespace GameClient2
 
 		private void OnOpenServerLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			if (ServerList.SelectedItems.Count == 0)
+			if (AccountList.SelectedItems.Count == 0)
 			{
 				return;
 			}
-			string url = ServerList.SelectedItems[0].SubItems[1].Text;
+			string url = AccountList.SelectedItems[0].SubItems[1].Text;
 			try
 			{
 				System.Diagnostics.Process.Start(url);

@@ -42,7 +42,7 @@ namespace GameClient2
 
 		private void OnItemColumnClick(object sender, ColumnClickEventArgs e)
 		{
-			SortByColumn(FifthList, e.Column);
+			SortByColumn(MapItemList, e.Column);
 		}
 
 		// The pattern of OnMapColumnClick: the same column again reverses the order, another
@@ -68,7 +68,7 @@ namespace GameClient2
 		}
 
 		/// <summary>
-		/// Lists the items of the map chosen in FifthCombo (its index is the map index under which
+		/// Lists the items of the map chosen in MapItemsMapSelector (its index is the map index under which
 		/// VisitTable keeps the account's maps): row number, title, prop type, position,
 		/// direction, the goods on it (title, count, money), item id and its count as SaveMapFile
 		/// writes it (1, 2 with auto-collect, 4 with an extra slot). A map not visited yet, or no
@@ -76,12 +76,12 @@ namespace GameClient2
 		/// </summary>
 		private void OnMapSelectionChanged(object sender, EventArgs e)
 		{
-			FifthList.Items.Clear();
+			MapItemList.Items.Clear();
 			if(ApiToken==null){
 				return;
 			}
 			GameState ctl=SessionState.FindChannel(ApiToken);
-			MseMapInfo mi=(MseMapInfo)ctl.VisitTable[FifthCombo.SelectedIndex];
+			MseMapInfo mi=(MseMapInfo)ctl.VisitTable[MapItemsMapSelector.SelectedIndex];
 			if(mi==null){
 				return;
 			}
@@ -96,7 +96,7 @@ namespace GameClient2
 				if(DataCache.HasExtraSlotPowerUp(mi, iom.id)){
 					cnt=4;
 				}
-				ListViewItem item=FifthList.Items.Add(""+(i+1));
+				ListViewItem item=MapItemList.Items.Add(""+(i+1));
 				item.SubItems.Add(pi==null?""+iom.propid:pi.Title);
 				item.SubItems.Add(pi==null?"":DataCache.GetPlayerLabel(pi.Level));
 				item.SubItems.Add(iom.posX+","+iom.posY);

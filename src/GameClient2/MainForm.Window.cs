@@ -17,16 +17,16 @@ namespace GameClient2
 			DataCache.Load();
 			TileList = new System.Collections.ArrayList();
 			columnSorter = new ListViewColumnSorter();
-			EleventhList.ListViewItemSorter = columnSorter;
-			FourteenthList.ListViewItemSorter = columnSorter;
-			FifteenthList.ListViewItemSorter = columnSorter;
-			SixteenthList.ListViewItemSorter = columnSorter;
+			GuestDefinitionList.ListViewItemSorter = columnSorter;
+			PropList.ListViewItemSorter = columnSorter;
+			GoodsList.ListViewItemSorter = columnSorter;
+			StatisticsList.ListViewItemSorter = columnSorter;
 			BagListView.ListViewItemSorter = columnSorter;
-			FifthList.ListViewItemSorter = columnSorter;
+			MapItemList.ListViewItemSorter = columnSorter;
 			Logger.LineWritten += ShowLogLine;
 			RefreshTimer.Start();
 			MapSelector.SelectedIndex = 0;
-			FifthCombo.SelectedIndex = 0;
+			MapItemsMapSelector.SelectedIndex = 0;
 		}
 
 		// Logger.LineWritten: the current account's lines go to the log pane, on the UI thread.
@@ -147,12 +147,12 @@ namespace GameClient2
 
 		private void OpenWebsite(object sender, EventArgs e)
 		{
-			OpenInBrowser(NinthStatusLabel.Text);
+			OpenInBrowser(WebsiteStatusLabel.Text);
 		}
 
 		private void OpenSupportPage(object sender, EventArgs e)
 		{
-			OpenInBrowser(NinthStatusLabel.Text);
+			OpenInBrowser(WebsiteStatusLabel.Text);
 		}
 	}
 }

@@ -16,37 +16,37 @@ namespace GameClient2
 			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(MainForm));
 			this.StatusBar = new StatusStrip();
 			this.StatusLabel = new ToolStripStatusLabel();
-			this.NinthStatusLabel = new ToolStripStatusLabel();
+			this.WebsiteStatusLabel = new ToolStripStatusLabel();
 			this.MenuBar = new MenuStrip();
 			this.ToolsMenuItem = new ToolStripMenuItem();
-			this.OptionsMenuItem = new ToolStripMenuItem();
-			this.DisconnectMenuItem = new ToolStripMenuItem();
-			this.PrintMenuItem = new ToolStripMenuItem();
+			this.LoginMenuItem = new ToolStripMenuItem();
+			this.MultiLoginMenuItem = new ToolStripMenuItem();
+			this.AccountOptionsMenuItem = new ToolStripMenuItem();
 			this.GroupMenuItem = new ToolStripMenuItem();
-			this.ExportMenuItem = new ToolStripMenuItem();
+			this.AboutDialogMenuItem = new ToolStripMenuItem();
 			this.ExportSeparator = new ToolStripSeparator();
-			this.ImportMenuItem = new ToolStripMenuItem();
+			this.SupportPageMenuItem = new ToolStripMenuItem();
 			this.ImportSeparator = new ToolStripSeparator();
-			this.ClearLogMenuItem = new ToolStripMenuItem();
-			this.ScrollLockMenuItem = new ToolStripMenuItem();
+			this.ShowLeftPanelMenuItem = new ToolStripMenuItem();
+			this.HideLeftPanelMenuItem = new ToolStripMenuItem();
 			this.InfoSeparator = new ToolStripSeparator();
-			this.NineteenthMenuItem = new ToolStripMenuItem();
+			this.HotKeyMenuItem = new ToolStripMenuItem();
 			this.ViewMenuItem = new ToolStripMenuItem();
 			this.ReloadMenuItem = new ToolStripMenuItem();
-			this.ServerGroup = new GroupBox();
-			this.ThirdActionButton = new Button();
-			this.InfoLinkLabel = new LinkLabel();
+			this.AccountGroup = new GroupBox();
+			this.ClearHistoryButton = new Button();
+			this.OpenServerLinkLabel = new LinkLabel();
 			this.InfoLabel = new Label();
 			this.StatusInfoLabel = new Label();
-			this.ServerList = new ListView();
-			this.ServerNameColumn = new ColumnHeader();
+			this.AccountList = new ListView();
+			this.AccountColumn = new ColumnHeader();
 			this.ServerAddressColumn = new ColumnHeader();
-			this.ListContextMenu = new ContextMenuStrip(this.components);
-			this.TrayShowMenuItem = new ToolStripMenuItem();
+			this.AccountContextMenu = new ContextMenuStrip(this.components);
+			this.AccountDetailsMenuItem = new ToolStripMenuItem();
 			this.TrayMenuSeparator = new ToolStripSeparator();
-			this.TrayExitMenuItem = new ToolStripMenuItem();
-			this.TrayHideMenuItem = new ToolStripMenuItem();
-			this.CopyMenuItem = new ToolStripMenuItem();
+			this.PauseUpdatesMenuItem = new ToolStripMenuItem();
+			this.ResumeUpdatesMenuItem = new ToolStripMenuItem();
+			this.RemoveAccountMenuItem = new ToolStripMenuItem();
 			this.InfoLabel3 = new Label();
 			this.TrayContextMenu = new ContextMenuStrip(this.components);
 			this.SettingsMenuItem = new ToolStripMenuItem();
@@ -117,8 +117,8 @@ namespace GameClient2
 			this.LogBox = new RichTextBox();
 			this.FooterPanel = new Panel();
 			this.NinthLabel = new Label();
-			this.ForumLinkLabel = new LinkLabel();
-			this.HomeLinkLabel = new LinkLabel();
+			this.CopyLogLinkLabel = new LinkLabel();
+			this.ClearLogLinkLabel = new LinkLabel();
 			this.SearchPanel = new Panel();
 			this.MainTabs = new TabControl();
 			this.FirstTab = new TabPage();
@@ -161,7 +161,7 @@ namespace GameClient2
 			this.EighteenthTab = new TabPage();
 			this.EighteenthBrowser = new WebBrowser();
 			this.SeventhTab = new TabPage();
-			this.SeventhList = new ListView();
+			this.SpecialGuestList = new ListView();
 			this.SeventhListColumn1 = new ColumnHeader();
 			this.SeventhListColumn2 = new ColumnHeader();
 			this.NinthListColumn5 = new ColumnHeader();
@@ -170,7 +170,7 @@ namespace GameClient2
 			this.SeventhListColumn5 = new ColumnHeader();
 			this.NinthListColumn3 = new ColumnHeader();
 			this.NinthListColumn4 = new ColumnHeader();
-			this.EighthList = new ListView();
+			this.ActiveGuestList = new ListView();
 			this.EighthListColumn1 = new ColumnHeader();
 			this.EighthListColumn2 = new ColumnHeader();
 			this.EighthListColumn3 = new ColumnHeader();
@@ -187,7 +187,7 @@ namespace GameClient2
 			this.EighteenthListColumn4 = new ColumnHeader();
 			this.EighteenthListColumn5 = new ColumnHeader();
 			this.EighteenthListColumn6 = new ColumnHeader();
-			this.FifthList = new ListView();
+			this.MapItemList = new ListView();
 			this.FifthListColumn1 = new ColumnHeader();
 			this.FifthListColumn3 = new ColumnHeader();
 			this.FifthListColumn4 = new ColumnHeader();
@@ -199,20 +199,20 @@ namespace GameClient2
 			this.FifthListColumn7 = new ColumnHeader();
 			this.FifthListColumn2 = new ColumnHeader();
 			this.FourthInnerPanel = new Panel();
-			this.FifthCombo = new ComboBox();
+			this.MapItemsMapSelector = new ComboBox();
 			this.FourthInnerLabel = new Label();
 			this.TenthTab = new TabPage();
 			this.CanvasPanel = new Panel();
 			this.MapPictureBox = new PictureBox();
 			this.TenthInnerPanel = new Panel();
-			this.NineteenthCheckBox = new CheckBox();
-			this.NineteenthButton = new Button();
-			this.TenthButton4 = new Button();
-			this.AccountTextBox = new TextBox();
+			this.AutoMatchCheckBox = new CheckBox();
+			this.UploadMapFileButton = new Button();
+			this.PreviewButton = new Button();
+			this.MapFileTitleTextBox = new TextBox();
 			this.TenthLabel = new Label();
-			this.TenthButton3 = new Button();
-			this.TenthButton1 = new Button();
-			this.TenthButton2 = new Button();
+			this.ImportMapFileButton = new Button();
+			this.LoadMapFileButton = new Button();
+			this.SaveMapFileButton = new Button();
 			this.MapSelector = new ComboBox();
 			this.FifthTab = new TabPage();
 			this.BagListView = new ListView();
@@ -223,7 +223,7 @@ namespace GameClient2
 			this.SixthPanel = new Panel();
 			this.SixthLinkLabel = new LinkLabel();
 			this.EleventhTab = new TabPage();
-			this.EleventhList = new ListView();
+			this.GuestDefinitionList = new ListView();
 			this.EleventhListColumn1 = new ColumnHeader();
 			this.EleventhListColumn2 = new ColumnHeader();
 			this.EleventhListColumn3 = new ColumnHeader();
@@ -238,7 +238,7 @@ namespace GameClient2
 			this.TwelfthPanel = new Panel();
 			this.TwelfthLinkLabel = new LinkLabel();
 			this.ThirteenthTab = new TabPage();
-			this.FourteenthList = new ListView();
+			this.PropList = new ListView();
 			this.FourteenthListColumn2 = new ColumnHeader();
 			this.FourteenthListColumn3 = new ColumnHeader();
 			this.FourteenthListColumn4 = new ColumnHeader();
@@ -249,7 +249,7 @@ namespace GameClient2
 			this.FifteenthPanel = new Panel();
 			this.FifteenthLinkLabel = new LinkLabel();
 			this.FourteenthTab = new TabPage();
-			this.FifteenthList = new ListView();
+			this.GoodsList = new ListView();
 			this.FifteenthListColumn1 = new ColumnHeader();
 			this.FifteenthListColumn2 = new ColumnHeader();
 			this.FifteenthListColumn3 = new ColumnHeader();
@@ -260,7 +260,7 @@ namespace GameClient2
 			this.SixteenthPanel = new Panel();
 			this.SixteenthLinkLabel = new LinkLabel();
 			this.SixteenthTab = new TabPage();
-			this.SixteenthList = new ListView();
+			this.StatisticsList = new ListView();
 			this.SixteenthListColumn1 = new ColumnHeader();
 			this.SixteenthListColumn2 = new ColumnHeader();
 			this.SixteenthListColumn3 = new ColumnHeader();
@@ -275,7 +275,7 @@ namespace GameClient2
 			this.StatsLabel2 = new Label();
 			this.BrowserGroup2 = new GroupBox();
 			this.trayIcon = new NotifyIcon(this.components);
-			this.ItemContextMenu = new ContextMenuStrip(this.components);
+			this.TrayIconContextMenu = new ContextMenuStrip(this.components);
 			this.ItemDetailMenuItem = new ToolStripMenuItem();
 			this.HintToolTip = new ToolTip(this.components);
 			this.FavoritesMenuItem = new ToolStripMenuItem();
@@ -294,8 +294,8 @@ namespace GameClient2
 			this.RefreshTimer = new Timer(this.components);
 			this.StatusBar.SuspendLayout();
 			this.MenuBar.SuspendLayout();
-			this.ServerGroup.SuspendLayout();
-			this.ListContextMenu.SuspendLayout();
+			this.AccountGroup.SuspendLayout();
+			this.AccountContextMenu.SuspendLayout();
 			this.TrayContextMenu.SuspendLayout();
 			this.LeftPanel.SuspendLayout();
 			this.BrowserGroup.SuspendLayout();
@@ -331,12 +331,12 @@ namespace GameClient2
 			this.SeventeenthPanel.SuspendLayout();
 			this.SecondTab.SuspendLayout();
 			this.StatsGroup.SuspendLayout();
-			this.ItemContextMenu.SuspendLayout();
+			this.TrayIconContextMenu.SuspendLayout();
 			base.SuspendLayout();
 			this.StatusBar.Items.AddRange(new ToolStripItem[]
 			{
 				this.StatusLabel,
-				this.NinthStatusLabel
+				this.WebsiteStatusLabel
 			});
 			this.StatusBar.Location = new Point(0, 601);
 			this.StatusBar.Name = ResourceStrings.ReadResourceString(239699306, 923010741, 476872039);
@@ -346,12 +346,12 @@ namespace GameClient2
 			this.StatusLabel.Name = ResourceStrings.ReadResourceString(953667360, 923010633, 476872021);
 			this.StatusLabel.Size = new Size(11, 17);
 			this.StatusLabel.Text = ResourceStrings.ReadResourceString(1611035538, 923010635, 476872061);
-			this.NinthStatusLabel.IsLink = true;
-			this.NinthStatusLabel.LinkBehavior = LinkBehavior.HoverUnderline;
-			this.NinthStatusLabel.Name = ResourceStrings.ReadResourceString(2086932817, 923010589, 476872021);
-			this.NinthStatusLabel.Size = new Size(71, 17);
-			this.NinthStatusLabel.Text = ResourceStrings.ReadResourceString(1718362438, 923010561, 476872051);
-			this.NinthStatusLabel.Click += new EventHandler(this.OpenWebsite);
+			this.WebsiteStatusLabel.IsLink = true;
+			this.WebsiteStatusLabel.LinkBehavior = LinkBehavior.HoverUnderline;
+			this.WebsiteStatusLabel.Name = ResourceStrings.ReadResourceString(2086932817, 923010589, 476872021);
+			this.WebsiteStatusLabel.Size = new Size(71, 17);
+			this.WebsiteStatusLabel.Text = ResourceStrings.ReadResourceString(1718362438, 923010561, 476872051);
+			this.WebsiteStatusLabel.Click += new EventHandler(this.OpenWebsite);
 			this.MenuBar.Items.AddRange(new ToolStripItem[]
 			{
 				this.ToolsMenuItem,
@@ -365,74 +365,74 @@ namespace GameClient2
 			this.MenuBar.Text = ResourceStrings.ReadResourceString(791911350, 923010601, 476872043);
 			this.ToolsMenuItem.DropDownItems.AddRange(new ToolStripItem[]
 			{
-				this.OptionsMenuItem,
-				this.DisconnectMenuItem,
-				this.PrintMenuItem
+				this.LoginMenuItem,
+				this.MultiLoginMenuItem,
+				this.AccountOptionsMenuItem
 			});
 			this.ToolsMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1599344788, 923011067, 476872013));
 			this.ToolsMenuItem.Name = ResourceStrings.ReadResourceString(297263854, 923010945, 476872025);
 			this.ToolsMenuItem.Size = new Size(57, 20);
 			this.ToolsMenuItem.Text = ResourceStrings.ReadResourceString(1558516200, 923010957, 476872059);
-			this.OptionsMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1827787422, 923010911, 476872013));
-			this.OptionsMenuItem.Name = ResourceStrings.ReadResourceString(2083181364, 923010917, 476872025);
-			this.OptionsMenuItem.Size = new Size(118, 22);
-			this.OptionsMenuItem.Text = ResourceStrings.ReadResourceString(1401389441, 923010925, 476872055);
-			this.OptionsMenuItem.Click += new EventHandler(this.ShowLoginForm);
-			this.DisconnectMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1722043450, 923010877, 476872015));
-			this.DisconnectMenuItem.Name = ResourceStrings.ReadResourceString(1845922450, 923010265, 476872027);
-			this.DisconnectMenuItem.Size = new Size(118, 22);
-			this.DisconnectMenuItem.Text = ResourceStrings.ReadResourceString(1045784172, 923010241, 476872055);
-			this.DisconnectMenuItem.Click += new EventHandler(this.OpenMultiLogin);
-			this.PrintMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(79817492, 923010195, 476872013));
-			this.PrintMenuItem.Name = ResourceStrings.ReadResourceString(1638067067, 923010233, 476872025);
-			this.PrintMenuItem.Size = new Size(118, 22);
-			this.PrintMenuItem.Text = ResourceStrings.ReadResourceString(1383791215, 923010209, 476872055);
-			this.PrintMenuItem.Click += new EventHandler(this.OpenOptionsWindow);
+			this.LoginMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1827787422, 923010911, 476872013));
+			this.LoginMenuItem.Name = ResourceStrings.ReadResourceString(2083181364, 923010917, 476872025);
+			this.LoginMenuItem.Size = new Size(118, 22);
+			this.LoginMenuItem.Text = ResourceStrings.ReadResourceString(1401389441, 923010925, 476872055);
+			this.LoginMenuItem.Click += new EventHandler(this.ShowLoginForm);
+			this.MultiLoginMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1722043450, 923010877, 476872015));
+			this.MultiLoginMenuItem.Name = ResourceStrings.ReadResourceString(1845922450, 923010265, 476872027);
+			this.MultiLoginMenuItem.Size = new Size(118, 22);
+			this.MultiLoginMenuItem.Text = ResourceStrings.ReadResourceString(1045784172, 923010241, 476872055);
+			this.MultiLoginMenuItem.Click += new EventHandler(this.OpenMultiLogin);
+			this.AccountOptionsMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(79817492, 923010195, 476872013));
+			this.AccountOptionsMenuItem.Name = ResourceStrings.ReadResourceString(1638067067, 923010233, 476872025);
+			this.AccountOptionsMenuItem.Size = new Size(118, 22);
+			this.AccountOptionsMenuItem.Text = ResourceStrings.ReadResourceString(1383791215, 923010209, 476872055);
+			this.AccountOptionsMenuItem.Click += new EventHandler(this.OpenOptionsWindow);
 			this.GroupMenuItem.DropDownItems.AddRange(new ToolStripItem[]
 			{
-				this.ExportMenuItem,
+				this.AboutDialogMenuItem,
 				this.ExportSeparator,
-				this.ImportMenuItem,
+				this.SupportPageMenuItem,
 				this.ImportSeparator,
-				this.ClearLogMenuItem,
-				this.ScrollLockMenuItem,
+				this.ShowLeftPanelMenuItem,
+				this.HideLeftPanelMenuItem,
 				this.InfoSeparator,
-				this.NineteenthMenuItem
+				this.HotKeyMenuItem
 			});
 			this.GroupMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(851560826, 923010163, 476872013));
 			this.GroupMenuItem.Name = ResourceStrings.ReadResourceString(1203670023, 923010073, 476872025);
 			this.GroupMenuItem.Size = new Size(57, 20);
 			this.GroupMenuItem.Text = ResourceStrings.ReadResourceString(274853208, 923010053, 476872059);
-			this.ExportMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(2014588042, 923010519, 476872013));
-			this.ExportMenuItem.Name = ResourceStrings.ReadResourceString(1004850290, 923010557, 476872025);
-			this.ExportMenuItem.Size = new Size(130, 22);
-			this.ExportMenuItem.Text = ResourceStrings.ReadResourceString(608767209, 923010533, 476872055);
-			this.ExportMenuItem.Click += new EventHandler(this.ShowAboutDialog);
+			this.AboutDialogMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(2014588042, 923010519, 476872013));
+			this.AboutDialogMenuItem.Name = ResourceStrings.ReadResourceString(1004850290, 923010557, 476872025);
+			this.AboutDialogMenuItem.Size = new Size(130, 22);
+			this.AboutDialogMenuItem.Text = ResourceStrings.ReadResourceString(608767209, 923010533, 476872055);
+			this.AboutDialogMenuItem.Click += new EventHandler(this.ShowAboutDialog);
 			this.ExportSeparator.Name = ResourceStrings.ReadResourceString(2067119240, 923010435, 476872025);
 			this.ExportSeparator.Size = new Size(127, 6);
-			this.ImportMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1311972742, 923010397, 476872013));
-			this.ImportMenuItem.Name = ResourceStrings.ReadResourceString(1700357495, 923010427, 476872025);
-			this.ImportMenuItem.Size = new Size(130, 22);
-			this.ImportMenuItem.Text = ResourceStrings.ReadResourceString(1114214251, 923010403, 476872055);
-			this.ImportMenuItem.Click += new EventHandler(this.OpenSupportPage);
+			this.SupportPageMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1311972742, 923010397, 476872013));
+			this.SupportPageMenuItem.Name = ResourceStrings.ReadResourceString(1700357495, 923010427, 476872025);
+			this.SupportPageMenuItem.Size = new Size(130, 22);
+			this.SupportPageMenuItem.Text = ResourceStrings.ReadResourceString(1114214251, 923010403, 476872055);
+			this.SupportPageMenuItem.Click += new EventHandler(this.OpenSupportPage);
 			this.ImportSeparator.Name = ResourceStrings.ReadResourceString(537124736, 923010313, 476872025);
 			this.ImportSeparator.Size = new Size(127, 6);
-			this.ClearLogMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1696550773, 923024091, 476872013));
-			this.ClearLogMenuItem.Name = ResourceStrings.ReadResourceString(1056956892, 923024097, 476872025);
-			this.ClearLogMenuItem.Size = new Size(130, 22);
-			this.ClearLogMenuItem.Text = ResourceStrings.ReadResourceString(1757567757, 923024105, 476872055);
-			this.ClearLogMenuItem.Click += new EventHandler(this.ExpandPanels);
-			this.ScrollLockMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(740704316, 923024059, 476872013));
-			this.ScrollLockMenuItem.Name = ResourceStrings.ReadResourceString(330993686, 923023937, 476872025);
-			this.ScrollLockMenuItem.Size = new Size(130, 22);
-			this.ScrollLockMenuItem.Text = ResourceStrings.ReadResourceString(249875114, 923023945, 476872055);
-			this.ScrollLockMenuItem.Click += new EventHandler(this.CollapsePanels);
+			this.ShowLeftPanelMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1696550773, 923024091, 476872013));
+			this.ShowLeftPanelMenuItem.Name = ResourceStrings.ReadResourceString(1056956892, 923024097, 476872025);
+			this.ShowLeftPanelMenuItem.Size = new Size(130, 22);
+			this.ShowLeftPanelMenuItem.Text = ResourceStrings.ReadResourceString(1757567757, 923024105, 476872055);
+			this.ShowLeftPanelMenuItem.Click += new EventHandler(this.ExpandPanels);
+			this.HideLeftPanelMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(740704316, 923024059, 476872013));
+			this.HideLeftPanelMenuItem.Name = ResourceStrings.ReadResourceString(330993686, 923023937, 476872025);
+			this.HideLeftPanelMenuItem.Size = new Size(130, 22);
+			this.HideLeftPanelMenuItem.Text = ResourceStrings.ReadResourceString(249875114, 923023945, 476872055);
+			this.HideLeftPanelMenuItem.Click += new EventHandler(this.CollapsePanels);
 			this.InfoSeparator.Name = ResourceStrings.ReadResourceString(1069201553, 923023893, 476872027);
 			this.InfoSeparator.Size = new Size(127, 6);
-			this.NineteenthMenuItem.Name = ResourceStrings.ReadResourceString(1584440582, 923023929, 476872019);
-			this.NineteenthMenuItem.Size = new Size(130, 22);
-			this.NineteenthMenuItem.Text = ResourceStrings.ReadResourceString(2146012716, 923023907, 476872053);
-			this.NineteenthMenuItem.Click += new EventHandler(this.ShowHotKeySettings);
+			this.HotKeyMenuItem.Name = ResourceStrings.ReadResourceString(1584440582, 923023929, 476872019);
+			this.HotKeyMenuItem.Size = new Size(130, 22);
+			this.HotKeyMenuItem.Text = ResourceStrings.ReadResourceString(2146012716, 923023907, 476872053);
+			this.HotKeyMenuItem.Click += new EventHandler(this.ShowHotKeySettings);
 			this.ViewMenuItem.DropDownItems.AddRange(new ToolStripItem[]
 			{
 				this.ReloadMenuItem
@@ -445,36 +445,36 @@ namespace GameClient2
 			this.ReloadMenuItem.Name = ResourceStrings.ReadResourceString(597365229, 923024255, 476872025);
 			this.ReloadMenuItem.Size = new Size(94, 22);
 			this.ReloadMenuItem.Text = ResourceStrings.ReadResourceString(1038914629, 923024251, 476872059);
-			this.ServerGroup.Controls.Add(this.ThirdActionButton);
-			this.ServerGroup.Controls.Add(this.InfoLinkLabel);
-			this.ServerGroup.Controls.Add(this.InfoLabel);
-			this.ServerGroup.Controls.Add(this.StatusInfoLabel);
-			this.ServerGroup.Controls.Add(this.ServerList);
-			this.ServerGroup.Dock = DockStyle.Left;
-			this.ServerGroup.Location = new Point(0, 0);
-			this.ServerGroup.Name = ResourceStrings.ReadResourceString(1833774060, 923024149, 476872045);
-			this.ServerGroup.Size = new Size(302, 204);
-			this.ServerGroup.TabIndex = 4;
-			this.ServerGroup.TabStop = false;
-			this.ServerGroup.Text = ResourceStrings.ReadResourceString(431604513, 923024183, 476872029);
-			this.ThirdActionButton.Location = new Point(12, 179);
-			this.ThirdActionButton.Name = ResourceStrings.ReadResourceString(882379305, 923024165, 476872049);
-			this.ThirdActionButton.Size = new Size(148, 20);
-			this.ThirdActionButton.TabIndex = 135;
-			this.ThirdActionButton.Text = ResourceStrings.ReadResourceString(732071320, 923023569, 476872043);
-			this.ThirdActionButton.UseVisualStyleBackColor = true;
-			this.ThirdActionButton.Click += new EventHandler(this.OnClearHistoryClicked);
-			this.InfoLinkLabel.AutoSize = true;
-			this.InfoLinkLabel.BackColor = SystemColors.Control;
-			this.InfoLinkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
-			this.InfoLinkLabel.LinkColor = Color.OrangeRed;
-			this.InfoLinkLabel.Location = new Point(166, 183);
-			this.InfoLinkLabel.Name = ResourceStrings.ReadResourceString(621416733, 923023565, 476872043);
-			this.InfoLinkLabel.Size = new Size(53, 12);
-			this.InfoLinkLabel.TabIndex = 134;
-			this.InfoLinkLabel.TabStop = true;
-			this.InfoLinkLabel.Text = ResourceStrings.ReadResourceString(791317277, 923023605, 476872055);
-			this.InfoLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.OnOpenServerLinkClicked);
+			this.AccountGroup.Controls.Add(this.ClearHistoryButton);
+			this.AccountGroup.Controls.Add(this.OpenServerLinkLabel);
+			this.AccountGroup.Controls.Add(this.InfoLabel);
+			this.AccountGroup.Controls.Add(this.StatusInfoLabel);
+			this.AccountGroup.Controls.Add(this.AccountList);
+			this.AccountGroup.Dock = DockStyle.Left;
+			this.AccountGroup.Location = new Point(0, 0);
+			this.AccountGroup.Name = ResourceStrings.ReadResourceString(1833774060, 923024149, 476872045);
+			this.AccountGroup.Size = new Size(302, 204);
+			this.AccountGroup.TabIndex = 4;
+			this.AccountGroup.TabStop = false;
+			this.AccountGroup.Text = ResourceStrings.ReadResourceString(431604513, 923024183, 476872029);
+			this.ClearHistoryButton.Location = new Point(12, 179);
+			this.ClearHistoryButton.Name = ResourceStrings.ReadResourceString(882379305, 923024165, 476872049);
+			this.ClearHistoryButton.Size = new Size(148, 20);
+			this.ClearHistoryButton.TabIndex = 135;
+			this.ClearHistoryButton.Text = ResourceStrings.ReadResourceString(732071320, 923023569, 476872043);
+			this.ClearHistoryButton.UseVisualStyleBackColor = true;
+			this.ClearHistoryButton.Click += new EventHandler(this.OnClearHistoryClicked);
+			this.OpenServerLinkLabel.AutoSize = true;
+			this.OpenServerLinkLabel.BackColor = SystemColors.Control;
+			this.OpenServerLinkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
+			this.OpenServerLinkLabel.LinkColor = Color.OrangeRed;
+			this.OpenServerLinkLabel.Location = new Point(166, 183);
+			this.OpenServerLinkLabel.Name = ResourceStrings.ReadResourceString(621416733, 923023565, 476872043);
+			this.OpenServerLinkLabel.Size = new Size(53, 12);
+			this.OpenServerLinkLabel.TabIndex = 134;
+			this.OpenServerLinkLabel.TabStop = true;
+			this.OpenServerLinkLabel.Text = ResourceStrings.ReadResourceString(791317277, 923023605, 476872055);
+			this.OpenServerLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.OnOpenServerLinkClicked);
 			this.InfoLabel.AutoSize = true;
 			this.InfoLabel.Location = new Point(225, 183);
 			this.InfoLabel.Name = ResourceStrings.ReadResourceString(1428118905, 923023611, 476872049);
@@ -488,60 +488,60 @@ namespace GameClient2
 			this.StatusInfoLabel.Size = new Size(11, 12);
 			this.StatusInfoLabel.TabIndex = 78;
 			this.StatusInfoLabel.Text = ResourceStrings.ReadResourceString(1808069459, 923023503, 476872061);
-			this.ServerList.Columns.AddRange(new ColumnHeader[]
+			this.AccountList.Columns.AddRange(new ColumnHeader[]
 			{
-				this.ServerNameColumn,
+				this.AccountColumn,
 				this.ServerAddressColumn
 			});
-			this.ServerList.ContextMenuStrip = this.ListContextMenu;
-			this.ServerList.Dock = DockStyle.Top;
-			this.ServerList.FullRowSelect = true;
-			this.ServerList.GridLines = true;
-			this.ServerList.Location = new Point(3, 17);
-			this.ServerList.Name = ResourceStrings.ReadResourceString(182505786, 923023547, 476872043);
-			this.ServerList.Size = new Size(296, 156);
-			this.ServerList.TabIndex = 5;
-			this.HintToolTip.SetToolTip(this.ServerList, ResourceStrings.ReadResourceString(1986506631, 923023531, 476872047));
-			this.ServerList.UseCompatibleStateImageBehavior = false;
-			this.ServerList.View = View.Details;
-			this.ServerList.SelectedIndexChanged += new EventHandler(this.OnTaskSelected);
-			this.ServerNameColumn.Text = ResourceStrings.ReadResourceString(1863583352, 923023451, 476872047);
-			this.ServerNameColumn.Width = 140;
+			this.AccountList.ContextMenuStrip = this.AccountContextMenu;
+			this.AccountList.Dock = DockStyle.Top;
+			this.AccountList.FullRowSelect = true;
+			this.AccountList.GridLines = true;
+			this.AccountList.Location = new Point(3, 17);
+			this.AccountList.Name = ResourceStrings.ReadResourceString(182505786, 923023547, 476872043);
+			this.AccountList.Size = new Size(296, 156);
+			this.AccountList.TabIndex = 5;
+			this.HintToolTip.SetToolTip(this.AccountList, ResourceStrings.ReadResourceString(1986506631, 923023531, 476872047));
+			this.AccountList.UseCompatibleStateImageBehavior = false;
+			this.AccountList.View = View.Details;
+			this.AccountList.SelectedIndexChanged += new EventHandler(this.OnTaskSelected);
+			this.AccountColumn.Text = ResourceStrings.ReadResourceString(1863583352, 923023451, 476872047);
+			this.AccountColumn.Width = 140;
 			this.ServerAddressColumn.Text = ResourceStrings.ReadResourceString(184656035, 923023431, 476872059);
 			this.ServerAddressColumn.TextAlign = HorizontalAlignment.Center;
 			this.ServerAddressColumn.Width = 152;
-			this.ListContextMenu.Items.AddRange(new ToolStripItem[]
+			this.AccountContextMenu.Items.AddRange(new ToolStripItem[]
 			{
-				this.TrayShowMenuItem,
+				this.AccountDetailsMenuItem,
 				this.TrayMenuSeparator,
-				this.TrayExitMenuItem,
-				this.TrayHideMenuItem,
-				this.CopyMenuItem
+				this.PauseUpdatesMenuItem,
+				this.ResumeUpdatesMenuItem,
+				this.RemoveAccountMenuItem
 			});
-			this.ListContextMenu.Name = ResourceStrings.ReadResourceString(379766206, 923023471, 476872023);
-			this.ListContextMenu.Size = new Size(95, 98);
-			this.TrayShowMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1357963057, 923023423, 476872015));
-			this.TrayShowMenuItem.Name = ResourceStrings.ReadResourceString(1639033436, 923023835, 476872027);
-			this.TrayShowMenuItem.Size = new Size(94, 22);
-			this.TrayShowMenuItem.Text = ResourceStrings.ReadResourceString(2100004090, 923023815, 476872059);
-			this.TrayShowMenuItem.Click += new EventHandler(this.ShowSelectedDetails);
+			this.AccountContextMenu.Name = ResourceStrings.ReadResourceString(379766206, 923023471, 476872023);
+			this.AccountContextMenu.Size = new Size(95, 98);
+			this.AccountDetailsMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1357963057, 923023423, 476872015));
+			this.AccountDetailsMenuItem.Name = ResourceStrings.ReadResourceString(1639033436, 923023835, 476872027);
+			this.AccountDetailsMenuItem.Size = new Size(94, 22);
+			this.AccountDetailsMenuItem.Text = ResourceStrings.ReadResourceString(2100004090, 923023815, 476872059);
+			this.AccountDetailsMenuItem.Click += new EventHandler(this.ShowSelectedDetails);
 			this.TrayMenuSeparator.Name = ResourceStrings.ReadResourceString(1421031805, 923023853, 476872025);
 			this.TrayMenuSeparator.Size = new Size(91, 6);
-			this.TrayExitMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1339366786, 923023805, 476872015));
-			this.TrayExitMenuItem.Name = ResourceStrings.ReadResourceString(1493785896, 923023705, 476872027);
-			this.TrayExitMenuItem.Size = new Size(94, 22);
-			this.TrayExitMenuItem.Text = ResourceStrings.ReadResourceString(448991468, 923023685, 476872059);
-			this.TrayExitMenuItem.Click += new EventHandler(this.SuspendSelectedThreads);
-			this.TrayHideMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1016364798, 923023637, 476872015));
-			this.TrayHideMenuItem.Name = ResourceStrings.ReadResourceString(1793682456, 923023665, 476872027);
-			this.TrayHideMenuItem.Size = new Size(94, 22);
-			this.TrayHideMenuItem.Text = ResourceStrings.ReadResourceString(1226586727, 923023677, 476872059);
-			this.TrayHideMenuItem.Click += new EventHandler(this.ResumeSelectedThreads);
-			this.CopyMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(338980278, 923025097, 476872011));
-			this.CopyMenuItem.Name = ResourceStrings.ReadResourceString(1665632382, 923025041, 476872023);
-			this.CopyMenuItem.Size = new Size(94, 22);
-			this.CopyMenuItem.Text = ResourceStrings.ReadResourceString(102060712, 923025053, 476872059);
-			this.CopyMenuItem.Click += new EventHandler(this.RemoveSelectedTasks);
+			this.PauseUpdatesMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1339366786, 923023805, 476872015));
+			this.PauseUpdatesMenuItem.Name = ResourceStrings.ReadResourceString(1493785896, 923023705, 476872027);
+			this.PauseUpdatesMenuItem.Size = new Size(94, 22);
+			this.PauseUpdatesMenuItem.Text = ResourceStrings.ReadResourceString(448991468, 923023685, 476872059);
+			this.PauseUpdatesMenuItem.Click += new EventHandler(this.SuspendSelectedThreads);
+			this.ResumeUpdatesMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1016364798, 923023637, 476872015));
+			this.ResumeUpdatesMenuItem.Name = ResourceStrings.ReadResourceString(1793682456, 923023665, 476872027);
+			this.ResumeUpdatesMenuItem.Size = new Size(94, 22);
+			this.ResumeUpdatesMenuItem.Text = ResourceStrings.ReadResourceString(1226586727, 923023677, 476872059);
+			this.ResumeUpdatesMenuItem.Click += new EventHandler(this.ResumeSelectedThreads);
+			this.RemoveAccountMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(338980278, 923025097, 476872011));
+			this.RemoveAccountMenuItem.Name = ResourceStrings.ReadResourceString(1665632382, 923025041, 476872023);
+			this.RemoveAccountMenuItem.Size = new Size(94, 22);
+			this.RemoveAccountMenuItem.Text = ResourceStrings.ReadResourceString(102060712, 923025053, 476872059);
+			this.RemoveAccountMenuItem.Click += new EventHandler(this.RemoveSelectedTasks);
 			this.InfoLabel3.ForeColor = Color.Maroon;
 			this.InfoLabel3.Location = new Point(127, 103);
 			this.InfoLabel3.Name = ResourceStrings.ReadResourceString(1779367833, 923025063, 476872021);
@@ -578,7 +578,7 @@ namespace GameClient2
 			this.ConnectMenuItem.Size = new Size(166, 22);
 			this.ConnectMenuItem.Text = ResourceStrings.ReadResourceString(846874149, 923024523, 476872053);
 			this.LeftPanel.Controls.Add(this.BrowserGroup);
-			this.LeftPanel.Controls.Add(this.ServerGroup);
+			this.LeftPanel.Controls.Add(this.AccountGroup);
 			this.LeftPanel.Dock = DockStyle.Top;
 			this.LeftPanel.Location = new Point(0, 24);
 			this.LeftPanel.Name = ResourceStrings.ReadResourceString(409457895, 923024575, 476872051);
@@ -1036,8 +1036,8 @@ namespace GameClient2
 			this.LogBox.Text = ResourceStrings.ReadResourceString(725011840, 923022929, 476872063);
 			this.LogBox.LinkClicked += new LinkClickedEventHandler(this.OpenClickedLink);
 			this.FooterPanel.Controls.Add(this.NinthLabel);
-			this.FooterPanel.Controls.Add(this.ForumLinkLabel);
-			this.FooterPanel.Controls.Add(this.HomeLinkLabel);
+			this.FooterPanel.Controls.Add(this.CopyLogLinkLabel);
+			this.FooterPanel.Controls.Add(this.ClearLogLinkLabel);
 			this.FooterPanel.Dock = DockStyle.Top;
 			this.FooterPanel.Location = new Point(0, 0);
 			this.FooterPanel.Name = ResourceStrings.ReadResourceString(208305556, 923022917, 476872051);
@@ -1050,26 +1050,26 @@ namespace GameClient2
 			this.NinthLabel.Size = new Size(101, 12);
 			this.NinthLabel.TabIndex = 2;
 			this.NinthLabel.Text = ResourceStrings.ReadResourceString(19174557, 923022949, 476872045);
-			this.ForumLinkLabel.AutoSize = true;
-			this.ForumLinkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
-			this.ForumLinkLabel.LinkColor = Color.DarkSlateBlue;
-			this.ForumLinkLabel.Location = new Point(41, 7);
-			this.ForumLinkLabel.Name = ResourceStrings.ReadResourceString(91700605, 923022865, 476872043);
-			this.ForumLinkLabel.Size = new Size(29, 12);
-			this.ForumLinkLabel.TabIndex = 1;
-			this.ForumLinkLabel.TabStop = true;
-			this.ForumLinkLabel.Text = ResourceStrings.ReadResourceString(42938255, 923022877, 476872059);
-			this.ForumLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.CopyLogToClipboard);
-			this.HomeLinkLabel.AutoSize = true;
-			this.HomeLinkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
-			this.HomeLinkLabel.LinkColor = Color.DarkSlateBlue;
-			this.HomeLinkLabel.Location = new Point(6, 7);
-			this.HomeLinkLabel.Name = ResourceStrings.ReadResourceString(106090680, 923022857, 476872043);
-			this.HomeLinkLabel.Size = new Size(29, 12);
-			this.HomeLinkLabel.TabIndex = 0;
-			this.HomeLinkLabel.TabStop = true;
-			this.HomeLinkLabel.Text = ResourceStrings.ReadResourceString(1165369943, 923022901, 476872059);
-			this.HomeLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.ClearLog);
+			this.CopyLogLinkLabel.AutoSize = true;
+			this.CopyLogLinkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
+			this.CopyLogLinkLabel.LinkColor = Color.DarkSlateBlue;
+			this.CopyLogLinkLabel.Location = new Point(41, 7);
+			this.CopyLogLinkLabel.Name = ResourceStrings.ReadResourceString(91700605, 923022865, 476872043);
+			this.CopyLogLinkLabel.Size = new Size(29, 12);
+			this.CopyLogLinkLabel.TabIndex = 1;
+			this.CopyLogLinkLabel.TabStop = true;
+			this.CopyLogLinkLabel.Text = ResourceStrings.ReadResourceString(42938255, 923022877, 476872059);
+			this.CopyLogLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.CopyLogToClipboard);
+			this.ClearLogLinkLabel.AutoSize = true;
+			this.ClearLogLinkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
+			this.ClearLogLinkLabel.LinkColor = Color.DarkSlateBlue;
+			this.ClearLogLinkLabel.Location = new Point(6, 7);
+			this.ClearLogLinkLabel.Name = ResourceStrings.ReadResourceString(106090680, 923022857, 476872043);
+			this.ClearLogLinkLabel.Size = new Size(29, 12);
+			this.ClearLogLinkLabel.TabIndex = 0;
+			this.ClearLogLinkLabel.TabStop = true;
+			this.ClearLogLinkLabel.Text = ResourceStrings.ReadResourceString(1165369943, 923022901, 476872059);
+			this.ClearLogLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.ClearLog);
 			this.SearchPanel.Controls.Add(this.MainTabs);
 			this.SearchPanel.Dock = DockStyle.Right;
 			this.SearchPanel.Location = new Point(302, 0);
@@ -1359,8 +1359,8 @@ namespace GameClient2
 			this.EighteenthBrowser.Size = new Size(526, 348);
 			this.EighteenthBrowser.TabIndex = 0;
 			this.EighteenthBrowser.Url = new Uri(ResourceStrings.ReadResourceString(397278252, 923020235, 476871981), UriKind.Absolute);
-			this.SeventhTab.Controls.Add(this.SeventhList);
-			this.SeventhTab.Controls.Add(this.EighthList);
+			this.SeventhTab.Controls.Add(this.SpecialGuestList);
+			this.SeventhTab.Controls.Add(this.ActiveGuestList);
 			this.SeventhTab.Controls.Add(this.NinthPanel);
 			this.SeventhTab.Location = new Point(4, 21);
 			this.SeventhTab.Name = ResourceStrings.ReadResourceString(999863898, 923020283, 476872047);
@@ -1368,7 +1368,7 @@ namespace GameClient2
 			this.SeventhTab.TabIndex = 8;
 			this.SeventhTab.Text = ResourceStrings.ReadResourceString(786051399, 923020259, 476872055);
 			this.SeventhTab.UseVisualStyleBackColor = true;
-			this.SeventhList.Columns.AddRange(new ColumnHeader[]
+			this.SpecialGuestList.Columns.AddRange(new ColumnHeader[]
 			{
 				this.SeventhListColumn1,
 				this.SeventhListColumn2,
@@ -1379,14 +1379,14 @@ namespace GameClient2
 				this.NinthListColumn3,
 				this.NinthListColumn4
 			});
-			this.SeventhList.Dock = DockStyle.Fill;
-			this.SeventhList.FullRowSelect = true;
-			this.SeventhList.Location = new Point(0, 125);
-			this.SeventhList.Name = ResourceStrings.ReadResourceString(1053857524, 923020187, 476872039);
-			this.SeventhList.Size = new Size(526, 223);
-			this.SeventhList.TabIndex = 1;
-			this.SeventhList.UseCompatibleStateImageBehavior = false;
-			this.SeventhList.View = View.Details;
+			this.SpecialGuestList.Dock = DockStyle.Fill;
+			this.SpecialGuestList.FullRowSelect = true;
+			this.SpecialGuestList.Location = new Point(0, 125);
+			this.SpecialGuestList.Name = ResourceStrings.ReadResourceString(1053857524, 923020187, 476872039);
+			this.SpecialGuestList.Size = new Size(526, 223);
+			this.SpecialGuestList.TabIndex = 1;
+			this.SpecialGuestList.UseCompatibleStateImageBehavior = false;
+			this.SpecialGuestList.View = View.Details;
 			this.SeventhListColumn1.Text = ResourceStrings.ReadResourceString(1263695565, 923020167, 476872059);
 			this.SeventhListColumn2.Text = ResourceStrings.ReadResourceString(1100381927, 923020171, 476872051);
 			this.SeventhListColumn2.Width = 90;
@@ -1401,7 +1401,7 @@ namespace GameClient2
 			this.NinthListColumn3.Width = 80;
 			this.NinthListColumn4.Text = ResourceStrings.ReadResourceString(848999743, 923020119, 476872057);
 			this.NinthListColumn4.Width = 80;
-			this.EighthList.Columns.AddRange(new ColumnHeader[]
+			this.ActiveGuestList.Columns.AddRange(new ColumnHeader[]
 			{
 				this.EighthListColumn1,
 				this.EighthListColumn2,
@@ -1410,14 +1410,14 @@ namespace GameClient2
 				this.NinthListColumn1,
 				this.NinthListColumn2
 			});
-			this.EighthList.Dock = DockStyle.Top;
-			this.EighthList.FullRowSelect = true;
-			this.EighthList.Location = new Point(0, 28);
-			this.EighthList.Name = ResourceStrings.ReadResourceString(1662298694, 923020109, 476872041);
-			this.EighthList.Size = new Size(526, 97);
-			this.EighthList.TabIndex = 0;
-			this.EighthList.UseCompatibleStateImageBehavior = false;
-			this.EighthList.View = View.Details;
+			this.ActiveGuestList.Dock = DockStyle.Top;
+			this.ActiveGuestList.FullRowSelect = true;
+			this.ActiveGuestList.Location = new Point(0, 28);
+			this.ActiveGuestList.Name = ResourceStrings.ReadResourceString(1662298694, 923020109, 476872041);
+			this.ActiveGuestList.Size = new Size(526, 97);
+			this.ActiveGuestList.TabIndex = 0;
+			this.ActiveGuestList.UseCompatibleStateImageBehavior = false;
+			this.ActiveGuestList.View = View.Details;
 			this.EighthListColumn1.Text = ResourceStrings.ReadResourceString(1073984279, 923020105, 476872059);
 			this.EighthListColumn2.Text = ResourceStrings.ReadResourceString(1066027382, 923020145, 476872055);
 			this.EighthListColumn2.Width = 150;
@@ -1447,7 +1447,7 @@ namespace GameClient2
 			this.NinthLinkLabel.Text = ResourceStrings.ReadResourceString(663889023, 923020067, 476872037);
 			this.NinthLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.RefreshGuestLists);
 			this.FourthTab.Controls.Add(this.EighteenthList);
-			this.FourthTab.Controls.Add(this.FifthList);
+			this.FourthTab.Controls.Add(this.MapItemList);
 			this.FourthTab.Controls.Add(this.FourthInnerPanel);
 			this.FourthTab.Location = new Point(4, 21);
 			this.FourthTab.Name = ResourceStrings.ReadResourceString(1287421382, 923019475, 476872047);
@@ -1483,7 +1483,7 @@ namespace GameClient2
 			this.EighteenthListColumn5.Width = 85;
 			this.EighteenthListColumn6.Text = ResourceStrings.ReadResourceString(1209459176, 923019407, 476872057);
 			this.EighteenthListColumn6.Width = 210;
-			this.FifthList.Columns.AddRange(new ColumnHeader[]
+			this.MapItemList.Columns.AddRange(new ColumnHeader[]
 			{
 				this.FifthListColumn1,
 				this.FifthListColumn3,
@@ -1496,15 +1496,15 @@ namespace GameClient2
 				this.FifthListColumn7,
 				this.FifthListColumn2
 			});
-			this.FifthList.Dock = DockStyle.Top;
-			this.FifthList.FullRowSelect = true;
-			this.FifthList.Location = new Point(0, 32);
-			this.FifthList.Name = ResourceStrings.ReadResourceString(2010369394, 923019427, 476872035);
-			this.FifthList.Size = new Size(526, 209);
-			this.FifthList.TabIndex = 1;
-			this.FifthList.UseCompatibleStateImageBehavior = false;
-			this.FifthList.View = View.Details;
-			this.FifthList.ColumnClick += new ColumnClickEventHandler(this.OnItemColumnClick);
+			this.MapItemList.Dock = DockStyle.Top;
+			this.MapItemList.FullRowSelect = true;
+			this.MapItemList.Location = new Point(0, 32);
+			this.MapItemList.Name = ResourceStrings.ReadResourceString(2010369394, 923019427, 476872035);
+			this.MapItemList.Size = new Size(526, 209);
+			this.MapItemList.TabIndex = 1;
+			this.MapItemList.UseCompatibleStateImageBehavior = false;
+			this.MapItemList.View = View.Details;
+			this.MapItemList.ColumnClick += new ColumnClickEventHandler(this.OnItemColumnClick);
 			this.FifthListColumn1.Text = ResourceStrings.ReadResourceString(821835157, 923019439, 476872059);
 			this.FifthListColumn3.Text = ResourceStrings.ReadResourceString(1820390384, 923019351, 476872055);
 			this.FifthListColumn3.Width = 80;
@@ -1522,16 +1522,16 @@ namespace GameClient2
 			this.FifthListColumn7.Text = ResourceStrings.ReadResourceString(437679014, 923019373, 476872055);
 			this.FifthListColumn7.Width = 200;
 			this.FifthListColumn2.Text = ResourceStrings.ReadResourceString(697155837, 923019369, 476872059);
-			this.FourthInnerPanel.Controls.Add(this.FifthCombo);
+			this.FourthInnerPanel.Controls.Add(this.MapItemsMapSelector);
 			this.FourthInnerPanel.Controls.Add(this.FourthInnerLabel);
 			this.FourthInnerPanel.Dock = DockStyle.Top;
 			this.FourthInnerPanel.Location = new Point(0, 0);
 			this.FourthInnerPanel.Name = ResourceStrings.ReadResourceString(233617404, 923019293, 476872051);
 			this.FourthInnerPanel.Size = new Size(526, 32);
 			this.FourthInnerPanel.TabIndex = 0;
-			this.FifthCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.FifthCombo.FormattingEnabled = true;
-			this.FifthCombo.Items.AddRange(new object[]
+			this.MapItemsMapSelector.DropDownStyle = ComboBoxStyle.DropDownList;
+			this.MapItemsMapSelector.FormattingEnabled = true;
+			this.MapItemsMapSelector.Items.AddRange(new object[]
 			{
 				ResourceStrings.ReadResourceString(800355076, 923019273, 476872043),
 				ResourceStrings.ReadResourceString(1634151403, 923019301, 476872043),
@@ -1541,11 +1541,11 @@ namespace GameClient2
 				ResourceStrings.ReadResourceString(495470914, 923019669, 476872043),
 				ResourceStrings.ReadResourceString(1803975586, 923019651, 476872041)
 			});
-			this.FifthCombo.Location = new Point(173, 6);
-			this.FifthCombo.Name = ResourceStrings.ReadResourceString(1508527155, 923019683, 476872031);
-			this.FifthCombo.Size = new Size(323, 20);
-			this.FifthCombo.TabIndex = 293;
-			this.FifthCombo.SelectedIndexChanged += new EventHandler(this.OnMapSelectionChanged);
+			this.MapItemsMapSelector.Location = new Point(173, 6);
+			this.MapItemsMapSelector.Name = ResourceStrings.ReadResourceString(1508527155, 923019683, 476872031);
+			this.MapItemsMapSelector.Size = new Size(323, 20);
+			this.MapItemsMapSelector.TabIndex = 293;
+			this.MapItemsMapSelector.SelectedIndexChanged += new EventHandler(this.OnMapSelectionChanged);
 			this.FourthInnerLabel.AutoSize = true;
 			this.FourthInnerLabel.Location = new Point(6, 9);
 			this.FourthInnerLabel.Name = ResourceStrings.ReadResourceString(1990472896, 923019607, 476872051);
@@ -1579,75 +1579,75 @@ namespace GameClient2
 			this.MapPictureBox.TabStop = false;
 			this.MapPictureBox.Paint += new PaintEventHandler(this.PaintBackground);
 			this.MapPictureBox.MouseDoubleClick += new MouseEventHandler(this.OnPreviewMouseClick);
-			this.TenthInnerPanel.Controls.Add(this.NineteenthCheckBox);
-			this.TenthInnerPanel.Controls.Add(this.NineteenthButton);
-			this.TenthInnerPanel.Controls.Add(this.TenthButton4);
-			this.TenthInnerPanel.Controls.Add(this.AccountTextBox);
+			this.TenthInnerPanel.Controls.Add(this.AutoMatchCheckBox);
+			this.TenthInnerPanel.Controls.Add(this.UploadMapFileButton);
+			this.TenthInnerPanel.Controls.Add(this.PreviewButton);
+			this.TenthInnerPanel.Controls.Add(this.MapFileTitleTextBox);
 			this.TenthInnerPanel.Controls.Add(this.TenthLabel);
-			this.TenthInnerPanel.Controls.Add(this.TenthButton3);
-			this.TenthInnerPanel.Controls.Add(this.TenthButton1);
-			this.TenthInnerPanel.Controls.Add(this.TenthButton2);
+			this.TenthInnerPanel.Controls.Add(this.ImportMapFileButton);
+			this.TenthInnerPanel.Controls.Add(this.LoadMapFileButton);
+			this.TenthInnerPanel.Controls.Add(this.SaveMapFileButton);
 			this.TenthInnerPanel.Controls.Add(this.MapSelector);
 			this.TenthInnerPanel.Dock = DockStyle.Top;
 			this.TenthInnerPanel.Location = new Point(0, 0);
 			this.TenthInnerPanel.Name = ResourceStrings.ReadResourceString(1077058628, 923019581, 476872049);
 			this.TenthInnerPanel.Size = new Size(526, 55);
 			this.TenthInnerPanel.TabIndex = 295;
-			this.NineteenthCheckBox.AutoSize = true;
-			this.NineteenthCheckBox.Location = new Point(286, 32);
-			this.NineteenthCheckBox.Name = ResourceStrings.ReadResourceString(1978862785, 923021043, 476872001);
-			this.NineteenthCheckBox.Size = new Size(72, 16);
-			this.NineteenthCheckBox.TabIndex = 303;
-			this.NineteenthCheckBox.Text = ResourceStrings.ReadResourceString(396995853, 923021051, 476872055);
-			this.HintToolTip.SetToolTip(this.NineteenthCheckBox, ResourceStrings.ReadResourceString(1054933448, 923020875, 476871951));
-			this.NineteenthCheckBox.UseVisualStyleBackColor = true;
-			this.NineteenthButton.ForeColor = Color.Red;
-			this.NineteenthButton.Location = new Point(218, 28);
-			this.NineteenthButton.Name = ResourceStrings.ReadResourceString(974736250, 923020921, 476872049);
-			this.NineteenthButton.Size = new Size(61, 23);
-			this.NineteenthButton.TabIndex = 302;
-			this.NineteenthButton.Text = ResourceStrings.ReadResourceString(507168686, 923020897, 476872055);
-			this.NineteenthButton.UseVisualStyleBackColor = true;
-			this.NineteenthButton.Click += new EventHandler(this.UploadScript);
-			this.TenthButton4.Location = new Point(158, 28);
-			this.TenthButton4.Name = ResourceStrings.ReadResourceString(2089797040, 923020823, 476872049);
-			this.TenthButton4.Size = new Size(61, 23);
-			this.TenthButton4.TabIndex = 301;
-			this.TenthButton4.Text = ResourceStrings.ReadResourceString(1997160891, 923020831, 476872055);
-			this.TenthButton4.UseVisualStyleBackColor = true;
-			this.TenthButton4.Click += new EventHandler(this.OnPreviewClick);
-			this.AccountTextBox.Location = new Point(430, 30);
-			this.AccountTextBox.MaxLength = 10;
-			this.AccountTextBox.Name = ResourceStrings.ReadResourceString(1712706850, 923020859, 476872027);
-			this.AccountTextBox.Size = new Size(93, 21);
-			this.AccountTextBox.TabIndex = 300;
+			this.AutoMatchCheckBox.AutoSize = true;
+			this.AutoMatchCheckBox.Location = new Point(286, 32);
+			this.AutoMatchCheckBox.Name = ResourceStrings.ReadResourceString(1978862785, 923021043, 476872001);
+			this.AutoMatchCheckBox.Size = new Size(72, 16);
+			this.AutoMatchCheckBox.TabIndex = 303;
+			this.AutoMatchCheckBox.Text = ResourceStrings.ReadResourceString(396995853, 923021051, 476872055);
+			this.HintToolTip.SetToolTip(this.AutoMatchCheckBox, ResourceStrings.ReadResourceString(1054933448, 923020875, 476871951));
+			this.AutoMatchCheckBox.UseVisualStyleBackColor = true;
+			this.UploadMapFileButton.ForeColor = Color.Red;
+			this.UploadMapFileButton.Location = new Point(218, 28);
+			this.UploadMapFileButton.Name = ResourceStrings.ReadResourceString(974736250, 923020921, 476872049);
+			this.UploadMapFileButton.Size = new Size(61, 23);
+			this.UploadMapFileButton.TabIndex = 302;
+			this.UploadMapFileButton.Text = ResourceStrings.ReadResourceString(507168686, 923020897, 476872055);
+			this.UploadMapFileButton.UseVisualStyleBackColor = true;
+			this.UploadMapFileButton.Click += new EventHandler(this.UploadScript);
+			this.PreviewButton.Location = new Point(158, 28);
+			this.PreviewButton.Name = ResourceStrings.ReadResourceString(2089797040, 923020823, 476872049);
+			this.PreviewButton.Size = new Size(61, 23);
+			this.PreviewButton.TabIndex = 301;
+			this.PreviewButton.Text = ResourceStrings.ReadResourceString(1997160891, 923020831, 476872055);
+			this.PreviewButton.UseVisualStyleBackColor = true;
+			this.PreviewButton.Click += new EventHandler(this.OnPreviewClick);
+			this.MapFileTitleTextBox.Location = new Point(430, 30);
+			this.MapFileTitleTextBox.MaxLength = 10;
+			this.MapFileTitleTextBox.Name = ResourceStrings.ReadResourceString(1712706850, 923020859, 476872027);
+			this.MapFileTitleTextBox.Size = new Size(93, 21);
+			this.MapFileTitleTextBox.TabIndex = 300;
 			this.TenthLabel.AutoSize = true;
 			this.TenthLabel.Location = new Point(384, 34);
 			this.TenthLabel.Name = ResourceStrings.ReadResourceString(913819892, 923020841, 476872049);
 			this.TenthLabel.Size = new Size(41, 12);
 			this.TenthLabel.TabIndex = 299;
 			this.TenthLabel.Text = ResourceStrings.ReadResourceString(2051316045, 923021271, 476872057);
-			this.TenthButton3.Location = new Point(6, 28);
-			this.TenthButton3.Name = ResourceStrings.ReadResourceString(124611498, 923021253, 476872049);
-			this.TenthButton3.Size = new Size(153, 23);
-			this.TenthButton3.TabIndex = 298;
-			this.TenthButton3.Text = ResourceStrings.ReadResourceString(217033869, 923021299, 476872041);
-			this.TenthButton3.UseVisualStyleBackColor = true;
-			this.TenthButton3.Click += new EventHandler(this.OnSolveClicked);
-			this.TenthButton1.Location = new Point(370, 3);
-			this.TenthButton1.Name = ResourceStrings.ReadResourceString(1012546746, 923021281, 476872049);
-			this.TenthButton1.Size = new Size(153, 23);
-			this.TenthButton1.TabIndex = 296;
-			this.TenthButton1.Text = ResourceStrings.ReadResourceString(1774862595, 923021201, 476872047);
-			this.TenthButton1.UseVisualStyleBackColor = true;
-			this.TenthButton1.Click += new EventHandler(this.LoadAndRenderMap);
-			this.TenthButton2.Location = new Point(211, 3);
-			this.TenthButton2.Name = ResourceStrings.ReadResourceString(80110578, 923021191, 476872049);
-			this.TenthButton2.Size = new Size(153, 23);
-			this.TenthButton2.TabIndex = 295;
-			this.TenthButton2.Text = ResourceStrings.ReadResourceString(1723151721, 923021245, 476872041);
-			this.TenthButton2.UseVisualStyleBackColor = true;
-			this.TenthButton2.Click += new EventHandler(this.SaveMapFile);
+			this.ImportMapFileButton.Location = new Point(6, 28);
+			this.ImportMapFileButton.Name = ResourceStrings.ReadResourceString(124611498, 923021253, 476872049);
+			this.ImportMapFileButton.Size = new Size(153, 23);
+			this.ImportMapFileButton.TabIndex = 298;
+			this.ImportMapFileButton.Text = ResourceStrings.ReadResourceString(217033869, 923021299, 476872041);
+			this.ImportMapFileButton.UseVisualStyleBackColor = true;
+			this.ImportMapFileButton.Click += new EventHandler(this.OnSolveClicked);
+			this.LoadMapFileButton.Location = new Point(370, 3);
+			this.LoadMapFileButton.Name = ResourceStrings.ReadResourceString(1012546746, 923021281, 476872049);
+			this.LoadMapFileButton.Size = new Size(153, 23);
+			this.LoadMapFileButton.TabIndex = 296;
+			this.LoadMapFileButton.Text = ResourceStrings.ReadResourceString(1774862595, 923021201, 476872047);
+			this.LoadMapFileButton.UseVisualStyleBackColor = true;
+			this.LoadMapFileButton.Click += new EventHandler(this.LoadAndRenderMap);
+			this.SaveMapFileButton.Location = new Point(211, 3);
+			this.SaveMapFileButton.Name = ResourceStrings.ReadResourceString(80110578, 923021191, 476872049);
+			this.SaveMapFileButton.Size = new Size(153, 23);
+			this.SaveMapFileButton.TabIndex = 295;
+			this.SaveMapFileButton.Text = ResourceStrings.ReadResourceString(1723151721, 923021245, 476872041);
+			this.SaveMapFileButton.UseVisualStyleBackColor = true;
+			this.SaveMapFileButton.Click += new EventHandler(this.SaveMapFile);
 			this.MapSelector.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.MapSelector.FormattingEnabled = true;
 			this.MapSelector.Items.AddRange(new object[]
@@ -1711,7 +1711,7 @@ namespace GameClient2
 			this.SixthLinkLabel.TabStop = true;
 			this.SixthLinkLabel.Text = ResourceStrings.ReadResourceString(1873976255, 923020361, 476872041);
 			this.SixthLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.OnRefreshBagClicked);
-			this.EleventhTab.Controls.Add(this.EleventhList);
+			this.EleventhTab.Controls.Add(this.GuestDefinitionList);
 			this.EleventhTab.Controls.Add(this.TwelfthPanel);
 			this.EleventhTab.Location = new Point(4, 21);
 			this.EleventhTab.Name = ResourceStrings.ReadResourceString(546766687, 923020409, 476872047);
@@ -1719,7 +1719,7 @@ namespace GameClient2
 			this.EleventhTab.TabIndex = 10;
 			this.EleventhTab.Text = ResourceStrings.ReadResourceString(1876811315, 923020385, 476872055);
 			this.EleventhTab.UseVisualStyleBackColor = true;
-			this.EleventhList.Columns.AddRange(new ColumnHeader[]
+			this.GuestDefinitionList.Columns.AddRange(new ColumnHeader[]
 			{
 				this.EleventhListColumn1,
 				this.EleventhListColumn2,
@@ -1733,15 +1733,15 @@ namespace GameClient2
 				this.EleventhListColumn9,
 				this.EleventhListColumn10
 			});
-			this.EleventhList.Dock = DockStyle.Fill;
-			this.EleventhList.FullRowSelect = true;
-			this.EleventhList.Location = new Point(0, 28);
-			this.EleventhList.Name = ResourceStrings.ReadResourceString(1132584115, 923020289, 476872031);
-			this.EleventhList.Size = new Size(526, 274);
-			this.EleventhList.TabIndex = 1;
-			this.EleventhList.UseCompatibleStateImageBehavior = false;
-			this.EleventhList.View = View.Details;
-			this.EleventhList.ColumnClick += new ColumnClickEventHandler(this.OnMapColumnClick);
+			this.GuestDefinitionList.Dock = DockStyle.Fill;
+			this.GuestDefinitionList.FullRowSelect = true;
+			this.GuestDefinitionList.Location = new Point(0, 28);
+			this.GuestDefinitionList.Name = ResourceStrings.ReadResourceString(1132584115, 923020289, 476872031);
+			this.GuestDefinitionList.Size = new Size(526, 274);
+			this.GuestDefinitionList.TabIndex = 1;
+			this.GuestDefinitionList.UseCompatibleStateImageBehavior = false;
+			this.GuestDefinitionList.View = View.Details;
+			this.GuestDefinitionList.ColumnClick += new ColumnClickEventHandler(this.OnMapColumnClick);
 			this.EleventhListColumn1.Text = ResourceStrings.ReadResourceString(1215513781, 923020301, 476872059);
 			this.EleventhListColumn2.Text = ResourceStrings.ReadResourceString(170196160, 923020341, 476872055);
 			this.EleventhListColumn2.Width = 90;
@@ -1778,7 +1778,7 @@ namespace GameClient2
 			this.TwelfthLinkLabel.TabStop = true;
 			this.TwelfthLinkLabel.Text = ResourceStrings.ReadResourceString(1160208429, 923020691, 476872041);
 			this.TwelfthLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.LoadMapList);
-			this.ThirteenthTab.Controls.Add(this.FourteenthList);
+			this.ThirteenthTab.Controls.Add(this.PropList);
 			this.ThirteenthTab.Controls.Add(this.FifteenthPanel);
 			this.ThirteenthTab.Location = new Point(4, 21);
 			this.ThirteenthTab.Name = ResourceStrings.ReadResourceString(1044598436, 923020675, 476872047);
@@ -1786,7 +1786,7 @@ namespace GameClient2
 			this.ThirteenthTab.TabIndex = 11;
 			this.ThirteenthTab.Text = ResourceStrings.ReadResourceString(121926882, 923020683, 476872055);
 			this.ThirteenthTab.UseVisualStyleBackColor = true;
-			this.FourteenthList.Columns.AddRange(new ColumnHeader[]
+			this.PropList.Columns.AddRange(new ColumnHeader[]
 			{
 				this.FourteenthListColumn2,
 				this.FourteenthListColumn3,
@@ -1796,15 +1796,15 @@ namespace GameClient2
 				this.FourteenthListColumn7,
 				this.FourteenthListColumn8
 			});
-			this.FourteenthList.Dock = DockStyle.Fill;
-			this.FourteenthList.FullRowSelect = true;
-			this.FourteenthList.Location = new Point(0, 26);
-			this.FourteenthList.Name = ResourceStrings.ReadResourceString(750832131, 923020715, 476872031);
-			this.FourteenthList.Size = new Size(526, 322);
-			this.FourteenthList.TabIndex = 1;
-			this.FourteenthList.UseCompatibleStateImageBehavior = false;
-			this.FourteenthList.View = View.Details;
-			this.FourteenthList.ColumnClick += new ColumnClickEventHandler(this.OnItemColumnClick2);
+			this.PropList.Dock = DockStyle.Fill;
+			this.PropList.FullRowSelect = true;
+			this.PropList.Location = new Point(0, 26);
+			this.PropList.Name = ResourceStrings.ReadResourceString(750832131, 923020715, 476872031);
+			this.PropList.Size = new Size(526, 322);
+			this.PropList.TabIndex = 1;
+			this.PropList.UseCompatibleStateImageBehavior = false;
+			this.PropList.View = View.Details;
+			this.PropList.ColumnClick += new ColumnClickEventHandler(this.OnItemColumnClick2);
 			this.FourteenthListColumn2.Text = ResourceStrings.ReadResourceString(2132282831, 923020631, 476872059);
 			this.FourteenthListColumn3.Text = ResourceStrings.ReadResourceString(1698502229, 923020639, 476872055);
 			this.FourteenthListColumn3.Width = 90;
@@ -1831,7 +1831,7 @@ namespace GameClient2
 			this.FifteenthLinkLabel.TabStop = true;
 			this.FifteenthLinkLabel.Text = ResourceStrings.ReadResourceString(791667520, 923020595, 476872041);
 			this.FifteenthLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.OnLoadItemsClicked);
-			this.FourteenthTab.Controls.Add(this.FifteenthList);
+			this.FourteenthTab.Controls.Add(this.GoodsList);
 			this.FourteenthTab.Controls.Add(this.SixteenthPanel);
 			this.FourteenthTab.Location = new Point(4, 21);
 			this.FourteenthTab.Name = ResourceStrings.ReadResourceString(1432787630, 923020579, 476872047);
@@ -1839,7 +1839,7 @@ namespace GameClient2
 			this.FourteenthTab.TabIndex = 12;
 			this.FourteenthTab.Text = ResourceStrings.ReadResourceString(375494889, 923020587, 476872055);
 			this.FourteenthTab.UseVisualStyleBackColor = true;
-			this.FifteenthList.Columns.AddRange(new ColumnHeader[]
+			this.GoodsList.Columns.AddRange(new ColumnHeader[]
 			{
 				this.FifteenthListColumn1,
 				this.FifteenthListColumn2,
@@ -1849,15 +1849,15 @@ namespace GameClient2
 				this.FifteenthListColumn6,
 				this.FifteenthListColumn7
 			});
-			this.FifteenthList.Dock = DockStyle.Fill;
-			this.FifteenthList.FullRowSelect = true;
-			this.FifteenthList.Location = new Point(0, 27);
-			this.FifteenthList.Name = ResourceStrings.ReadResourceString(15300411, 923017931, 476872031);
-			this.FifteenthList.Size = new Size(526, 275);
-			this.FifteenthList.TabIndex = 2;
-			this.FifteenthList.UseCompatibleStateImageBehavior = false;
-			this.FifteenthList.View = View.Details;
-			this.FifteenthList.ColumnClick += new ColumnClickEventHandler(this.OnMonsterColumnClick);
+			this.GoodsList.Dock = DockStyle.Fill;
+			this.GoodsList.FullRowSelect = true;
+			this.GoodsList.Location = new Point(0, 27);
+			this.GoodsList.Name = ResourceStrings.ReadResourceString(15300411, 923017931, 476872031);
+			this.GoodsList.Size = new Size(526, 275);
+			this.GoodsList.TabIndex = 2;
+			this.GoodsList.UseCompatibleStateImageBehavior = false;
+			this.GoodsList.View = View.Details;
+			this.GoodsList.ColumnClick += new ColumnClickEventHandler(this.OnMonsterColumnClick);
 			this.FifteenthListColumn1.Text = ResourceStrings.ReadResourceString(347881564, 923017975, 476872059);
 			this.FifteenthListColumn2.Text = ResourceStrings.ReadResourceString(16384720, 923017983, 476872055);
 			this.FifteenthListColumn2.Width = 90;
@@ -1886,7 +1886,7 @@ namespace GameClient2
 			this.SixteenthLinkLabel.TabStop = true;
 			this.SixteenthLinkLabel.Text = ResourceStrings.ReadResourceString(1496970580, 923017821, 476872041);
 			this.SixteenthLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.OnRefreshItemsClicked);
-			this.SixteenthTab.Controls.Add(this.SixteenthList);
+			this.SixteenthTab.Controls.Add(this.StatisticsList);
 			this.SixteenthTab.Controls.Add(this.SeventeenthPanel);
 			this.SixteenthTab.Location = new Point(4, 21);
 			this.SixteenthTab.Name = ResourceStrings.ReadResourceString(445427566, 923017807, 476872045);
@@ -1894,7 +1894,7 @@ namespace GameClient2
 			this.SixteenthTab.TabIndex = 13;
 			this.SixteenthTab.Text = ResourceStrings.ReadResourceString(435159411, 923017847, 476872055);
 			this.SixteenthTab.UseVisualStyleBackColor = true;
-			this.SixteenthList.Columns.AddRange(new ColumnHeader[]
+			this.StatisticsList.Columns.AddRange(new ColumnHeader[]
 			{
 				this.SixteenthListColumn1,
 				this.SixteenthListColumn2,
@@ -1902,15 +1902,15 @@ namespace GameClient2
 				this.SixteenthListColumn4,
 				this.SixteenthListColumn5
 			});
-			this.SixteenthList.Dock = DockStyle.Fill;
-			this.SixteenthList.FullRowSelect = true;
-			this.SixteenthList.Location = new Point(0, 28);
-			this.SixteenthList.Name = ResourceStrings.ReadResourceString(2060445851, 923017835, 476872035);
-			this.SixteenthList.Size = new Size(526, 274);
-			this.SixteenthList.TabIndex = 1;
-			this.SixteenthList.UseCompatibleStateImageBehavior = false;
-			this.SixteenthList.View = View.Details;
-			this.SixteenthList.ColumnClick += new ColumnClickEventHandler(this.OnStatisticsColumnClick);
+			this.StatisticsList.Dock = DockStyle.Fill;
+			this.StatisticsList.FullRowSelect = true;
+			this.StatisticsList.Location = new Point(0, 28);
+			this.StatisticsList.Name = ResourceStrings.ReadResourceString(2060445851, 923017835, 476872035);
+			this.StatisticsList.Size = new Size(526, 274);
+			this.StatisticsList.TabIndex = 1;
+			this.StatisticsList.UseCompatibleStateImageBehavior = false;
+			this.StatisticsList.View = View.Details;
+			this.StatisticsList.ColumnClick += new ColumnClickEventHandler(this.OnStatisticsColumnClick);
 			this.SixteenthListColumn1.Text = ResourceStrings.ReadResourceString(363949286, 923017751, 476872059);
 			this.SixteenthListColumn2.Text = ResourceStrings.ReadResourceString(1363207891, 923017759, 476872055);
 			this.SixteenthListColumn3.Text = ResourceStrings.ReadResourceString(1750058272, 923017735, 476872055);
@@ -1979,17 +1979,17 @@ namespace GameClient2
 			this.BrowserGroup2.TabIndex = 2;
 			this.BrowserGroup2.TabStop = false;
 			this.BrowserGroup2.Visible = false;
-			this.trayIcon.ContextMenuStrip = this.ItemContextMenu;
+			this.trayIcon.ContextMenuStrip = this.TrayIconContextMenu;
 			this.trayIcon.Icon = (Icon)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1974380623, 923017431, 476872031));
 			this.trayIcon.Text = ResourceStrings.ReadResourceString(687093426, 923017435, 476872051);
 			this.trayIcon.Visible = true;
 			this.trayIcon.MouseDoubleClick += new MouseEventHandler(this.ShowMainWindow);
-			this.ItemContextMenu.Items.AddRange(new ToolStripItem[]
+			this.TrayIconContextMenu.Items.AddRange(new ToolStripItem[]
 			{
 				this.ItemDetailMenuItem
 			});
-			this.ItemContextMenu.Name = ResourceStrings.ReadResourceString(248099633, 923017469, 476872037);
-			this.ItemContextMenu.Size = new Size(95, 26);
+			this.TrayIconContextMenu.Name = ResourceStrings.ReadResourceString(248099633, 923017469, 476872037);
+			this.TrayIconContextMenu.Size = new Size(95, 26);
 			this.ItemDetailMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(216772760, 923017353, 476872011));
 			this.ItemDetailMenuItem.Name = ResourceStrings.ReadResourceString(141598880, 923017297, 476872023);
 			this.ItemDetailMenuItem.Size = new Size(94, 22);
@@ -2076,9 +2076,9 @@ namespace GameClient2
 			this.StatusBar.PerformLayout();
 			this.MenuBar.ResumeLayout(false);
 			this.MenuBar.PerformLayout();
-			this.ServerGroup.ResumeLayout(false);
-			this.ServerGroup.PerformLayout();
-			this.ListContextMenu.ResumeLayout(false);
+			this.AccountGroup.ResumeLayout(false);
+			this.AccountGroup.PerformLayout();
+			this.AccountContextMenu.ResumeLayout(false);
 			this.TrayContextMenu.ResumeLayout(false);
 			this.LeftPanel.ResumeLayout(false);
 			this.BrowserGroup.ResumeLayout(false);
@@ -2128,7 +2128,7 @@ namespace GameClient2
 			this.SecondTab.ResumeLayout(false);
 			this.StatsGroup.ResumeLayout(false);
 			this.StatsGroup.PerformLayout();
-			this.ItemContextMenu.ResumeLayout(false);
+			this.TrayIconContextMenu.ResumeLayout(false);
 			base.ResumeLayout(false);
 			base.PerformLayout();
 		}
