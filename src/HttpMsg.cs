@@ -267,10 +267,10 @@ namespace net.zaltaro.game.logic.msg
                 }//switch
             }//while(mem.Position-b<len)
             //通知用户收到玩家自己信息
-            GameState t = SessionState.FindChannel(qq);
-            t.Version = this.level;
-            t.Revision = this.money;
-            t.Token = this.name;
+            GameState t = SessionState.GetState(qq);
+            t.Level = this.level;
+            t.Money = this.money;
+            t.Name = this.name;
             if (t.Timestamp <= 0)
             {
                 t.Timestamp = net.zaltaro.common.DateUtil.getCurTimeEx();
@@ -281,7 +281,7 @@ namespace net.zaltaro.game.logic.msg
             }
             catch { }
             t.PlayerInfo = this;
-            SessionState.RegisterChannel(qq, t);
+            SessionState.SetState(qq, t);
 
             try
             {
@@ -422,7 +422,7 @@ namespace net.zaltaro.game.logic.msg
                 }//switch
             }//while(mem.Position-b<len)
             //通知用户收到玩家自己信息
-            GameState t = SessionState.FindChannel(qq);
+            GameState t = SessionState.GetState(qq);
             try
             {
                 t.PriceList = null; //清空包保持单例
@@ -577,7 +577,7 @@ namespace net.zaltaro.game.logic.msg
                 }//switch
             }//while(mem.Position-b<len)
             //通知用户收到玩家自己信息
-            GameState t = SessionState.FindChannel(qq);
+            GameState t = SessionState.GetState(qq);
             try
             {
                 t.RecallInfo = null; //清空包保持单例

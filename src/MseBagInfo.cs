@@ -70,7 +70,7 @@ namespace net.zaltaro.game.logic.msg
 			}
 			// qq must be set through WriteText before decoding, because the account state is
 			// looked up by it here.
-			GameState state = SessionState.FindChannel(this.qq);
+			GameState state = SessionState.GetState(this.qq);
 			// A reply with no goods replaces the stored one only when nothing is stored yet. An
 			// empty reply therefore never clears an inventory already held.
 			if(state.BagInfo == null || this.goods.Count > 0)

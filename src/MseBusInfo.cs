@@ -78,7 +78,7 @@ namespace net.zaltaro.game.logic.msg
 			// refreshTime is stamped locally after parsing rather than read from the reply, so it
 			// records when this state arrived.
 			this.refreshTime = net.zaltaro.common.DateUtil.getCurTime();
-			GameState state = SessionState.FindChannel(this.qq);
+			GameState state = SessionState.GetState(this.qq);
 			try
 			{
 				// An exception from this clearing step is ignored, and the assignment below runs

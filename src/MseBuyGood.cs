@@ -67,7 +67,7 @@ namespace net.zaltaro.game.logic.msg
 					break;
 				}
 			}
-			GameState state = SessionState.FindChannel(this.qq);
+			GameState state = SessionState.GetState(this.qq);
 			// Success is judged by error alone; succ is not consulted.
 			if(this.error == 0)
 			{

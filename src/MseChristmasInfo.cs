@@ -66,7 +66,7 @@ namespace net.zaltaro.game.logic.msg
 			}
 			// qq must be set through WriteText before decoding, because the account state is
 			// looked up by it here.
-			GameState state = SessionState.FindChannel(this.qq);
+			GameState state = SessionState.GetState(this.qq);
 			try
 			{
 				// An exception from this clearing step is ignored, and the assignment below runs

@@ -48,7 +48,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
                 }
             }
-            GameState state = SessionState.FindChannel(this.qq);
+            GameState state = SessionState.GetState(this.qq);
             // An exception from clearing is swallowed so the assignment below still runs.
             try
             {

@@ -54,7 +54,7 @@ namespace net.zaltaro.game.logic.msg
                         break;
                 }
             }
-            GameState state = SessionState.FindChannel(this.qq);
+            GameState state = SessionState.GetState(this.qq);
             state.Friends = this;
             // PendingList builds up across messages. Removing before adding keeps one copy per
             // friend and moves a re-sent friend to the end, so the list ends in the order friends

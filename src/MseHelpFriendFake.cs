@@ -76,12 +76,12 @@ namespace net.zaltaro.game.logic.msg
                 // its gold and guestAdd values.
                 Logger.WriteLog(this.qq, HelpFriendLogText.Decode(1707493321, 2021491327, 1446060461) + this.gold + HelpFriendLogText.Decode(1658502224, 2021491313, 1446060463) + this.guestAdd + HelpFriendLogText.Decode(228462433, 2021491315, 1446060455));
                 // The returned state is not used here.
-                SessionState.FindChannel(this.qq);
+                SessionState.GetState(this.qq);
                 if (this.ShowFullTips)
                 {
-                    // Expects ChannelIndex to hold a UserProfile under qq. Any other value fails
+                    // Expects Profiles to hold a UserProfile under qq. Any other value fails
                     // at this cast.
-                    UserProfile profile = (UserProfile) SessionState.ChannelIndex[this.qq];
+                    UserProfile profile = (UserProfile) SessionState.Profiles[this.qq];
                     profile.RewardReady = true;
                 }
                 break;

@@ -51,7 +51,7 @@ namespace net.zaltaro.game.logic.msg
                             break;
                     }
                 }
-                GameState state = SessionState.FindChannel(this.qq);
+                GameState state = SessionState.GetState(this.qq);
                 try
                 {
                     state.IdleBossOnMap = null;

@@ -152,7 +152,7 @@ namespace net.zaltaro.game.logic.msg
                 catch (Exception)
                 {
                 }
-                GameState state = SessionState.FindChannel(this.qq);
+                GameState state = SessionState.GetState(this.qq);
                 // Once the session is ready, later map messages are parsed but discarded.
                 if (!state.IsReady)
                 {

@@ -40,7 +40,7 @@ namespace net.zaltaro.game.logic.msg
                     ReadUtils.skipField(mem, wireType);
                     Logger.ForwardIfEnabled(this.GetType().Name + PathFindLogText.Decode(1615541957, 1198017317, 2139053565));
                 }
-                GameState state = SessionState.FindChannel(this.qq);
+                GameState state = SessionState.GetState(this.qq);
                 try
                 {
                     state.PathFind = null;

@@ -54,7 +54,7 @@ namespace net.zaltaro.game.logic.msg
             }
     		
     		// qq must be set through WriteText first, because the session lookup uses it.
-    		GameState state=SessionState.FindChannel(qq);	
+    		GameState state=SessionState.GetState(qq);	
     		// Only field 3 decides the log. 0 and 2 each write a message; any other code writes
     		// nothing.
     		if (error==0)

@@ -70,7 +70,7 @@ namespace net.zaltaro.game.logic.msg
             // Only result 1 looks up the session and logs; any other result is parsed but not
             // reported.
             if(returnResult==1){
-                GameState state=SessionState.FindChannel(qq);	
+                GameState state=SessionState.GetState(qq);	
 				
 				Logger.WriteLog(qq, "你的家庭"+state.GetNextMapIndex()  + "升级+");
 			} 

@@ -75,7 +75,7 @@ namespace net.zaltaro.game.logic.msg
             }
             
 		
-    		GameState state=SessionState.FindChannel(qq);	
+    		GameState state=SessionState.GetState(qq);	
     		try
     		{
     			state.SpecialGuests=null;

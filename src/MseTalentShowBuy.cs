@@ -68,7 +68,7 @@ namespace net.zaltaro.game.logic.msg
 
             // qq must be set through WriteText first, because the lookup uses it to find the
             // player's state.
-            GameState state=SessionState.FindChannel(qq);
+            GameState state=SessionState.GetState(qq);
             if(state.TalentShowBuy != null){
                 state.TalentShowBuy = null;
             }

@@ -99,7 +99,7 @@ namespace net.zaltaro.game.logic.msg
     		
     		// qq must be set through WriteText before parsing, since the session lookup depends on
     		// it.
-    		GameState state=SessionState.FindChannel(qq);
+    		GameState state=SessionState.GetState(qq);
     		
     		if(state.TalentShowInfo != null){
                 state.TalentShowInfo = null;

@@ -84,7 +84,7 @@ namespace net.zaltaro.game.logic.msg
 			};
 			// This runs even when len is 0, so an empty message still replaces the stored
 			// TourGroupInfo.
-			GameState state=SessionState.FindChannel(qq);
+			GameState state=SessionState.GetState(qq);
 			try
 			{
 				state.TourGroupInfo=null;

@@ -46,7 +46,7 @@ namespace net.zaltaro.game.logic.msg
 			};
 			// Any exception while clearing the old value is swallowed, so the new object is still
 			// assigned.
-			GameState state=SessionState.FindChannel(qq);
+			GameState state=SessionState.GetState(qq);
 			try
 			{
 				state.TreeInfo=null;

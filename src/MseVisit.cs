@@ -162,7 +162,7 @@ namespace net.zaltaro.game.logic.msg
 			};
 			// Runs after the whole message is read, so the game state never holds a partly parsed
 			// visit.
-			GameState state=SessionState.FindChannel(qq);
+			GameState state=SessionState.GetState(qq);
 			try
 			{
 				state.Visit=null;

@@ -57,7 +57,7 @@ namespace net.zaltaro.game.logic.msg
 				
 			};
 			// Replaces the account's WeiboInfo. Errors while clearing the old value are ignored.
-			GameState state=SessionState.FindChannel(qq);
+			GameState state=SessionState.GetState(qq);
 			try
 			{
 				state.WeiboInfo=null;

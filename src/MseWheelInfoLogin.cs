@@ -58,7 +58,7 @@ namespace net.zaltaro.game.logic.msg
 			};
 			// Runs after parsing, so an empty message still replaces WheelLoginInfo with empty
 			// lists.
-			GameState state=SessionState.FindChannel(qq);
+			GameState state=SessionState.GetState(qq);
 			try
 			{
 				state.WheelLoginInfo=null;

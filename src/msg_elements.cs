@@ -283,7 +283,7 @@ namespace net.zaltaro.game.logic.msg
                     list.Add(ReadUtils.read_TYPE_INT32(mem));
                 }
             }
-            GameState state = SessionState.FindChannel(qq);
+            GameState state = SessionState.GetState(qq);
             state.ActiveGuests = this;
         }
 

@@ -40,7 +40,7 @@ namespace GameClient2.Tests
             // The heartbeats sent to acc-one: one a RefreshTimer tick once it is logged in, one a click.
             Timer refresh = FormDriver.Get<Timer>(form, "RefreshTimer");
             int toOne = 0;
-            refresh.Tick += (s, e) => toOne += SessionState.ChannelIndex.ContainsKey("acc-one") ? 1 : 0;
+            refresh.Tick += (s, e) => toOne += SessionState.Profiles.ContainsKey("acc-one") ? 1 : 0;
             try
             {
                 Dialogs.Answer(() => Click(form, "ShowLoginForm"), "acc-one");
@@ -54,19 +54,19 @@ namespace GameClient2.Tests
                 // land, and RefreshTimer's heartbeats arrive.
                 foreach (string qq in Accounts)
                 {
-                    GameState state = SessionState.FindChannel(qq);
+                    GameState state = SessionState.GetState(qq);
                     Assert.True(Dialogs.Wait(() => state.BagInfo != null && state.VisitTable.Count == 2 && server.Heartbeats(qq) > 0), qq);
                 }
 
                 Assert.Equal("http://127.0.0.1:18642/", list.Items[1].SubItems[1].Text);
-                Assert.True(((Persistence.UserProfile)SessionState.ChannelIndex["acc-two"]).AutoUpdate);
+                Assert.True(((Persistence.UserProfile)SessionState.Profiles["acc-two"]).AutoUpdate);
 
                 // The stand-in's seed shop reaches the account's state.
-                GameState two = SessionState.FindChannel("acc-two");
+                GameState two = SessionState.GetState("acc-two");
                 Assert.True(Dialogs.Wait(() => two.VisitTable.Count == 2 && two.PlayerInfo != null && two.ActiveGuests != null));
-                Assert.Equal("acc-two", two.Token);
-                Assert.Equal(10, two.Version);
-                Assert.Equal(5000, two.Revision);
+                Assert.Equal("acc-two", two.Name);
+                Assert.Equal(10, two.Level);
+                Assert.Equal(5000, two.Money);
                 Assert.Equal(3, two.BagInfo.goods.Count);
                 Assert.Equal(2, two.SpecialGuests.specialinfo.Count);
                 Assert.Equal(3, two.ActiveGuests.randGuest.Count);
@@ -75,49 +75,49 @@ namespace GameClient2.Tests
 
                 // Selecting an account makes it current and shows its log; details show its summary.
                 list.Items[0].Selected = true;
-                Click(form, "OnTaskSelected");
-                Assert.Equal("acc-one", FormDriver.Get<string>(form, "ApiToken"));
+                Click(form, "OnAccountSelected");
+                Assert.Equal("acc-one", FormDriver.Get<string>(form, "CurrentAccount"));
                 Assert.Contains("登录 http://127.0.0.1:18642/", FormDriver.Get<RichTextBox>(form, "LogBox").Text);
                 var seen = Dialogs.Answer(() => Click(form, "ShowSelectedDetails"));
-                Assert.Equal(SessionState.FindChannel("acc-one").BuildSummary(), seen.Single());
+                Assert.Equal(SessionState.GetState("acc-one").BuildSummary(), seen.Single());
 
                 // Heartbeats reach the stand-in, and the status bar shows the current account.
-                Click(form, "OnStartClicked");
+                Click(form, "OnRefreshTimerTick");
                 Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") > 0));
-                Click(form, "OnStartClicked");
+                Click(form, "OnRefreshTimerTick");
                 toOne += 2;
                 Assert.Equal("acc-one  等级:10  金钱:5000", FormDriver.Get<ToolStripStatusLabel>(form, "StatusLabel").Text);
 
                 // Paused, acc-one sends no heartbeat while acc-two goes on; resumed, it sends again.
                 // Only the clicks below send from here on; acc-one's sends under way are let finish.
                 refresh.Stop();
-                Click(form, "SuspendSelectedThreads");
+                Click(form, "PauseSelectedAccounts");
                 Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") == toOne), "acc-one's sent heartbeats arrive");
                 int paused = toOne;
                 int other = server.Heartbeats("acc-two");
-                Click(form, "OnStartClicked");
-                Click(form, "OnStartClicked");
+                Click(form, "OnRefreshTimerTick");
+                Click(form, "OnRefreshTimerTick");
                 Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-two") >= other + 2), "acc-two's heartbeats go on");
                 Assert.Equal(paused, server.Heartbeats("acc-one"));
-                Click(form, "ResumeSelectedThreads");
-                Click(form, "OnStartClicked");
+                Click(form, "ResumeSelectedAccounts");
+                Click(form, "OnRefreshTimerTick");
                 Assert.True(Dialogs.Wait(() => server.Heartbeats("acc-one") > paused), "acc-one's heartbeats start again");
 
                 // Clearing empties the current account's log and the pane.
                 Click(form, "OnClearHistoryClicked");
-                Assert.Empty(SessionState.FindChannel("acc-one").History);
+                Assert.Empty(SessionState.GetState("acc-one").History);
                 Assert.Equal("", FormDriver.Get<RichTextBox>(form, "LogBox").Text);
 
-                // Removing drops the account from the list and from ChannelIndex.
-                Click(form, "RemoveSelectedTasks");
+                // Removing drops the account from the list and from Profiles.
+                Click(form, "RemoveSelectedAccounts");
                 Assert.Equal(Accounts.Skip(1), list.Items.Cast<ListViewItem>().Select(r => r.Text));
-                Assert.False(SessionState.ChannelIndex.ContainsKey("acc-one"));
+                Assert.False(SessionState.Profiles.ContainsKey("acc-one"));
             }
             finally
             {
                 foreach (string qq in Accounts)
                 {
-                    SessionState.ChannelIndex.Remove(qq);
+                    SessionState.Profiles.Remove(qq);
                 }
                 File.Delete(file);
                 form.Close();
@@ -130,10 +130,10 @@ namespace GameClient2.Tests
         public void AnEmptyAccountIdIsRefused()
         {
             MainForm form = FormDriver.Open();
-            int accounts = SessionState.ChannelIndex.Count;
+            int accounts = SessionState.Profiles.Count;
             Dialogs.Answer(() => Click(form, "ShowLoginForm"), "  ");
             Assert.Empty(FormDriver.Get<ListView>(form, "AccountList").Items);
-            Assert.Equal(accounts, SessionState.ChannelIndex.Count);
+            Assert.Equal(accounts, SessionState.Profiles.Count);
             form.Close();
         }
 
@@ -146,7 +146,7 @@ namespace GameClient2.Tests
             {
                 var select = new MceSelectMap { id = "acc-wait", index = 2, hasIndex = true };
                 ConnectionManager.SendMessage("acc-wait", select, true);
-                Assert.Equal(1, SessionState.FindChannel("acc-wait").MapInfo.mapindex);
+                Assert.Equal(1, SessionState.GetState("acc-wait").MapInfo.mapindex);
             }
             finally
             {
@@ -156,7 +156,7 @@ namespace GameClient2.Tests
             // With the server down a waited send throws; a send on a worker thread logs the failure.
             Assert.ThrowsAny<Exception>(() => ConnectionManager.SendMessage("acc-down", new MceHeartbeat(), true));
             ConnectionManager.SendMessage("acc-down", new MceHeartbeat(), false);
-            GameState down = SessionState.FindChannel("acc-down");
+            GameState down = SessionState.GetState("acc-down");
             Assert.True(Dialogs.Wait(() => down.History.Count > 0));
             Assert.Contains("MceHeartbeat 失败：", (string)down.History[0]);
         }

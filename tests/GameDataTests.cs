@@ -29,7 +29,7 @@ namespace GameClient2.Tests
         private static MainForm OpenAs(string qq)
         {
             MainForm form = FormDriver.Open();
-            FormDriver.Set(form, "ApiToken", qq);
+            FormDriver.Set(form, "CurrentAccount", qq);
             return form;
         }
 
@@ -55,8 +55,8 @@ namespace GameClient2.Tests
         [Fact]
         public void GuestTabListsSpecialAndActiveGuestsWithTheirGear()
         {
-            GameState state = SessionState.FindChannel("gd-guests");
-            state.Version = 12;
+            GameState state = SessionState.GetState("gd-guests");
+            state.Level = 12;
             state.SpecialGuests = new MseSpecialGuest();
             state.SpecialGuests.specialinfo.Add(new SpecialGuestInfo { mapId = 1, starLvl = 3, style = 0, state = 1 });
             state.SpecialGuests.specialinfo.Add(new SpecialGuestInfo { mapId = 0, starLvl = 7, style = 0, state = 0 });
@@ -80,7 +80,7 @@ namespace GameClient2.Tests
         [Fact]
         public void MapItemsTabListsTheChosenMapsItemsAndSortsThem()
         {
-            GameState state = SessionState.FindChannel("gd-map");
+            GameState state = SessionState.GetState("gd-map");
             state.VisitTable[1] = MapWithPowerUps();
             MainForm form = OpenAs("gd-map");
             ListView list = FormDriver.Get<ListView>(form, "MapItemList");
@@ -102,7 +102,7 @@ namespace GameClient2.Tests
         [Fact]
         public void BagTabListsGoodsWithCountsAndSortsNumbersAsNumbers()
         {
-            GameState state = SessionState.FindChannel("gd-bag");
+            GameState state = SessionState.GetState("gd-bag");
             state.BagInfo = new MseBagInfo();
             state.BagInfo.goods.Add(new BagItem { typeid = 700, count = 3 });
             state.BagInfo.goods.Add(new BagItem { typeid = 406, count = 12 });
@@ -129,7 +129,7 @@ namespace GameClient2.Tests
 
             var seen = Dialogs.Answer(() =>
             {
-                FormDriver.Call(form, "OnOpenLinkClicked", null, null);
+                FormDriver.Call(form, "OnRefreshAllClicked", null, null);
                 FormDriver.Call(form, "ShowInfoDialog", null, null);
             });
 
@@ -146,10 +146,10 @@ namespace GameClient2.Tests
         [Fact]
         public void InfoLinkShowsThePlayersNameLevelAndMoney()
         {
-            GameState state = SessionState.FindChannel("gd-info");
-            state.Token = "店长";
-            state.Version = 7;
-            state.Revision = 1500;
+            GameState state = SessionState.GetState("gd-info");
+            state.Name = "店长";
+            state.Level = 7;
+            state.Money = 1500;
             MainForm form = OpenAs("gd-info");
 
             var seen = Dialogs.Answer(() => FormDriver.Call(form, "ShowInfoDialog", null, null));
@@ -164,7 +164,7 @@ namespace GameClient2.Tests
             MainForm form = FormDriver.Open();
             ListView list = FormDriver.Get<ListView>(form, "GuestDefinitionList");
 
-            FormDriver.Call(form, "LoadMapList", null, null);
+            FormDriver.Call(form, "LoadGuestDefinitions", null, null);
 
             Assert.Equal(11, list.Items.Count);
             string[] worker = Enumerable.Range(0, 11).Select(i => Row(list, i)).Single(r => r[1] == "工人");
@@ -250,16 +250,16 @@ namespace GameClient2.Tests
         public void MapGeometryAndSpecialGuestsFollowTheDataFile()
         {
             DataCache.Load();
-            Assert.Equal(12, DataCache.GetPriceTier(0, 1));
-            Assert.Equal(0, DataCache.GetRateTier(1, 0));
-            Assert.Equal(0, DataCache.GetPriceTier(2, 5));
-            Assert.Equal("4,0 5,0 10,0 11,0", Cells(DataCache.LoadZoneCells(0, 1)));
-            Assert.Empty(DataCache.LoadZoneCells(1, 1));
-            Assert.Equal("0,0 3,2", Cells(DataCache.GetPresetCells(2)));
-            Assert.Equal("美食家", DataCache.FindMapEntry(10, 0, 1, 0).Name);
-            Assert.Equal("明星", DataCache.FindMapEntry(9, 0, 1, 0).Name);
-            Assert.Null(DataCache.FindMapEntry(1, 3, 1, 0));
-            Assert.Equal(703, DataCache.GetCodeForIndex(3));
+            Assert.Equal(12, DataCache.GetGridWidth(0, 1));
+            Assert.Equal(0, DataCache.GetGridHeight(1, 0));
+            Assert.Equal(0, DataCache.GetGridWidth(2, 5));
+            Assert.Equal("4,0 5,0 10,0 11,0", Cells(DataCache.GetNeutralCells(0, 1)));
+            Assert.Empty(DataCache.GetNeutralCells(1, 1));
+            Assert.Equal("0,0 3,2", Cells(DataCache.GetBlockedCells(2)));
+            Assert.Equal("美食家", DataCache.FindSpecialGuest(10, 0, 1, 0).Name);
+            Assert.Equal("明星", DataCache.FindSpecialGuest(9, 0, 1, 0).Name);
+            Assert.Null(DataCache.FindSpecialGuest(1, 3, 1, 0));
+            Assert.Equal(703, DataCache.GetGoodsIdForPropType(3));
         }
     }
 }

@@ -48,10 +48,10 @@ namespace GameClient2.Tests
         private MainForm Open(string account, string title)
         {
             qq = account;
-            SessionState.FindChannel(qq).VisitTable[0] = Layout();
-            SessionState.ChannelIndex[qq] = new UserProfile();
+            SessionState.GetState(qq).VisitTable[0] = Layout();
+            SessionState.Profiles[qq] = new UserProfile();
             form = FormDriver.Open();
-            FormDriver.Set(form, "ApiToken", qq);
+            FormDriver.Set(form, "CurrentAccount", qq);
             FormDriver.Get<ComboBox>(form, "MapSelector").SelectedIndex = 0;
             Title(title);
             return form;
@@ -67,7 +67,7 @@ namespace GameClient2.Tests
             if (form != null)
             {
                 form.Close();
-                SessionState.ChannelIndex.Remove(qq);
+                SessionState.Profiles.Remove(qq);
             }
             files.ForEach(File.Delete);
         }
@@ -262,7 +262,7 @@ namespace GameClient2.Tests
                 string[] seen;
                 LoadAndWalk(file, out seen);
                 Assert.Empty(Run("UploadScript"));
-                string log = SessionState.FindChannel(qq).History.Cast<string>().Last();
+                string log = SessionState.GetState(qq).History.Cast<string>().Last();
                 Assert.EndsWith(" kept " + File.ReadAllText(file).Length + " bytes", log);
                 // The stand-in notes what it kept (after any other requests it has printed).
                 string line;
@@ -280,7 +280,7 @@ namespace GameClient2.Tests
         public void ApplyingALayoutPausesAutoUpdateReachesTheConfirmThenTheFailureMessage()
         {
             Open("map-apply", "map1");
-            var profile = (UserProfile)SessionState.ChannelIndex[qq];
+            var profile = (UserProfile)SessionState.Profiles[qq];
             profile.AutoUpdate = true;
             FormDriver.Set(form, "LoadedFilePath", SavedFile());
             bool paused = false;

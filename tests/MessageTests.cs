@@ -62,7 +62,7 @@ namespace GameClient2.Tests
             reply.WriteText(qq);
             reply.WriteStream(m, (int)m.Length);
             Assert.Equal(m.Length, m.Position);
-            return SessionState.FindChannel(qq);
+            return SessionState.GetState(qq);
         }
 
         [Fact]
@@ -80,9 +80,9 @@ namespace GameClient2.Tests
                 Int(m, 35, 4);
             });
             Assert.Same(reply, s.PlayerInfo);
-            Assert.Equal(12, s.Version);
-            Assert.Equal(345678, s.Revision);
-            Assert.Equal("Shopkeeper", s.Token);
+            Assert.Equal(12, s.Level);
+            Assert.Equal(345678, s.Money);
+            Assert.Equal("Shopkeeper", s.Name);
             Assert.Equal(new ArrayList { 3, 200, 5 }, reply.levelStars);
             Assert.Equal(-1, reply.bossUid.high);
             Assert.Equal(501, reply.awardMaterial.itemId);
@@ -192,7 +192,7 @@ namespace GameClient2.Tests
                     Assert.True(FormDriver.Get<ArrayList>(reply[0], (string)reply[i]).Count == 1, reply[0].GetType().Name + "." + reply[i]);
                 }
             }
-            GameState s = SessionState.FindChannel("msg-lists");
+            GameState s = SessionState.GetState("msg-lists");
             Assert.Same(bus, s.BusInfo);
             Assert.Same(christmas, s.ChristmasInfo);
 
@@ -300,7 +300,7 @@ namespace GameClient2.Tests
             {
                 Diagnostics2.Logger.LineWritten -= listener;
             }
-            ArrayList history = SessionState.FindChannel("msg-log").History;
+            ArrayList history = SessionState.GetState("msg-log").History;
             Assert.Single(history);
             Assert.EndsWith(" shop opened", (string)history[0]);
             Assert.Equal("msg-log|" + history[0], seen);

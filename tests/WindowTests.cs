@@ -86,7 +86,7 @@ namespace GameClient2.Tests
             With(form =>
             {
                 RichTextBox log = FormDriver.Get<RichTextBox>(form, "LogBox");
-                FormDriver.Set(form, "ApiToken", "70001");
+                FormDriver.Set(form, "CurrentAccount", "70001");
                 Logger.WriteLog("70001", "own line");
                 Logger.WriteLog("70002", "other account");
                 var writer = new Thread(() => Logger.WriteLog("70001", "from a thread"));
@@ -108,7 +108,7 @@ namespace GameClient2.Tests
         {
             MainForm form = FormDriver.Open();
             NotifyIcon tray = FormDriver.Get<NotifyIcon>(form, "trayIcon");
-            FormDriver.Set(form, "ApiToken", "70003");
+            FormDriver.Set(form, "CurrentAccount", "70003");
             bool trayShownAtClose = true;
             form.FormClosed += (s, e) => trayShownAtClose = tray.Visible;
             form.Close();

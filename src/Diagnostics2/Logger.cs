@@ -27,7 +27,7 @@ namespace Diagnostics2
         public static void WriteLog(string qq, string text)
         {
             string line = DateTime.Now.ToString("HH:mm:ss") + " " + text;
-            GameState state = SessionState.FindChannel(qq);
+            GameState state = SessionState.GetState(qq);
             lock (state.History)
             {
                 state.History.Add(line);

@@ -32,7 +32,7 @@ namespace GameClient2
 		private void RefreshGuestLists(object b, LinkLabelLinkClickedEventArgs o)
 		{
 			try{		
-				GameState ctl=SessionState.FindChannel(ApiToken);
+				GameState ctl=SessionState.GetState(CurrentAccount);
 		
 
 			this.ActiveGuestList.Items.Clear();
@@ -47,7 +47,7 @@ namespace GameClient2
 				if(star>5){
 					star=5;
 				}
-				PlayerInfo gi=DataCache.FindMapEntry(ctl.Version, bsg.mapId, star, style);
+				PlayerInfo gi=DataCache.FindSpecialGuest(ctl.Level, bsg.mapId, star, style);
 				item.SubItems.Add(gi.Name);
 				item.SubItems.Add(bsg.state==0?"售出":"保留");
 				item.SubItems.Add(""+(bsg.mapId+1));
@@ -87,7 +87,7 @@ namespace GameClient2
 				// randGuest and randGuestState are parallel lists read at the same index i.
 				int k=(int)ctl.ActiveGuests.randGuest[i];
 				int v=(int)ctl.ActiveGuests.randGuestState[i];
-				PlayerInfo gi=(PlayerInfo)DataCache.MapEntriesById[k];
+				PlayerInfo gi=(PlayerInfo)DataCache.GuestsById[k];
 					
 				ListViewItem item=this.ActiveGuestList.Items.Add(""+(i+1));
 				item.SubItems.Add(gi.Name+(v==0?"售出":"保留"));
@@ -117,7 +117,7 @@ namespace GameClient2
 					MessageBox.Show("请输入存档的标题");
 					return;
 				}
-				GameState ctl=SessionState.FindChannel(ApiToken);
+				GameState ctl=SessionState.GetState(CurrentAccount);
 				int idx=this.MapSelector.SelectedIndex;
 				MseMapInfo mi=(MseMapInfo)ctl.VisitTable[idx];
 				string content="";
@@ -248,11 +248,11 @@ namespace GameClient2
 					}
 					maxw=maxw+1;
 					maxh=maxh+1;
-					if(DataCache.GetPriceTier(mapId, sw)!=0){
-						maxw=DataCache.GetPriceTier(mapId, sw);
+					if(DataCache.GetGridWidth(mapId, sw)!=0){
+						maxw=DataCache.GetGridWidth(mapId, sw);
 					}
-					if(DataCache.GetRateTier(mapId, sw)!=0){
-						maxh=DataCache.GetRateTier(mapId, sw);
+					if(DataCache.GetGridHeight(mapId, sw)!=0){
+						maxh=DataCache.GetGridHeight(mapId, sw);
 					}
 					// Cells are 40x30 pixels. The bitmap gets 60 extra pixels for the 5-pixel
 					// margin and the text lines under the grid.
@@ -270,7 +270,7 @@ namespace GameClient2
 					g.Clear(Color.White);
 					//禁行区块
 					try{
-						ArrayList temp=DataCache.GetPresetCells(mapId);
+						ArrayList temp=DataCache.GetBlockedCells(mapId);
 						arr.AddRange(temp);
 						for(int i=0; i<temp.Count; i++){
 							PointXY p=(PointXY)temp[i];
@@ -288,7 +288,7 @@ namespace GameClient2
 					//中立区块
 					try{
 
-						ArrayList temp=DataCache.LoadZoneCells(mapId, sw);
+						ArrayList temp=DataCache.GetNeutralCells(mapId, sw);
 						arr.AddRange(temp);
 						for(int i=0; i<temp.Count; i++){
 							PointXY p=(PointXY)temp[i];
@@ -308,7 +308,7 @@ namespace GameClient2
 					int x0=(maxw-1-p0.x)*PW+5;
 					int y0=p0.y*PH+5;
 					// arr collects every occupied cell: preset, zone, start, the cell below start,
-					// each item, and the second cell of two-cell items. It ends up in DrawnPoints.
+					// each item, and the second cell of two-cell items. It ends up in OccupiedCells.
 					arr.Add(p0);
 					PointXY px=new PointXY();
 					px.x=p0.x;
@@ -365,7 +365,7 @@ namespace GameClient2
 							itemType=int.Parse(ret["type"].ToString());
 						}
 						catch{}
-						string tag=DataCache.GetStageLabel(propType);
+						string tag=DataCache.GetPropTypeLabel(propType);
 						//直接绘制颜色
 						Color color=Color.Pink;
 						// propType values outside 0–9 keep the default pink.
@@ -603,9 +603,9 @@ namespace GameClient2
 					
 					// These fields are assigned before the thread below starts. Canvas draws into
 					// MapBitmap, which the picture box shows.
-					this.PrimaryPoint=pp;
-					this.SecondaryPoint=p0;
-					this.DrawnPoints=arr;
+					this.EndCell=pp;
+					this.StartCell=p0;
+					this.OccupiedCells=arr;
 					this.GridColumns=maxw;
 					this.GridRows=maxh;
 					

@@ -24,7 +24,7 @@ namespace GameClient2
 	{
 
 		/// <summary>
-		/// Animates a walk from PrimaryPoint and stops one column past SecondaryPoint on the same
+		/// Animates a walk from EndCell and stops one column past StartCell on the same
 		/// row. At each step it tries left, up, right, then down, and takes the first open
 		/// neighbour that does not reverse the previous move.
 		/// </summary>
@@ -33,8 +33,8 @@ namespace GameClient2
 			try
 			{
 				PointXY now=new PointXY();
-				now.x=PrimaryPoint.x;
-				now.y=PrimaryPoint.y;
+				now.x=EndCell.x;
+				now.y=EndCell.y;
 
 				ArrayList used=new ArrayList();
 
@@ -65,7 +65,7 @@ namespace GameClient2
 
 						// The exit test comes after the count, so the end cell's tiles are
 						// included in the total.
-						if (now.x==SecondaryPoint.x+1 && now.y==SecondaryPoint.y)
+						if (now.x==StartCell.x+1 && now.y==StartCell.y)
 						{
 							stopped=true;
 							break;
@@ -74,9 +74,9 @@ namespace GameClient2
 						PointXY c=new PointXY();
 						c.x=now.x-1;
 						c.y=now.y;
-						// A neighbour is open when it is not in DrawnPoints and lies inside the
+						// A neighbour is open when it is not in OccupiedCells and lies inside the
 						// grid.
-						if (!DrawnPoints.Contains(c) && c.y>=0 && c.x<GridColumns && c.x>=0)
+						if (!OccupiedCells.Contains(c) && c.y>=0 && c.x<GridColumns && c.x>=0)
 						{
 							if (top!=1)// J not go back
 							{
@@ -112,7 +112,7 @@ namespace GameClient2
 
 						c.x=now.x;
 						c.y=now.y-1;
-						if (!DrawnPoints.Contains(c) && c.y>=0 && c.x<GridColumns)
+						if (!OccupiedCells.Contains(c) && c.y>=0 && c.x<GridColumns)
 						{
 							if (top!=2)// J not go back
 							{
@@ -142,7 +142,7 @@ namespace GameClient2
 
 						c.x=now.x+1;
 						c.y=now.y;
-						if (!DrawnPoints.Contains(c) && c.y>=0 && c.x<GridColumns && c.x>=0)
+						if (!OccupiedCells.Contains(c) && c.y>=0 && c.x<GridColumns && c.x>=0)
 						{
 							if (top!=3)// J not go back
 							{
@@ -173,7 +173,7 @@ namespace GameClient2
 						
 						c.x=now.x;
 						c.y=now.y+1;
-						if (!DrawnPoints.Contains(c) && c.y>=0 && c.y<GridRows && c.x<GridColumns && c.x>=0)
+						if (!OccupiedCells.Contains(c) && c.y>=0 && c.y<GridRows && c.x<GridColumns && c.x>=0)
 						{
 							if (top!=0)// J not go back
 							{
@@ -268,8 +268,8 @@ namespace GameClient2
 		private void ImportMapFile()
 		{
 			bool hmSession=false;
-			String servantId =ApiToken;
-			UserProfile session=(UserProfile)SessionState.ChannelIndex[servantId];
+			String servantId =CurrentAccount;
+			UserProfile session=(UserProfile)SessionState.Profiles[servantId];
 			if(session.AutoUpdate){
 				session.AutoUpdate=false;
 				hmSession=true;
@@ -282,7 +282,7 @@ namespace GameClient2
 					return;
 				}
 				bool check=false;
-				GameState hero=SessionState.FindChannel(servantId);
+				GameState hero=SessionState.GetState(servantId);
 						
 				FileInfo file=new FileInfo(LoadedFilePath);
 				// 读取JSON文件
@@ -446,7 +446,7 @@ namespace GameClient2
 						net.zaltaro.game.logic.msg.SetItem action=new net.zaltaro.game.logic.msg.SetItem();
 						action.fromtype=1;
 						action.direction=mapDir;
-						action.typeId=DataCache.GetCodeForIndex(mapType);
+						action.typeId=DataCache.GetGoodsIdForPropType(mapType);
 						action.x=mapX;
 						action.y=mapY;
 						setitem.actions.Add(action);
@@ -477,7 +477,7 @@ namespace GameClient2
 					{
 						int v=(int)it.Current;
 						int e=(int)h[v];
-						string text=DataCache.GetPlayerLabel(v);
+						string text=DataCache.GetPropTypeLabel(v);
 						n+=ResourceStrings.ReadResourceString(1443985028, 923011325, 476872053)+text+ResourceStrings.ReadResourceString(897469486, 923011321, 476872059)+e+ResourceStrings.ReadResourceString(350486219, 923011303, 476872057);
 					}
 					// Drops the last character of the built text.
@@ -508,8 +508,8 @@ namespace GameClient2
 		}
 		#endregion
 		
-		#region OnModeChanged
-		private void OnModeChanged(object sender,System.EventArgs e)
+		#region OnStatusLinkDoubleClick
+		private void OnStatusLinkDoubleClick(object sender,System.EventArgs e)
 		{
 
 			if(MapSelector.SelectedIndex==2)
@@ -534,18 +534,18 @@ namespace GameClient2
 		}
 		#endregion
 
-		#region LoadMapList
-		private void LoadMapList(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		#region LoadGuestDefinitions
+		private void LoadGuestDefinitions(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
 			try
 			{
 				GuestDefinitionList.Items.Clear();
-				IEnumerator it=DataCache.MapEntriesById.Keys.GetEnumerator();
+				IEnumerator it=DataCache.GuestsById.Keys.GetEnumerator();
 				int count=1;
 				while( it.MoveNext())
 				{
 					int id=(int)it.Current;
-					PlayerInfo map=(PlayerInfo)DataCache.MapEntriesById[id];
+					PlayerInfo map=(PlayerInfo)DataCache.GuestsById[id];
 					ListViewItem meet=GuestDefinitionList.Items.Add(count++.ToString());
 							
 					meet.SubItems.Add(map.Name);
@@ -653,7 +653,7 @@ namespace GameClient2
 						meet.SubItems.Add(prop.Title);
 						meet.SubItems.Add(prop.Tier+"");
 						meet.SubItems.Add(prop.Score+"");
-						meet.SubItems.Add(DataCache.GetPlayerLabel(prop.Level));
+						meet.SubItems.Add(DataCache.GetPropTypeLabel(prop.Level));
 						meet.SubItems.Add(typeid+"");
 						meet.SubItems.Add(prop.Streak+"");
 					}
@@ -684,8 +684,8 @@ namespace GameClient2
 			this.BeginInvoke(new ThreadStart(this.LoadItemLists));
 		}
 		#endregion
-		#region OnMapColumnClick
-		private void OnMapColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
+		#region OnGuestDefinitionColumnClick
+		private void OnGuestDefinitionColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 		{
 			try
 			{
@@ -721,8 +721,8 @@ namespace GameClient2
 		}
 		#endregion
 
-		#region OnItemColumnClick2
-		private void OnItemColumnClick2(object sender, System.Windows.Forms.ColumnClickEventArgs e)
+		#region OnPropColumnClick
+		private void OnPropColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 		{
 			try
 			{
@@ -753,8 +753,8 @@ namespace GameClient2
 		}
 		#endregion
 
-		#region OnMonsterColumnClick
-		private void OnMonsterColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
+		#region OnGoodsColumnClick
+		private void OnGoodsColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 		{
 			try
 			{
@@ -858,27 +858,27 @@ namespace GameClient2
 		}
 		#endregion
 
-		#region OnOpenLinkClicked
-		private void OnOpenLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		#region OnRefreshAllClicked
+		private void OnRefreshAllClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
 			RefreshAllLists();
 		}
 		#endregion
 
-		#region OnSaveMouseClick
-		private void OnSaveMouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+		#region OnDetailLinkDoubleClick
+		private void OnDetailLinkDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			Logger.WriteLog(ApiToken,ResourceStrings.ReadResourceString(945413833, 923011707, 476872061));
+			Logger.WriteLog(CurrentAccount,ResourceStrings.ReadResourceString(945413833, 923011707, 476872061));
 
 		}
 		#endregion
 
 		private void OnRemoveMouseClick(object sender,System.Windows.Forms.MouseEventArgs e)
 		{
-			Logger.WriteLog(ApiToken,ResourceStrings.ReadResourceString(345824271, 923011705, 476872031));
+			Logger.WriteLog(CurrentAccount,ResourceStrings.ReadResourceString(345824271, 923011705, 476872031));
 		}
 
-		private void OnFormShown2(object sender,System.EventArgs e)
+		private void OnBrowserGroupEnter(object sender,System.EventArgs e)
 		{
 		}
 

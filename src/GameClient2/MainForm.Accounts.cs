@@ -44,7 +44,7 @@ namespace GameClient2
 		}
 
 		/// <summary>
-		/// Adds the account to ChannelIndex (AutoUpdate on) and the list, makes it the current one
+		/// Adds the account to Profiles (AutoUpdate on) and the list, makes it the current one
 		/// and asks the server for its shop. An empty id logs nothing in.
 		/// </summary>
 		private void LogIn(string qq)
@@ -56,10 +56,10 @@ namespace GameClient2
 			}
 			UserProfile profile = new UserProfile();
 			profile.AutoUpdate = true;
-			SessionState.ChannelIndex[qq] = profile;
+			SessionState.Profiles[qq] = profile;
 			ListViewItem row = AccountList.Items.Add(qq);
 			row.SubItems.Add(AppConfig.ServerUrl);
-			ApiToken = qq;
+			CurrentAccount = qq;
 			Logger.WriteLog(qq, "登录 " + AppConfig.ServerUrl);
 			ConnectionManager.SendMessage(qq, new MceInit(), false);
 			ConnectionManager.SendMessage(qq, new MceMapDetail(), false);
@@ -76,21 +76,21 @@ namespace GameClient2
 			{
 				PropertyGrid grid = new PropertyGrid();
 				grid.Dock = DockStyle.Fill;
-				grid.SelectedObject = SessionState.ChannelIndex[qq];
+				grid.SelectedObject = SessionState.Profiles[qq];
 				dialog.Text = qq;
 				dialog.Controls.Add(grid);
 				dialog.ShowDialog(this);
 			}
 		}
 
-		private void OnTaskSelected(object sender, EventArgs e)
+		private void OnAccountSelected(object sender, EventArgs e)
 		{
 			if (AccountList.SelectedItems.Count == 0)
 			{
 				return;
 			}
-			ApiToken = AccountList.SelectedItems[0].Text;
-			GameState state = SessionState.FindChannel(ApiToken);
+			CurrentAccount = AccountList.SelectedItems[0].Text;
+			GameState state = SessionState.GetState(CurrentAccount);
 			StringBuilder text = new StringBuilder();
 			lock (state.History)
 			{
@@ -110,25 +110,25 @@ namespace GameClient2
 			}
 		}
 
-		private void ShowThreadDetails(object sender, LinkLabelLinkClickedEventArgs e)
+		private void ShowCurrentAccountSummary(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			if (ApiToken != null)
+			if (CurrentAccount != null)
 			{
-				ShowSummary(ApiToken);
+				ShowSummary(CurrentAccount);
 			}
 		}
 
 		private void ShowSummary(string qq)
 		{
-			MessageBox.Show(SessionState.FindChannel(qq).BuildSummary(), qq);
+			MessageBox.Show(SessionState.GetState(qq).BuildSummary(), qq);
 		}
 
-		private void SuspendSelectedThreads(object sender, EventArgs e)
+		private void PauseSelectedAccounts(object sender, EventArgs e)
 		{
 			SetAutoUpdate(false);
 		}
 
-		private void ResumeSelectedThreads(object sender, EventArgs e)
+		private void ResumeSelectedAccounts(object sender, EventArgs e)
 		{
 			SetAutoUpdate(true);
 		}
@@ -137,31 +137,31 @@ namespace GameClient2
 		{
 			foreach (ListViewItem row in AccountList.SelectedItems)
 			{
-				((UserProfile)SessionState.ChannelIndex[row.Text]).AutoUpdate = on;
+				((UserProfile)SessionState.Profiles[row.Text]).AutoUpdate = on;
 				Logger.WriteLog(row.Text, on ? "恢复更新" : "暂停更新");
 			}
 		}
 
-		private void RemoveSelectedTasks(object sender, EventArgs e)
+		private void RemoveSelectedAccounts(object sender, EventArgs e)
 		{
 			foreach (ListViewItem row in new ArrayList(AccountList.SelectedItems))
 			{
-				SessionState.ChannelIndex.Remove(row.Text);
+				SessionState.Profiles.Remove(row.Text);
 				AccountList.Items.Remove(row);
-				if (row.Text == ApiToken)
+				if (row.Text == CurrentAccount)
 				{
-					ApiToken = null;
+					CurrentAccount = null;
 				}
 			}
 		}
 
 		private void OnClearHistoryClicked(object sender, EventArgs e)
 		{
-			if (ApiToken == null)
+			if (CurrentAccount == null)
 			{
 				return;
 			}
-			GameState state = SessionState.FindChannel(ApiToken);
+			GameState state = SessionState.GetState(CurrentAccount);
 			lock (state.History)
 			{
 				state.History.Clear();
@@ -173,25 +173,25 @@ namespace GameClient2
 		/// RefreshTimer's tick: a heartbeat for every account whose AutoUpdate is on, and the
 		/// current account's name, level and money in the status bar.
 		/// </summary>
-		private void OnStartClicked(object sender, EventArgs e)
+		private void OnRefreshTimerTick(object sender, EventArgs e)
 		{
 			ArrayList accounts;
-			lock (SessionState.ChannelIndex.SyncRoot)
+			lock (SessionState.Profiles.SyncRoot)
 			{
-				accounts = new ArrayList(SessionState.ChannelIndex.Keys);
+				accounts = new ArrayList(SessionState.Profiles.Keys);
 			}
 			foreach (string qq in accounts)
 			{
-				UserProfile profile = (UserProfile)SessionState.ChannelIndex[qq];
+				UserProfile profile = (UserProfile)SessionState.Profiles[qq];
 				if (profile.AutoUpdate)
 				{
 					ConnectionManager.SendMessage(qq, new MceHeartbeat(), false);
 				}
 			}
-			if (ApiToken != null)
+			if (CurrentAccount != null)
 			{
-				GameState state = SessionState.FindChannel(ApiToken);
-				StatusLabel.Text = state.Token + "  等级:" + state.Version + "  金钱:" + state.Revision;
+				GameState state = SessionState.GetState(CurrentAccount);
+				StatusLabel.Text = state.Name + "  等级:" + state.Level + "  金钱:" + state.Money;
 			}
 		}
 

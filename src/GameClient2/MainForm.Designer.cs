@@ -292,13 +292,13 @@ namespace GameClient2
 		private ImageList IconImageList;
 		private System.Windows.Forms.Timer RefreshTimer;
 
-		private string ApiToken;
+		private string CurrentAccount;
 		private ArrayList TileList;
 		private Bitmap MapBitmap;
 		private Image RenderedImage;
-		private PointXY PrimaryPoint;
-		private PointXY SecondaryPoint;
-		private ArrayList DrawnPoints;
+		private PointXY EndCell;
+		private PointXY StartCell;
+		private ArrayList OccupiedCells;
 		private int GridColumns;
 		private int GridRows;
 		private int CellWidth;

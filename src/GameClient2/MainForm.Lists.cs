@@ -18,10 +18,10 @@ namespace GameClient2
 		private void OnRefreshBagClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			BagListView.Items.Clear();
-			if(ApiToken==null){
+			if(CurrentAccount==null){
 				return;
 			}
-			GameState ctl=SessionState.FindChannel(ApiToken);
+			GameState ctl=SessionState.GetState(CurrentAccount);
 			if(ctl.BagInfo==null){
 				return;
 			}
@@ -45,7 +45,7 @@ namespace GameClient2
 			SortByColumn(MapItemList, e.Column);
 		}
 
-		// The pattern of OnMapColumnClick: the same column again reverses the order, another
+		// The pattern of OnGuestDefinitionColumnClick: the same column again reverses the order, another
 		// column sorts ascending; the first column is then renumbered 1..n.
 		private void SortByColumn(ListView list, int column)
 		{
@@ -77,10 +77,10 @@ namespace GameClient2
 		private void OnMapSelectionChanged(object sender, EventArgs e)
 		{
 			MapItemList.Items.Clear();
-			if(ApiToken==null){
+			if(CurrentAccount==null){
 				return;
 			}
-			GameState ctl=SessionState.FindChannel(ApiToken);
+			GameState ctl=SessionState.GetState(CurrentAccount);
 			MseMapInfo mi=(MseMapInfo)ctl.VisitTable[MapItemsMapSelector.SelectedIndex];
 			if(mi==null){
 				return;
@@ -98,7 +98,7 @@ namespace GameClient2
 				}
 				ListViewItem item=MapItemList.Items.Add(""+(i+1));
 				item.SubItems.Add(pi==null?""+iom.propid:pi.Title);
-				item.SubItems.Add(pi==null?"":DataCache.GetPlayerLabel(pi.Level));
+				item.SubItems.Add(pi==null?"":DataCache.GetPropTypeLabel(pi.Level));
 				item.SubItems.Add(iom.posX+","+iom.posY);
 				item.SubItems.Add(""+iom.direction);
 				item.SubItems.Add(goods==null?"":goods.Title);
@@ -115,7 +115,7 @@ namespace GameClient2
 			RefreshGuestLists(null, null);
 			OnRefreshBagClicked(null, null);
 			OnMapSelectionChanged(null, null);
-			LoadMapList(null, null);
+			LoadGuestDefinitions(null, null);
 			LoadItemLists();
 			LoadStatistics();
 		}
@@ -123,11 +123,11 @@ namespace GameClient2
 		/// <summary>Shows the current player's name, level and money; nothing with no account.</summary>
 		private void ShowInfoDialog(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			if(ApiToken==null){
+			if(CurrentAccount==null){
 				return;
 			}
-			GameState ctl=SessionState.FindChannel(ApiToken);
-			MessageBox.Show("名称:"+ctl.Token+"\r\n等级:"+ctl.Version+"\r\n金钱:"+ctl.Revision);
+			GameState ctl=SessionState.GetState(CurrentAccount);
+			MessageBox.Show("名称:"+ctl.Name+"\r\n等级:"+ctl.Level+"\r\n金钱:"+ctl.Money);
 		}
 	}
 }

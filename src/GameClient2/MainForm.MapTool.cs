@@ -31,11 +31,11 @@ namespace GameClient2
 				sr.Close();
 
 				NameValueCollection form=new NameValueCollection();
-				form.Add("qq",ApiToken);
+				form.Add("qq",CurrentAccount);
 				form.Add("name",file.Name);
 				form.Add("content",content);
 				HTTPResult rs=HttpHelper.PostForm(AppConfig.ServerUrl+"upload",null,form);
-				Logger.WriteLog(ApiToken,rs.result);
+				Logger.WriteLog(CurrentAccount,rs.result);
 			}
 			catch
 			{

@@ -37,7 +37,7 @@ namespace GameClient2
 				BeginInvoke(new Action<string, string>(ShowLogLine), qq, line);
 				return;
 			}
-			if (qq == ApiToken)
+			if (qq == CurrentAccount)
 			{
 				LogBox.AppendText(line + "\n");
 			}

@@ -504,7 +504,7 @@ namespace GameClient2
 			this.HintToolTip.SetToolTip(this.AccountList, ResourceStrings.ReadResourceString(1986506631, 923023531, 476872047));
 			this.AccountList.UseCompatibleStateImageBehavior = false;
 			this.AccountList.View = View.Details;
-			this.AccountList.SelectedIndexChanged += new EventHandler(this.OnTaskSelected);
+			this.AccountList.SelectedIndexChanged += new EventHandler(this.OnAccountSelected);
 			this.AccountColumn.Text = ResourceStrings.ReadResourceString(1863583352, 923023451, 476872047);
 			this.AccountColumn.Width = 140;
 			this.ServerAddressColumn.Text = ResourceStrings.ReadResourceString(184656035, 923023431, 476872059);
@@ -531,17 +531,17 @@ namespace GameClient2
 			this.PauseUpdatesMenuItem.Name = ResourceStrings.ReadResourceString(1493785896, 923023705, 476872027);
 			this.PauseUpdatesMenuItem.Size = new Size(94, 22);
 			this.PauseUpdatesMenuItem.Text = ResourceStrings.ReadResourceString(448991468, 923023685, 476872059);
-			this.PauseUpdatesMenuItem.Click += new EventHandler(this.SuspendSelectedThreads);
+			this.PauseUpdatesMenuItem.Click += new EventHandler(this.PauseSelectedAccounts);
 			this.ResumeUpdatesMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(1016364798, 923023637, 476872015));
 			this.ResumeUpdatesMenuItem.Name = ResourceStrings.ReadResourceString(1793682456, 923023665, 476872027);
 			this.ResumeUpdatesMenuItem.Size = new Size(94, 22);
 			this.ResumeUpdatesMenuItem.Text = ResourceStrings.ReadResourceString(1226586727, 923023677, 476872059);
-			this.ResumeUpdatesMenuItem.Click += new EventHandler(this.ResumeSelectedThreads);
+			this.ResumeUpdatesMenuItem.Click += new EventHandler(this.ResumeSelectedAccounts);
 			this.RemoveAccountMenuItem.Image = (Image)componentResourceManager.GetObject(ResourceStrings.ReadResourceString(338980278, 923025097, 476872011));
 			this.RemoveAccountMenuItem.Name = ResourceStrings.ReadResourceString(1665632382, 923025041, 476872023);
 			this.RemoveAccountMenuItem.Size = new Size(94, 22);
 			this.RemoveAccountMenuItem.Text = ResourceStrings.ReadResourceString(102060712, 923025053, 476872059);
-			this.RemoveAccountMenuItem.Click += new EventHandler(this.RemoveSelectedTasks);
+			this.RemoveAccountMenuItem.Click += new EventHandler(this.RemoveSelectedAccounts);
 			this.InfoLabel3.ForeColor = Color.Maroon;
 			this.InfoLabel3.Location = new Point(127, 103);
 			this.InfoLabel3.Name = ResourceStrings.ReadResourceString(1779367833, 923025063, 476872021);
@@ -640,7 +640,7 @@ namespace GameClient2
 			this.BrowserGroup.TabIndex = 5;
 			this.BrowserGroup.TabStop = false;
 			this.BrowserGroup.Text = ResourceStrings.ReadResourceString(145496773, 923024473, 476872047);
-			this.BrowserGroup.Enter += new EventHandler(this.OnFormShown2);
+			this.BrowserGroup.Enter += new EventHandler(this.OnBrowserGroupEnter);
 			this.NineteenthLabel1.AutoSize = true;
 			this.NineteenthLabel1.ForeColor = Color.Black;
 			this.NineteenthLabel1.Location = new Point(446, 60);
@@ -858,8 +858,8 @@ namespace GameClient2
 			this.DetailLinkLabel.TabIndex = 193;
 			this.DetailLinkLabel.TabStop = true;
 			this.DetailLinkLabel.Text = ResourceStrings.ReadResourceString(147155927, 923021507, 476872055);
-			this.DetailLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.ShowThreadDetails);
-			this.DetailLinkLabel.MouseDoubleClick += new MouseEventHandler(this.OnSaveMouseClick);
+			this.DetailLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.ShowCurrentAccountSummary);
+			this.DetailLinkLabel.MouseDoubleClick += new MouseEventHandler(this.OnDetailLinkDoubleClick);
 			this.DetailLabel3.AutoSize = true;
 			this.DetailLabel3.ForeColor = Color.Black;
 			this.DetailLabel3.Location = new Point(83, 41);
@@ -884,7 +884,7 @@ namespace GameClient2
 			this.StatusLink.TabIndex = 175;
 			this.StatusLink.TabStop = true;
 			this.StatusLink.Text = ResourceStrings.ReadResourceString(2031106377, 923021449, 476872061);
-			this.StatusLink.DoubleClick += new EventHandler(this.OnModeChanged);
+			this.StatusLink.DoubleClick += new EventHandler(this.OnStatusLinkDoubleClick);
 			this.HostLabel7.AutoSize = true;
 			this.HostLabel7.ForeColor = Color.Black;
 			this.HostLabel7.Location = new Point(83, 79);
@@ -1187,7 +1187,7 @@ namespace GameClient2
 			this.ThirdLinkLabel.TabIndex = 132;
 			this.ThirdLinkLabel.TabStop = true;
 			this.ThirdLinkLabel.Text = ResourceStrings.ReadResourceString(1771076223, 923023151, 476872041);
-			this.ThirdLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.OnOpenLinkClicked);
+			this.ThirdLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.OnRefreshAllClicked);
 			this.FourthPanel.Controls.Add(this.FourthGroup);
 			this.FourthPanel.Dock = DockStyle.Top;
 			this.FourthPanel.Location = new Point(0, 0);
@@ -1741,7 +1741,7 @@ namespace GameClient2
 			this.GuestDefinitionList.TabIndex = 1;
 			this.GuestDefinitionList.UseCompatibleStateImageBehavior = false;
 			this.GuestDefinitionList.View = View.Details;
-			this.GuestDefinitionList.ColumnClick += new ColumnClickEventHandler(this.OnMapColumnClick);
+			this.GuestDefinitionList.ColumnClick += new ColumnClickEventHandler(this.OnGuestDefinitionColumnClick);
 			this.EleventhListColumn1.Text = ResourceStrings.ReadResourceString(1215513781, 923020301, 476872059);
 			this.EleventhListColumn2.Text = ResourceStrings.ReadResourceString(170196160, 923020341, 476872055);
 			this.EleventhListColumn2.Width = 90;
@@ -1777,7 +1777,7 @@ namespace GameClient2
 			this.TwelfthLinkLabel.TabIndex = 135;
 			this.TwelfthLinkLabel.TabStop = true;
 			this.TwelfthLinkLabel.Text = ResourceStrings.ReadResourceString(1160208429, 923020691, 476872041);
-			this.TwelfthLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.LoadMapList);
+			this.TwelfthLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.LoadGuestDefinitions);
 			this.ThirteenthTab.Controls.Add(this.PropList);
 			this.ThirteenthTab.Controls.Add(this.FifteenthPanel);
 			this.ThirteenthTab.Location = new Point(4, 21);
@@ -1804,7 +1804,7 @@ namespace GameClient2
 			this.PropList.TabIndex = 1;
 			this.PropList.UseCompatibleStateImageBehavior = false;
 			this.PropList.View = View.Details;
-			this.PropList.ColumnClick += new ColumnClickEventHandler(this.OnItemColumnClick2);
+			this.PropList.ColumnClick += new ColumnClickEventHandler(this.OnPropColumnClick);
 			this.FourteenthListColumn2.Text = ResourceStrings.ReadResourceString(2132282831, 923020631, 476872059);
 			this.FourteenthListColumn3.Text = ResourceStrings.ReadResourceString(1698502229, 923020639, 476872055);
 			this.FourteenthListColumn3.Width = 90;
@@ -1857,7 +1857,7 @@ namespace GameClient2
 			this.GoodsList.TabIndex = 2;
 			this.GoodsList.UseCompatibleStateImageBehavior = false;
 			this.GoodsList.View = View.Details;
-			this.GoodsList.ColumnClick += new ColumnClickEventHandler(this.OnMonsterColumnClick);
+			this.GoodsList.ColumnClick += new ColumnClickEventHandler(this.OnGoodsColumnClick);
 			this.FifteenthListColumn1.Text = ResourceStrings.ReadResourceString(347881564, 923017975, 476872059);
 			this.FifteenthListColumn2.Text = ResourceStrings.ReadResourceString(16384720, 923017983, 476872055);
 			this.FifteenthListColumn2.Width = 90;
@@ -2055,7 +2055,7 @@ namespace GameClient2
 			this.IconImageList.Images.SetKeyName(6, ResourceStrings.ReadResourceString(1394854717, 923018517, 476872043));
 			this.IconImageList.Images.SetKeyName(7, ResourceStrings.ReadResourceString(420535293, 923018511, 476872037));
 			this.RefreshTimer.Interval = 1000;
-			this.RefreshTimer.Tick += new EventHandler(this.OnStartClicked);
+			this.RefreshTimer.Tick += new EventHandler(this.OnRefreshTimerTick);
 			base.AutoScaleDimensions = new SizeF(6f, 12f);
 			base.AutoScaleMode = AutoScaleMode.Font;
 			this.ClientSize = new Size(836, 623);

@@ -19,7 +19,7 @@ namespace GameDataCache
         public static Hashtable GoodsById = new Hashtable();
 
         /// <summary>Guest definition id (the ids MseActivetyGuest.randGuest carries) -> PlayerInfo.</summary>
-        public static Hashtable MapEntriesById = new Hashtable();
+        public static Hashtable GuestsById = new Hashtable();
 
         private static bool loaded;
         private static Hashtable goodsValues = new Hashtable();
@@ -85,7 +85,7 @@ namespace GameDataCache
                 guest.Coins = Int(o["Coins"]);
                 guest.Tokens = Int(o["Tokens"]);
                 guest.Note = o["Note"].ToString();
-                MapEntriesById[Int(o["Id"])] = guest;
+                GuestsById[Int(o["Id"])] = guest;
             }
 
             list = (JsonArray)data["specialGuests"];
@@ -107,7 +107,7 @@ namespace GameDataCache
         /// entries for that map and style, the one with the highest "level" not above the
         /// player's level gives guests[star-1]. Null when none matches.
         /// </summary>
-        public static PlayerInfo FindMapEntry(int level, int mapId, int star, int style)
+        public static PlayerInfo FindSpecialGuest(int level, int mapId, int star, int style)
         {
             JsonObject found = null;
             for (int i = 0; i < specialGuests.Count; i++)
@@ -130,7 +130,7 @@ namespace GameDataCache
             {
                 return null;
             }
-            return (PlayerInfo)MapEntriesById[Int(guests[star - 1])];
+            return (PlayerInfo)GuestsById[Int(guests[star - 1])];
         }
 
         /// <summary>The price of a shop prop (Kind 7 goods, "Value"); 0 for other ids.</summary>
@@ -146,16 +146,10 @@ namespace GameDataCache
         }
 
         /// <summary>
-        /// The label of a prop type, for lists and messages: a goods' Level is its prop type.
-        /// Empty for an unknown type.
+        /// The label of a prop type, drawn on a map cell and shown in lists and messages (a goods'
+        /// Level is its prop type). Empty for an unknown type.
         /// </summary>
-        public static string GetPlayerLabel(int level)
-        {
-            return GetStageLabel(level);
-        }
-
-        /// <summary>The label drawn on a map cell for a prop type; empty for an unknown type.</summary>
-        public static string GetStageLabel(int propType)
+        public static string GetPropTypeLabel(int propType)
         {
             return propLabels.Contains(propType) ? (string)propLabels[propType] : "";
         }
@@ -164,13 +158,13 @@ namespace GameDataCache
         /// The goods id bought for a prop type when no owned item fits the slot; 0 for an unknown
         /// type.
         /// </summary>
-        public static int GetCodeForIndex(int index)
+        public static int GetGoodsIdForPropType(int propType)
         {
-            return propCodes.Contains(index) ? (int)propCodes[index] : 0;
+            return propCodes.Contains(propType) ? (int)propCodes[propType] : 0;
         }
 
         /// <summary>The blocked cells of a map (PointXY); empty for an unknown map.</summary>
-        public static ArrayList GetPresetCells(int mapId)
+        public static ArrayList GetBlockedCells(int mapId)
         {
             JsonObject map = (JsonObject)maps[mapId];
             if (map == null)
@@ -184,7 +178,7 @@ namespace GameDataCache
         /// The neutral cells of a map (PointXY) for a layout's "w" (0 for saved layouts); empty
         /// when the data file has none.
         /// </summary>
-        public static ArrayList LoadZoneCells(int mapId, int sw)
+        public static ArrayList GetNeutralCells(int mapId, int sw)
         {
             JsonObject region = Region(mapId, sw);
             if (region == null)
@@ -210,14 +204,14 @@ namespace GameDataCache
         }
 
         /// <summary>The grid width (in cells) for a map and a layout's "w"; 0 = take it from the items.</summary>
-        public static int GetPriceTier(int mapId, int sw)
+        public static int GetGridWidth(int mapId, int sw)
         {
             JsonObject region = Region(mapId, sw);
             return region == null ? 0 : Int(region["width"]);
         }
 
         /// <summary>The grid height (in cells) for a map and a layout's "w"; 0 = take it from the items.</summary>
-        public static int GetRateTier(int mapId, int sw)
+        public static int GetGridHeight(int mapId, int sw)
         {
             JsonObject region = Region(mapId, sw);
             return region == null ? 0 : Int(region["height"]);

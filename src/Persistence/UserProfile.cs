@@ -1,6 +1,6 @@
 namespace Persistence
 {
-    /// <summary>An account's options, kept in SessionState.ChannelIndex.</summary>
+    /// <summary>An account's options, kept in SessionState.Profiles.</summary>
     internal class UserProfile
     {
         /// <summary>The account's automatic updates (heartbeats) are on.</summary>

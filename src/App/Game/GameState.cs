@@ -13,9 +13,9 @@ namespace App.Game
     class GameState
     {
         public string Key;
-        public int Version;
-        public string Token;
-        public int Revision;
+        public int Level;
+        public string Name;
+        public int Money;
         public long Timestamp;
         public int Flags;
 

@@ -4,21 +4,21 @@ using App.Game;
 namespace App.Session2
 {
     /// <summary>
-    /// The accounts of this run: each one's GameState, and its UserProfile in ChannelIndex.
+    /// The accounts of this run: each one's GameState, and its UserProfile in Profiles.
     /// </summary>
     internal static class SessionState
     {
-        private static readonly Hashtable channels = Hashtable.Synchronized(new Hashtable());
+        private static readonly Hashtable states = Hashtable.Synchronized(new Hashtable());
 
         /// <summary>qq -> Persistence.UserProfile of every logged-in account.</summary>
-        public static Hashtable ChannelIndex = Hashtable.Synchronized(new Hashtable());
+        public static Hashtable Profiles = Hashtable.Synchronized(new Hashtable());
 
         /// <summary>The account's state, created with all its tables on first use.</summary>
-        public static GameState FindChannel(string qq)
+        public static GameState GetState(string qq)
         {
-            lock (channels)
+            lock (states)
             {
-                GameState state = (GameState)channels[qq];
+                GameState state = (GameState)states[qq];
                 if (state == null)
                 {
                     state = new GameState();
@@ -30,15 +30,15 @@ namespace App.Session2
                     state.BossTable = new Hashtable();
                     state.CupTable = new Hashtable();
                     state.History = new ArrayList();
-                    channels[qq] = state;
+                    states[qq] = state;
                 }
                 return state;
             }
         }
 
-        public static void RegisterChannel(string qq, GameState state)
+        public static void SetState(string qq, GameState state)
         {
-            channels[qq] = state;
+            states[qq] = state;
         }
     }
 }
