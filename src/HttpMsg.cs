@@ -142,7 +142,7 @@ namespace net.zaltaro.game.logic.msg
                         this.time = ReadUtils.read_TYPE_STRING(mem);//当前服务器时间
                         break;
                     case 12:
-                        this.freeForHire = (ReadUtils.read_TYPE_UINT32(mem) == 0 ? false : true);//雇用,空闲中
+                        this.freeForHire = (ReadUtils.read_TYPE_UINT32(mem) != 0);//雇用,空闲中
                         break;
                     case 9:
                         this.bossUid = ReadUtils.read_TYPE_INT64(mem);//雇主qq
@@ -173,7 +173,7 @@ namespace net.zaltaro.game.logic.msg
                         this.publicPraiseMax = (int)ReadUtils.read_TYPE_UINT32(mem);
                         break;
                     case 17:
-                        this.levelUp = (ReadUtils.read_TYPE_UINT32(mem) == 0 ? false : true);//是否升级,满足升级
+                        this.levelUp = (ReadUtils.read_TYPE_UINT32(mem) != 0);//是否升级,满足升级
                         break;
                     case 18:
                         this.awardMoney = (int)ReadUtils.read_TYPE_UINT32(mem);
@@ -193,25 +193,25 @@ namespace net.zaltaro.game.logic.msg
                         this.expMax = (int)ReadUtils.read_TYPE_UINT32(mem);
                         break;
                     case 23:
-                        this.firstLoginToday = (ReadUtils.read_TYPE_UINT32(mem) == 0 ? false : true);//是否首次登录
+                        this.firstLoginToday = (ReadUtils.read_TYPE_UINT32(mem) != 0);//是否首次登录
                         break;
                     case 24:
                         this.unlockGoods.Add((int)ReadUtils.read_TYPE_UINT32(mem));
                         break;
                     case 25:
-                        this.unlockPromationList = (int)ReadUtils.read_TYPE_UINT32(mem);/*解锁促销品货单*/;
+                        this.unlockPromationList = (int)ReadUtils.read_TYPE_UINT32(mem);/*解锁促销品货单*/
                         break;
                     case 26:
-                        this.canChangeMap = (ReadUtils.read_TYPE_UINT32(mem) == 0 ? false : true);//是否满员可以换地图
+                        this.canChangeMap = (ReadUtils.read_TYPE_UINT32(mem) != 0);//是否满员可以换地图
                         break;
                     case 27:
                         this.publicPraiseLvl = (int)ReadUtils.read_TYPE_UINT32(mem);
                         break;
                     case 28:
-                        this.isyellowDiamond = (ReadUtils.read_TYPE_UINT32(mem) == 0 ? false : true);//是否黄钻用户
+                        this.isyellowDiamond = (ReadUtils.read_TYPE_UINT32(mem) != 0);//是否黄钻用户
                         break;
                     case 29:
-                        this.isyellowDiamondYear = (ReadUtils.read_TYPE_UINT32(mem) == 0 ? false : true);//是否年费黄钻用户
+                        this.isyellowDiamondYear = (ReadUtils.read_TYPE_UINT32(mem) != 0);//是否年费黄钻用户
                         break;
                     case 30:
                         this.yellowDiamondLevel = (int)ReadUtils.read_TYPE_UINT32(mem);//黄钻等级
@@ -224,7 +224,7 @@ namespace net.zaltaro.game.logic.msg
                         ReadUtils.read_TYPE_MESSAGE(mem, this.diamondAwardProp);//黄钻额外铲子
                         break;
                     case 33:
-                        this.GiftPacketBuyLimit = (ReadUtils.read_TYPE_UINT32(mem) == 0 ? false : true);/*格子工坊折扣激活状态*/
+                        this.GiftPacketBuyLimit = (ReadUtils.read_TYPE_UINT32(mem) != 0);/*格子工坊折扣激活状态*/
                         break;
                     case 34:
                         this.comfort = (int)ReadUtils.read_TYPE_UINT32(mem);/*顾客舒适度*/
@@ -245,7 +245,7 @@ namespace net.zaltaro.game.logic.msg
                         this.comfortLvlInfo.Add((int)ReadUtils.read_TYPE_UINT32(mem));
                         break;
                     case 40:
-                        this.canComfortLvlUp = (ReadUtils.read_TYPE_UINT32(mem) == 0 ? false : true);//是否可以升级
+                        this.canComfortLvlUp = (ReadUtils.read_TYPE_UINT32(mem) != 0);//是否可以升级
                         break;
                     case 41:
                         this.comfortExpInfo.Add((int)ReadUtils.read_TYPE_UINT32(mem));

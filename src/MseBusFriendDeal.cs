@@ -34,8 +34,7 @@ namespace net.zaltaro.game.logic.msg
 				uint tag = ReadUtils.read_TYPE_UINT32(mem);
 				int wireType = (int)(tag & 7u);
 				uint fieldNumber = tag >> 3;
-				int k = (int)fieldNumber;
-				switch (k)
+				switch ((int)fieldNumber)
 				{
 				case 1:
 					this.friendsUid = ReadUtils.read_TYPE_STRING(mem);

@@ -28,7 +28,6 @@ namespace net.zaltaro.game.logic.msg
         }
         public void WriteStream(MemoryStream mem, int len)
         {
-            byte[] smeId = mem.ToArray();
             // Reads until len bytes past the starting position have been taken.
             int start = (int)mem.Position;
             while (mem.Position - start < len)

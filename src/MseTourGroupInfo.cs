@@ -52,10 +52,10 @@ namespace net.zaltaro.game.logic.msg
 						this.day=(ReadUtils.read_TYPE_INT32(mem));
 						break;
 					case 4:
-						this.stop.Add(((TourGroupInfo)(ReadUtils.read_TYPE_MESSAGE(mem, new TourGroupInfo()))));
+						this.stop.Add(ReadUtils.read_TYPE_MESSAGE(mem, new TourGroupInfo()));
 						break;
 					case 5:
-						this.wait.Add(((TourGroupInfo)(ReadUtils.read_TYPE_MESSAGE(mem, new TourGroupInfo()))));
+						this.wait.Add(ReadUtils.read_TYPE_MESSAGE(mem, new TourGroupInfo()));
 						break;
 					case 6:
 						ReadUtils.skipField(mem, wiretype);

@@ -28,7 +28,7 @@ namespace net.zaltaro.game.logic.msg
 				switch (field) {
 					case 1:
 						// Each field 1 occurrence appends one GuestUnlockList, in stream order.
-						this.guestList.Add(((GuestUnlockList)(ReadUtils.read_TYPE_MESSAGE(mem, new GuestUnlockList()))));
+						this.guestList.Add(ReadUtils.read_TYPE_MESSAGE(mem, new GuestUnlockList()));
 						break;
 					case 2:
 						this.defaultMapId=(ReadUtils.read_TYPE_INT32(mem));

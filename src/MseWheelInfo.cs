@@ -41,10 +41,10 @@ namespace net.zaltaro.game.logic.msg
 					case 3:
 						// Fields 3, 6 and 9 repeat, and each occurrence appends one entry in
 						// stream order.
-						this.buttons.Add(((WheelButton)(ReadUtils.read_TYPE_MESSAGE(mem, new WheelButton()))));
+						this.buttons.Add(ReadUtils.read_TYPE_MESSAGE(mem, new WheelButton()));
 						break;
 					case 6:
-						this.halpers.Add(((BoxHelper)(ReadUtils.read_TYPE_MESSAGE(mem, new BoxHelper()))));
+						this.halpers.Add(ReadUtils.read_TYPE_MESSAGE(mem, new BoxHelper()));
 						break;
 					case 7:
 						this.rewardIndex=ReadUtils.read_TYPE_INT32(mem);
@@ -53,7 +53,7 @@ namespace net.zaltaro.game.logic.msg
 						this.reward=ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					case 9:
-						this.friendLvl.Add((WheelFriendRequest)(ReadUtils.read_TYPE_MESSAGE(mem, new WheelFriendRequest())));
+						this.friendLvl.Add(ReadUtils.read_TYPE_MESSAGE(mem, new WheelFriendRequest()));
 						break;
 					default://skip unknow field,和wiershark找到位置
 						ReadUtils.skipField(mem, wiretype);

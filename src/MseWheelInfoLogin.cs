@@ -44,10 +44,10 @@ namespace net.zaltaro.game.logic.msg
 						this.ownerUrl=ReadUtils.read_TYPE_STRING(mem);
 						break;
 					case 3:
-						this.buttons.Add(((WheelButton)(ReadUtils.read_TYPE_MESSAGE(mem, new WheelButton()))));
+						this.buttons.Add(ReadUtils.read_TYPE_MESSAGE(mem, new WheelButton()));
 						break;
 					case 6:
-						this.halpers.Add(((BoxHelper)(ReadUtils.read_TYPE_MESSAGE(mem, new BoxHelper()))));
+						this.halpers.Add(ReadUtils.read_TYPE_MESSAGE(mem, new BoxHelper()));
 						break;
 					default://skip unknow field,和wiershark找到位置
 						ReadUtils.skipField(mem, wiretype);

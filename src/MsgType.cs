@@ -28,16 +28,15 @@ namespace net.zaltaro.game.logic.msg
 		{
 			// Reads until len bytes past the starting position are consumed; a len of 0 reads
 			// nothing.
-			int b = (int)mem.Position;
-			while (mem.Position - b < len)
+			int start = (int)mem.Position;
+			while (mem.Position - start < len)
 			{
 				// Each tag packs the field number above the low 3 wire-type bits. For example, 58
 				// gives field 7 with wire type 2.
-				uint o = ReadUtils.read_TYPE_UINT32(mem);
-				int s = (int)o & 7;
-				int v = (int)o >> 3;
-				int x = v;
-				switch (x)
+				uint tag = ReadUtils.read_TYPE_UINT32(mem);
+				int wireType = (int)tag & 7;
+				int fieldNumber = (int)tag >> 3;
+				switch (fieldNumber)
 				{
 					case 1:
 					{
@@ -53,9 +52,9 @@ namespace net.zaltaro.game.logic.msg
 					}
 					default:
 					{
-						ReadUtils.skipField(mem, s);
+						ReadUtils.skipField(mem, wireType);
 						// Unknown fields are logged with their field number.
-						Diagnostics2.Logger.ForwardIfEnabled((this.GetType().Name + "消息解析失败，解析出position=" + v));
+						Diagnostics2.Logger.ForwardIfEnabled((this.GetType().Name + "消息解析失败，解析出position=" + fieldNumber));
 						break;
 					}
 				}
@@ -135,14 +134,13 @@ namespace net.zaltaro.game.logic.msg
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void WriteStream(System.IO.MemoryStream mem, int len)
 		{
-			int b = (int)mem.Position;
-			while (mem.Position - b < len)
+			int start = (int)mem.Position;
+			while (mem.Position - start < len)
 			{
-				uint o = ReadUtils.read_TYPE_UINT32(mem);
-				int s = (int)o & 7;
-				int v = (int)o >> 3;
-				int x = v;
-				switch (x)
+				uint tag = ReadUtils.read_TYPE_UINT32(mem);
+				int wireType = (int)tag & 7;
+				int fieldNumber = (int)tag >> 3;
+				switch (fieldNumber)
 				{
 					case 1:
 					{
@@ -180,7 +178,7 @@ namespace net.zaltaro.game.logic.msg
 					{
 						// Field 7 accepts both the packed form (length-delimited) and one value
 						// per tag. Both forms append, so repeated or mixed occurrences accumulate.
-						if ((s == ((long)(WireType.LENGTH_DELIMITED))))
+						if (wireType == (int)WireType.LENGTH_DELIMITED)
 						{
 							ReadUtils.readPackedRepeatedINT32(mem, this.materialIds);
 						}
@@ -194,7 +192,7 @@ namespace net.zaltaro.game.logic.msg
 					{
 						// Field 8 is read like field 7. materialNum is filled independently, so
 						// its count can differ from materialIds.
-						if ((s == ((long)(WireType.LENGTH_DELIMITED))))
+						if (wireType == (int)WireType.LENGTH_DELIMITED)
 						{
 							ReadUtils.readPackedRepeatedINT32(mem, this.materialNum);
 						}
@@ -221,8 +219,8 @@ namespace net.zaltaro.game.logic.msg
 					}
 					default:
 					{
-						ReadUtils.skipField(mem, s);
-						Diagnostics2.Logger.ForwardIfEnabled((this.GetType().Name + "消息解析失败，解析出position=" + v));
+						ReadUtils.skipField(mem, wireType);
+						Diagnostics2.Logger.ForwardIfEnabled((this.GetType().Name + "消息解析失败，解析出position=" + fieldNumber));
 						break;
 					}
 				}

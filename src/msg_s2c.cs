@@ -56,10 +56,10 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
-						guestIndex =  (int) ReadUtils.read_TYPE_INT32(mem);
+						guestIndex = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 2:
-						pos =  (int) ReadUtils.read_TYPE_INT32(mem);
+						pos = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
 						ReadUtils.skipField(mem, wire);
@@ -117,10 +117,10 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
-						boxId =  (int) ReadUtils.read_TYPE_INT32(mem);
+						boxId = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 2:
-						changeNum =  (int) ReadUtils.read_TYPE_INT32(mem);
+						changeNum = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 3:
 						ReadUtils.skipField(mem, wire);
@@ -172,7 +172,7 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
-						boxId =  (int) ReadUtils.read_TYPE_INT32(mem);
+						boxId = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 2:
 						ReadUtils.skipField(mem, wire);
@@ -228,13 +228,13 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
-						boxId =  (int) ReadUtils.read_TYPE_INT32(mem);
+						boxId = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 2:
-						selectNum =  (int) ReadUtils.read_TYPE_INT32(mem);
+						selectNum = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 3:
-						itemIdx =  (int) ReadUtils.read_TYPE_INT32(mem);
+						itemIdx = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
 						ReadUtils.skipField(mem, wire);
@@ -319,61 +319,61 @@ namespace net.zaltaro.game.logic.msg
 				// Field numbers 4, 5 and 10 have no case here and go to the default branch.
 				switch (fieldId) {
 									case 1:
-						uid =  (string) ReadUtils.read_TYPE_STRING(mem);
+						uid = ReadUtils.read_TYPE_STRING(mem);
 						break;
 					case 2:
-						nickName =  (string) ReadUtils.read_TYPE_STRING(mem);
+						nickName = ReadUtils.read_TYPE_STRING(mem);
 						break;
 					case 3:
-						level =  (uint) ReadUtils.read_TYPE_UINT32(mem);
+						level = ReadUtils.read_TYPE_UINT32(mem);
 						break;
 					case 6:
-						canpick =  (bool) ReadUtils.read_TYPE_BOOL(mem);
+						canpick = ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					case 7:
-						openid =  (string) ReadUtils.read_TYPE_STRING(mem);
+						openid = ReadUtils.read_TYPE_STRING(mem);
 						break;
 					case 8:
-						headurl =  (string) ReadUtils.read_TYPE_STRING(mem);
+						headurl = ReadUtils.read_TYPE_STRING(mem);
 						break;
 					case 9:
-						friendtype =  (int) ReadUtils.read_TYPE_INT32(mem);
+						friendtype = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 11:
-						isYellowDmd =  (bool) ReadUtils.read_TYPE_BOOL(mem);
+						isYellowDmd = ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					case 12:
-						isYellowDmdYear =  (bool) ReadUtils.read_TYPE_BOOL(mem);
+						isYellowDmdYear = ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					case 13:
-						YellowDmdLvl =  (int) ReadUtils.read_TYPE_INT32(mem);
+						YellowDmdLvl = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 14:
-						canHire =  (bool) ReadUtils.read_TYPE_BOOL(mem);
+						canHire = ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					case 15:
-						guestNum =  (int) ReadUtils.read_TYPE_INT32(mem);
+						guestNum = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 16:
-						lastUpdate =  (Int64Parts) ReadUtils.read_TYPE_INT64(mem);
+						lastUpdate = ReadUtils.read_TYPE_INT64(mem);
 						break;
 					case 17:
-						billboardCount =  (int) ReadUtils.read_TYPE_INT32(mem);
+						billboardCount = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 18:
-						randomEvent =  (int) ReadUtils.read_TYPE_INT32(mem);
+						randomEvent = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 19:
-						isNewFriend =  (bool) ReadUtils.read_TYPE_BOOL(mem);
+						isNewFriend = ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					case 20:
-						exp =  (int) ReadUtils.read_TYPE_INT32(mem);
+						exp = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 21:
-						canFortuneSteal =  (bool) ReadUtils.read_TYPE_BOOL(mem);
+						canFortuneSteal = ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					case 22:
-						hasSteal =  (bool) ReadUtils.read_TYPE_BOOL(mem);
+						hasSteal = ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					default:
 						ReadUtils.skipField(mem, wire);
@@ -443,38 +443,38 @@ namespace net.zaltaro.game.logic.msg
 				// Field numbers 3, 6, 8 and 9 have no case here and go to the default branch.
 				switch (fieldId) {
 									case 1:
-						id =  (int) ReadUtils.read_TYPE_INT32(mem);
+						id = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 2:
-						starlevel =  (int) ReadUtils.read_TYPE_INT32(mem);
+						starlevel = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 4:
-						speed =  (int) ReadUtils.read_TYPE_INT32(mem);
+						speed = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 5:
 						// Each occurrence of field 5 appends one NeedItem, in the order received.
-						needitem.Add ((NeedItem)  ReadUtils.read_TYPE_MESSAGE(mem, new NeedItem()));
+						needitem.Add(ReadUtils.read_TYPE_MESSAGE(mem, new NeedItem()));
 						break;
 					case 7:
-						style =  (int) ReadUtils.read_TYPE_INT32(mem);
+						style = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 10:
-						suittype =  (int) ReadUtils.read_TYPE_INT32(mem);
+						suittype = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 11:
-						typeid =  (int) ReadUtils.read_TYPE_INT32(mem);
+						typeid = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 12:
-						pathId =  (int) ReadUtils.read_TYPE_INT32(mem);
+						pathId = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 13:
-						specialType =  (int) ReadUtils.read_TYPE_INT32(mem);
+						specialType = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 14:
-						successBuy =  (int) ReadUtils.read_TYPE_INT32(mem);
+						successBuy = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 15:
-						successExp =  (int) ReadUtils.read_TYPE_INT32(mem);
+						successExp = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
 						ReadUtils.skipField(mem, wire);
@@ -524,10 +524,10 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
-						guestInfo.Add((GuestUnLockInfo) ReadUtils.read_TYPE_MESSAGE(mem, new GuestUnLockInfo()));
+						guestInfo.Add(ReadUtils.read_TYPE_MESSAGE(mem, new GuestUnLockInfo()));
 						break;
 					case 2:
-						mapId =  (int) ReadUtils.read_TYPE_INT32(mem);
+						mapId = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
 						ReadUtils.skipField(mem, wire);
@@ -566,10 +566,10 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
-						guestStyle =  (int) ReadUtils.read_TYPE_INT32(mem);
+						guestStyle = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 2:
-						guestName =  (string) ReadUtils.read_TYPE_STRING(mem);
+						guestName = ReadUtils.read_TYPE_STRING(mem);
 						break;
 					case 3:
 						// Each occurrence of field 3 appends one value, so repeated requirements
@@ -577,7 +577,7 @@ namespace net.zaltaro.game.logic.msg
 						needType.Add ((int)  ReadUtils.read_TYPE_INT32(mem));
 						break;
 					case 4:
-						unlockType =  (int) ReadUtils.read_TYPE_INT32(mem);
+						unlockType = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
 						ReadUtils.skipField(mem, wire);
@@ -622,32 +622,32 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
-						id =  (string) ReadUtils.read_TYPE_STRING(mem);
+						id = ReadUtils.read_TYPE_STRING(mem);
 						break;
 					case 2:
-						guestIndex =  (int) ReadUtils.read_TYPE_INT32(mem);
+						guestIndex = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 3:
 						// Each occurrence of field 3 appends one AwardItem, in the order received.
-						awardCur.Add ((AwardItem)  ReadUtils.read_TYPE_MESSAGE(mem, new AwardItem()));
+						awardCur.Add(ReadUtils.read_TYPE_MESSAGE(mem, new AwardItem()));
 						break;
 					case 4:
-						nextTime =  (int) ReadUtils.read_TYPE_INT32(mem);
+						nextTime = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 5:
-						lastTime =  (int) ReadUtils.read_TYPE_INT32(mem);
+						lastTime = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 6:
-						intervalTime =  (int) ReadUtils.read_TYPE_INT32(mem);
+						intervalTime = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 7:
-						cnt =  (int) ReadUtils.read_TYPE_INT32(mem);
+						cnt = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 8:
-						maxCnt =  (int) ReadUtils.read_TYPE_INT32(mem);
+						maxCnt = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 9:
-						allTime =  (int) ReadUtils.read_TYPE_INT32(mem);
+						allTime = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					default:
 						ReadUtils.skipField(mem, wire);
@@ -706,37 +706,37 @@ namespace net.zaltaro.game.logic.msg
 
 				switch (fieldId) {
 									case 1:
-						id =  (string) ReadUtils.read_TYPE_STRING(mem);
+						id = ReadUtils.read_TYPE_STRING(mem);
 						break;
 					case 2:
-						propid =  (int) ReadUtils.read_TYPE_INT32(mem);
+						propid = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 3:
-						posX =  (int) ReadUtils.read_TYPE_INT32(mem);
+						posX = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 4:
-						posY =  (int) ReadUtils.read_TYPE_INT32(mem);
+						posY = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 5:
-						direction =  (int) ReadUtils.read_TYPE_INT32(mem);
+						direction = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 6:
-						goodsid =  (int) ReadUtils.read_TYPE_INT32(mem);
+						goodsid = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 7:
-						goodscount =  (int) ReadUtils.read_TYPE_INT32(mem);
+						goodscount = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 8:
-						goodsmoney =  (int) ReadUtils.read_TYPE_INT32(mem);
+						goodsmoney = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 9:
-						levelingUpTo =  (int) ReadUtils.read_TYPE_INT32(mem);
+						levelingUpTo = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 10:
-						leftSecond =  (int) ReadUtils.read_TYPE_INT32(mem);
+						leftSecond = ReadUtils.read_TYPE_INT32(mem);
 						break;
 					case 11:
-						timeLimited =  (bool) ReadUtils.read_TYPE_BOOL(mem);
+						timeLimited = ReadUtils.read_TYPE_BOOL(mem);
 						break;
 					case 12:
 						// Each occurrence of field 12 appends one material id, in the order
