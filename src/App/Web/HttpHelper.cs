@@ -17,21 +17,19 @@ namespace App.Web
         /// </summary>
         public static HTTPResult DownloadPage(string url)
         {
-            System.Net.WebClient wz = new System.Net.WebClient();
-            byte[] array = wz.DownloadData(url);
+            System.Net.WebClient client = new System.Net.WebClient();
+            byte[] array = client.DownloadData(url);
             HTTPResult rs = new HTTPResult();
             // Each line of this header holds a name=value pair before its first ';'. For example
             // "a=1; x=y" stores a -> 1. A line with no '=' is skipped, and a repeated name keeps
             // its last value.
-            string allCookies = wz.ResponseHeaders.Get(EmbeddedTitleDecoder.DecodeResourceTitle(356203218, 1628912590, 2082854850));
-            if (allCookies != null && allCookies.Trim().Length > 0)
+            string header = client.ResponseHeaders.Get(EmbeddedTitleDecoder.DecodeResourceTitle(356203218, 1628912590, 2082854850));
+            if (header != null && header.Trim().Length > 0)
             {
-                char[] spiltchars = { '\n' };
-                string[] cookkes = allCookies.Split(spiltchars);
-                for (int i = 0; i < cookkes.Length; i++)
+                string[] lines = header.Split('\n');
+                for (int i = 0; i < lines.Length; i++)
                 {
-                    char[] splitssss = { ';' };
-                    string[] sp = cookkes[i].Split(splitssss);
+                    string[] sp = lines[i].Split(';');
                     string[] pair = sp[0].Split('=');
                     if (pair.Length >= 2)
                         rs.allCookies[pair[0]] = pair[1];
@@ -47,32 +45,32 @@ namespace App.Web
         /// </summary>
         public static HTTPResult PostForm(string url, System.Collections.Hashtable cookies, NameValueCollection formValues)
         {
-            System.Net.WebClient wz = new System.Net.WebClient();
+            System.Net.WebClient client = new System.Net.WebClient();
 
             if (cookies != null && cookies.Count > 0)
             {
-                string cookiee = EmbeddedTitleDecoder.DecodeResourceTitle(1949671835, 1628912144, 2082854870);
+                string cookieHeader = EmbeddedTitleDecoder.DecodeResourceTitle(1949671835, 1628912144, 2082854870);
 
-                IEnumerator iee = cookies.Keys.GetEnumerator();
-                while (iee.MoveNext())
+                IEnumerator enumerator = cookies.Keys.GetEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    string key = (string)iee.Current;
+                    string key = (string)enumerator.Current;
                     string value = (string)cookies[key];
-                    cookiee = cookiee + key + EmbeddedTitleDecoder.DecodeResourceTitle(1385586801, 1628912146, 2082854868) + value + EmbeddedTitleDecoder.DecodeResourceTitle(541799618, 1628912150, 2082854866);
+                    cookieHeader = cookieHeader + key + EmbeddedTitleDecoder.DecodeResourceTitle(1385586801, 1628912146, 2082854868) + value + EmbeddedTitleDecoder.DecodeResourceTitle(541799618, 1628912150, 2082854866);
                 }
                 // Every pair ends with a one-character terminator. The last one is cut so the
                 // header does not end with it.
-                cookiee = cookiee.Substring(0, cookiee.Length - 1);
+                cookieHeader = cookieHeader.Substring(0, cookieHeader.Length - 1);
 
-                wz.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(522273894, 1628912134, 2082854854) + cookiee);
+                client.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(522273894, 1628912134, 2082854854) + cookieHeader);
             }
 
-            wz.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(73374125, 1628912250, 2082854850));
-            wz.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(656343806, 1628912196, 2082854908));
-            wz.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(1410239005, 1628912480, 2082854666));
-            wz.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(843651957, 1628912464, 2082854854) + AppConfig.TitleText);
-            wz.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(886350656, 1628912548, 2082854882));
-            wz.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(830766770, 1628912514, 2082854856));
+            client.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(73374125, 1628912250, 2082854850));
+            client.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(656343806, 1628912196, 2082854908));
+            client.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(1410239005, 1628912480, 2082854666));
+            client.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(843651957, 1628912464, 2082854854) + AppConfig.TitleText);
+            client.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(886350656, 1628912548, 2082854882));
+            client.Headers.Add(EmbeddedTitleDecoder.DecodeResourceTitle(830766770, 1628912514, 2082854856));
 
             // UploadValues rejects null, so a missing form becomes an empty one.
             if (formValues == null)
@@ -80,38 +78,35 @@ namespace App.Web
                 formValues = new System.Collections.Specialized.NameValueCollection();
             }
 
-            byte[] array;
-            array = wz.UploadValues(url, formValues);
+            byte[] array = client.UploadValues(url, formValues);
 
             HTTPResult rs = new HTTPResult();
             string body = Encoding.UTF8.GetString(array);
             // Without this header the result holds the body and its bytes, with no cookies.
-            string responseCookie = wz.ResponseHeaders.Get(EmbeddedTitleDecoder.DecodeResourceTitle(2085033263, 1628912630, 2082854850));
+            string responseCookie = client.ResponseHeaders.Get(EmbeddedTitleDecoder.DecodeResourceTitle(2085033263, 1628912630, 2082854850));
             if (responseCookie == null)
             {
                 rs.b = array;
                 rs.result = body;
                 return rs;
             }
-            char[] splittts = { ';' };
-            string[] cookss = responseCookie.Split(splittts);
-            for (int i = 0; i < cookss.Length; i++)
+            string[] pieces = responseCookie.Split(';');
+            for (int i = 0; i < pieces.Length; i++)
             {
-                char[] zhengz = { '=' };
                 // Only the text between the first and second '=' is kept, so "k=a=b" stores k ->
                 // a. Pieces without '=' are skipped.
-                string[] f1 = cookss[i].Split(zhengz);
-                f1[0] = f1[0].Trim();
+                string[] pair = pieces[i].Split('=');
+                pair[0] = pair[0].Trim();
                 // Names starting with any of the three decoded prefixes are dropped. A name with
                 // the fourth prefix loses its first character.
-                if (f1[0].Trim().Length > 0 && !f1[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1003275754, 1628912612, 2082854872)) && !f1[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(732408812, 1628912620, 2082854878)) && !f1[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1702316978, 1628912600, 2082854874)))
+                if (pair[0].Trim().Length > 0 && !pair[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1003275754, 1628912612, 2082854872)) && !pair[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(732408812, 1628912620, 2082854878)) && !pair[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1702316978, 1628912600, 2082854874)))
                 {
-                    if (f1[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1858550413, 1628912602, 2082854868)))
+                    if (pair[0].StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1858550413, 1628912602, 2082854868)))
                     {
-                        f1[0] = f1[0].Substring(1);
+                        pair[0] = pair[0].Substring(1);
                     }
-                    if (f1.Length >= 2)
-                        rs.allCookies[f1[0]] = f1[1];
+                    if (pair.Length >= 2)
+                        rs.allCookies[pair[0]] = pair[1];
                 }
             }
             rs.b = array;
@@ -171,15 +166,15 @@ namespace App.Web
             }
             if (isPost)
             {
-                Stream tStream = httpWReq.GetRequestStream();
+                Stream requestStream = httpWReq.GetRequestStream();
                 // parameters must be non-null when isPost is true. It is sent as UTF-8.
-                byte[] bbf = Encoding.UTF8.GetBytes(parameters);
-                tStream.Write(bbf, 0, bbf.Length);
-                tStream.Close();
+                byte[] body = Encoding.UTF8.GetBytes(parameters);
+                requestStream.Write(body, 0, body.Length);
+                requestStream.Close();
             }
             System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)httpWReq.GetResponse();
             Stream stream = response.GetResponseStream();
-            MemoryStream mms = new MemoryStream();
+            MemoryStream received = new MemoryStream();
             // One buffer of 20725760 bytes, about 19.8 MiB, is allocated per call. Reading stops
             // when Read returns 0.
             byte[] buff = new byte[20725760];
@@ -192,36 +187,35 @@ namespace App.Web
                 }
                 if (count > 0)
                 {
-                    mms.Write(buff, 0, count);
+                    received.Write(buff, 0, count);
                 }
             }
             stream.Close();
             response.Close();
-            byte[] ee = mms.ToArray();
-            HTTPResult rdd = new HTTPResult();
-            rdd.result = System.Text.Encoding.UTF8.GetString(ee);
-            rdd.b = ee;
+            byte[] bytes = received.ToArray();
+            HTTPResult rs = new HTTPResult();
+            rs.result = System.Text.Encoding.UTF8.GetString(bytes);
+            rs.b = bytes;
             for (int i = 0; i < response.Cookies.Count; i++)
             {
                 System.Net.Cookie cookieItem = response.Cookies[i];
-                rdd.allCookies[cookieItem.Name] = cookieItem.Value;
+                rs.allCookies[cookieItem.Name] = cookieItem.Value;
             }
             // Any failure while parsing the raw header is swallowed. Cookies added before the
             // failure stay in the result. A piece without '=' is skipped, and a repeated name
             // keeps its last value.
             try
             {
-                string sel = response.Headers[EmbeddedTitleDecoder.DecodeResourceTitle(1053359702, 1628912080, 2082854850)];
-                if (sel != null)
+                string header = response.Headers[EmbeddedTitleDecoder.DecodeResourceTitle(1053359702, 1628912080, 2082854850)];
+                if (header != null)
                 {
-                    string[] selType = { EmbeddedTitleDecoder.DecodeResourceTitle(375515636, 1628912084, 2082854866) };
+                    string[] separator = { EmbeddedTitleDecoder.DecodeResourceTitle(375515636, 1628912084, 2082854866) };
                     // Empty pieces are dropped. Names are compared in upper case, so the prefix
                     // filter ignores case.
-                    string[] parts = sel.Split(selType, System.StringSplitOptions.RemoveEmptyEntries);
+                    string[] parts = header.Split(separator, System.StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < parts.Length; i++)
                     {
-                        char[] equalsSplit = { '=' };
-                        string[] pair = parts[i].Split(equalsSplit);
+                        string[] pair = parts[i].Split('=');
                         pair[0] = pair[0].Trim();
                         if (pair.Length >= 2 && pair[0].Trim().Length > 0 && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1119693936, 1628912066, 2082854872)) && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1970558016, 1628912074, 2082854878)) && !pair[0].ToUpper().StartsWith(EmbeddedTitleDecoder.DecodeResourceTitle(1576513774, 1628912182, 2082854874)))
                         {
@@ -248,14 +242,14 @@ namespace App.Web
                             {
                                 value = pair[1];
                             }
-                            rdd.allCookies[name] = value;
+                            rs.allCookies[name] = value;
                         }
                     }
                 }
             }
             catch { }
 
-            return rdd;
+            return rs;
         }
     }
 }
