@@ -29,7 +29,7 @@ namespace GameClient2
 		/// Rebuilds both guest lists from the current session. Any exception is swallowed, so a
 		/// failed lookup leaves the lists filled only up to the failing row.
 		/// </summary>
-		private void RefreshGuestLists(object b, LinkLabelLinkClickedEventArgs o)
+		private void RefreshGuestLists(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			try{		
 				GameState ctl=SessionState.GetState(CurrentAccount);
@@ -106,11 +106,11 @@ namespace GameClient2
 			catch{}
 		}
 
-		private void HandleUnusedClick(object b, EventArgs o)
+		private void HandleUnusedClick(object sender, EventArgs e)
 		{
 		}
 
-		private void SaveMapFile(object b, EventArgs o)
+		private void SaveMapFile(object sender, EventArgs e)
 		{ //保存
 			try{
 				if(this.MapFileTitleTextBox.Text.Trim().Length==0){
@@ -179,7 +179,7 @@ namespace GameClient2
 			}
 		}
 
-		private void LoadAndRenderMap(object b, EventArgs o)
+		private void LoadAndRenderMap(object sender, EventArgs e)
 		{ //导入关卡
 			try{
 				

@@ -78,7 +78,7 @@ namespace GameClient2
 						// grid.
 						if (!OccupiedCells.Contains(c) && c.y>=0 && c.x<GridColumns && c.x>=0)
 						{
-							if (top!=1)// J not go back
+							if (top!=1)// do not reverse the last move
 							{
 
 								// Stepping onto a cell already walked means the path loops, so the
@@ -97,8 +97,8 @@ namespace GameClient2
 								// Screen x is mirrored. With GridColumns=10, CellWidth=40 and x=2,
 								// px is 7*40+8=288, and the dot is drawn at 292 with a width of
 								// 24.
-								int px=(GridColumns-1-now.x)*CellWidth+8+0;
-								int py=now.y*CellHeight+8+0;
+								int px=(GridColumns-1-now.x)*CellWidth+8;
+								int py=now.y*CellHeight+8;
 
 								Canvas.FillEllipse(Brushes.Green,px+4,py+4,CellWidth-16,CellHeight-16);
 								used.Add(c);
@@ -114,7 +114,7 @@ namespace GameClient2
 						c.y=now.y-1;
 						if (!OccupiedCells.Contains(c) && c.y>=0 && c.x<GridColumns)
 						{
-							if (top!=2)// J not go back
+							if (top!=2)// do not reverse the last move
 							{
 
 								if (used.Contains(c))
@@ -128,8 +128,8 @@ namespace GameClient2
 								now.x=c.x;
 								now.y=c.y;
 
-								int px=(GridColumns-1-now.x)*CellWidth+8+0;
-								int py=now.y*CellHeight+8+0;
+								int px=(GridColumns-1-now.x)*CellWidth+8;
+								int py=now.y*CellHeight+8;
 
 								Canvas.FillEllipse(Brushes.Green,px+4,py+4,CellWidth-16,CellHeight-16);
 								used.Add(c);
@@ -144,7 +144,7 @@ namespace GameClient2
 						c.y=now.y;
 						if (!OccupiedCells.Contains(c) && c.y>=0 && c.x<GridColumns && c.x>=0)
 						{
-							if (top!=3)// J not go back
+							if (top!=3)// do not reverse the last move
 							{
 
 								if (used.Contains(c))
@@ -158,8 +158,8 @@ namespace GameClient2
 								now.x=c.x;
 								now.y=c.y;
 
-								int px=(GridColumns-1-now.x)*CellWidth+8+0;
-								int py=now.y*CellHeight+8+0;
+								int px=(GridColumns-1-now.x)*CellWidth+8;
+								int py=now.y*CellHeight+8;
 
 								Canvas.FillEllipse(Brushes.Green,px+4,py+4,CellWidth-16,CellHeight-16);
 								used.Add(c);
@@ -175,7 +175,7 @@ namespace GameClient2
 						c.y=now.y+1;
 						if (!OccupiedCells.Contains(c) && c.y>=0 && c.y<GridRows && c.x<GridColumns && c.x>=0)
 						{
-							if (top!=0)// J not go back
+							if (top!=0)// do not reverse the last move
 							{
 
 								if (used.Contains(c))
@@ -189,8 +189,8 @@ namespace GameClient2
 								now.x=c.x;
 								now.y=c.y;
 
-								int px=(GridColumns-1-now.x)*CellWidth+8+0;
-								int py=now.y*CellHeight+8+0;
+								int px=(GridColumns-1-now.x)*CellWidth+8;
+								int py=now.y*CellHeight+8;
 
 								Canvas.FillEllipse(Brushes.Green,px+4,py+4,CellWidth-16,CellHeight-16);
 								used.Add(c);
@@ -210,8 +210,8 @@ namespace GameClient2
 					MessageBox.Show(ResourceStrings.ReadResourceString(55956276, 923011093, 476872049)) ;
 				}
 
-				// Puts the text 26 px below the grid. With CellHeight=40 and GridRows=10 that is
-				// y=426.
+				// Puts the text 26 px below the grid. With CellHeight=30 and GridRows=10 that is
+				// y=326.
 				int textY=CellHeight*GridRows+26;
 				Font font=new Font(ResourceStrings.ReadResourceString(1012373957, 923011089, 476872059),9f,FontStyle.Regular);
 				Canvas.DrawString(ResourceStrings.ReadResourceString(134438010, 923011077, 476872051)+count,font,Brushes.Red,200f,(float)textY);
@@ -689,7 +689,7 @@ namespace GameClient2
 		{
 			try
 			{
-				// columnSorter is shared by all four lists. A click toggles the order whenever
+				// columnSorter is shared by all the sorted lists. A click toggles the order whenever
 				// this column index was the last one sorted, in any of the lists. Any other column
 				// starts ascending.
 				if (e.Column == columnSorter.SortColumn)

@@ -1,6 +1,7 @@
 // A stand-in for the game's server, which is not rebuilt: a small HttpListener program on
 // 127.0.0.1 that keeps each account in memory (a new one starts with the shop of seed.txt
-// beside the program) and answers GameClient2's requests in the framing of the project notes.
+// beside the program) and answers GameClient2's requests in the framing described in
+// ConnectionManager.
 // Run: mono GameServer.exe PORT
 using System;
 using System.Collections;
