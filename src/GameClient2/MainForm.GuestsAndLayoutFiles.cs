@@ -32,13 +32,13 @@ namespace GameClient2
 		private void RefreshGuestLists(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			try{		
-				GameState ctl=SessionState.GetState(CurrentAccount);
+				GameState state=SessionState.GetState(CurrentAccount);
 		
 
 			this.ActiveGuestList.Items.Clear();
 			this.SpecialGuestList.Items.Clear();
-			for(int i=0; i<ctl.SpecialGuests.specialinfo.Count; i++){
-				SpecialGuestInfo bsg=(SpecialGuestInfo)ctl.SpecialGuests.specialinfo[i];
+			for(int i=0; i<state.SpecialGuests.specialinfo.Count; i++){
+				SpecialGuestInfo bsg=(SpecialGuestInfo)state.SpecialGuests.specialinfo[i];
 				ListViewItem item=this.SpecialGuestList.Items.Add(""+(i+1));
 				int star=bsg.starLvl;
 				int style=bsg.style;
@@ -47,7 +47,7 @@ namespace GameClient2
 				if(star>5){
 					star=5;
 				}
-				PlayerInfo gi=DataCache.FindSpecialGuest(ctl.Level, bsg.mapId, star, style);
+				PlayerInfo gi=DataCache.FindSpecialGuest(state.Level, bsg.mapId, star, style);
 				item.SubItems.Add(gi.Name);
 				item.SubItems.Add(bsg.state==0?"售出":"保留");
 				item.SubItems.Add(""+(bsg.mapId+1));
@@ -83,10 +83,10 @@ namespace GameClient2
 					item.SubItems.Add("赠送力+"+gi.Tokens);
 				}
 			}
-			for(int i=0; i<ctl.ActiveGuests.randGuest.Count; i++){
+			for(int i=0; i<state.ActiveGuests.randGuest.Count; i++){
 				// randGuest and randGuestState are parallel lists read at the same index i.
-				int k=(int)ctl.ActiveGuests.randGuest[i];
-				int v=(int)ctl.ActiveGuests.randGuestState[i];
+				int k=(int)state.ActiveGuests.randGuest[i];
+				int v=(int)state.ActiveGuests.randGuestState[i];
 				PlayerInfo gi=(PlayerInfo)DataCache.GuestsById[k];
 					
 				ListViewItem item=this.ActiveGuestList.Items.Add(""+(i+1));
@@ -117,9 +117,9 @@ namespace GameClient2
 					MessageBox.Show("请输入存档的标题");
 					return;
 				}
-				GameState ctl=SessionState.GetState(CurrentAccount);
+				GameState state=SessionState.GetState(CurrentAccount);
 				int idx=this.MapSelector.SelectedIndex;
-				MseMapInfo mi=(MseMapInfo)ctl.VisitTable[idx];
+				MseMapInfo mi=(MseMapInfo)state.VisitTable[idx];
 				string content="";
 				int itemNum=0;
 				for(int i=0; i<mi.items.Count; i++){

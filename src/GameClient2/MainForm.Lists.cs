@@ -21,12 +21,12 @@ namespace GameClient2
 			if(CurrentAccount==null){
 				return;
 			}
-			GameState ctl=SessionState.GetState(CurrentAccount);
-			if(ctl.BagInfo==null){
+			GameState state=SessionState.GetState(CurrentAccount);
+			if(state.BagInfo==null){
 				return;
 			}
-			for(int i=0; i<ctl.BagInfo.goods.Count; i++){
-				BagItem bag=(BagItem)ctl.BagInfo.goods[i];
+			for(int i=0; i<state.BagInfo.goods.Count; i++){
+				BagItem bag=(BagItem)state.BagInfo.goods[i];
 				StatsRecord pi=(StatsRecord)DataCache.GoodsById[bag.typeid];
 				ListViewItem item=BagListView.Items.Add(""+(i+1));
 				item.SubItems.Add(pi==null?"":pi.Title);
@@ -80,8 +80,8 @@ namespace GameClient2
 			if(CurrentAccount==null){
 				return;
 			}
-			GameState ctl=SessionState.GetState(CurrentAccount);
-			MseMapInfo mi=(MseMapInfo)ctl.VisitTable[MapItemsMapSelector.SelectedIndex];
+			GameState state=SessionState.GetState(CurrentAccount);
+			MseMapInfo mi=(MseMapInfo)state.VisitTable[MapItemsMapSelector.SelectedIndex];
 			if(mi==null){
 				return;
 			}
@@ -126,8 +126,8 @@ namespace GameClient2
 			if(CurrentAccount==null){
 				return;
 			}
-			GameState ctl=SessionState.GetState(CurrentAccount);
-			MessageBox.Show("名称:"+ctl.Name+"\r\n等级:"+ctl.Level+"\r\n金钱:"+ctl.Money);
+			GameState state=SessionState.GetState(CurrentAccount);
+			MessageBox.Show("名称:"+state.Name+"\r\n等级:"+state.Level+"\r\n金钱:"+state.Money);
 		}
 	}
 }

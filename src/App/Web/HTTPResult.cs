@@ -6,7 +6,7 @@ namespace App.Web
     class HTTPResult
     {
         public Hashtable allCookies = new Hashtable();
-        public byte[] b;
+        public byte[] bytes;
         public string result;
     }
 }

@@ -35,7 +35,7 @@ namespace App.Web
                         rs.allCookies[pair[0]] = pair[1];
                 }
             }
-            rs.b = array;
+            rs.bytes = array;
             return rs;
         }
 
@@ -86,7 +86,7 @@ namespace App.Web
             string responseCookie = client.ResponseHeaders.Get(EmbeddedTitleDecoder.DecodeResourceTitle(2085033263, 1628912630, 2082854850));
             if (responseCookie == null)
             {
-                rs.b = array;
+                rs.bytes = array;
                 rs.result = body;
                 return rs;
             }
@@ -109,7 +109,7 @@ namespace App.Web
                         rs.allCookies[pair[0]] = pair[1];
                 }
             }
-            rs.b = array;
+            rs.bytes = array;
             rs.result = body;
             return rs;
         }
@@ -195,7 +195,7 @@ namespace App.Web
             byte[] bytes = received.ToArray();
             HTTPResult rs = new HTTPResult();
             rs.result = System.Text.Encoding.UTF8.GetString(bytes);
-            rs.b = bytes;
+            rs.bytes = bytes;
             for (int i = 0; i < response.Cookies.Count; i++)
             {
                 System.Net.Cookie cookieItem = response.Cookies[i];

@@ -48,7 +48,7 @@ namespace App.Net.Transport
 
         private static void Exchange(string qq, string url)
         {
-            MemoryStream replies = new MemoryStream(HttpHelper.DownloadPage(url).b);
+            MemoryStream replies = new MemoryStream(HttpHelper.DownloadPage(url).bytes);
             while (replies.Position < replies.Length)
             {
                 string name = ReadUtils.read_TYPE_STRING(replies);
