@@ -337,9 +337,8 @@ namespace GameClient2
 					int ry=height+10;
 					g.DrawString((mapId+1)+"地图,"+sw+"账号,"+DateUtil.toString(ct), ff, Brushes.Red, rx, ry);
 										
-					ry=height+10;
-					g.DrawString("道具"+appendList.Count+"个", ff, Brushes.Red, 5, ry+16);
-					g.DrawString("最优分"+title, ff, Brushes.Red, 5, ry+32);
+					g.DrawString("道具"+appendList.Count+"个", ff, Brushes.Red, rx, ry+16);
+					g.DrawString("最优分"+title, ff, Brushes.Red, rx, ry+32);
 					
 					//绘制边框线条
 					for(int i=0; i<=maxw; i++){

@@ -214,14 +214,13 @@ namespace GameClient2
 				// y=326.
 				int textY=CellHeight*GridRows+26;
 				Font font=new Font(ResourceStrings.ReadResourceString(1012373957, 923011089, 476872059),9f,FontStyle.Regular);
-				Canvas.DrawString(ResourceStrings.ReadResourceString(134438010, 923011077, 476872051)+count,font,Brushes.Red,200f,(float)textY);
+				Canvas.DrawString(ResourceStrings.ReadResourceString(134438010, 923011077, 476872051)+count,font,Brushes.Red,200f,textY);
 				font.Dispose();
 
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				// Exceptions end the animation with no message.
-				String ee=ex.Message + ex.Source;
 			}	
 		}
 
@@ -615,9 +614,8 @@ namespace GameClient2
 					meet.SubItems.Add(map.Note);
 				}
 			}
-			catch(Exception ee)
+			catch(Exception)
 			{
-				String p=ee.Message+ee.StackTrace;
 			}
 		}
 		#endregion
@@ -847,7 +845,7 @@ namespace GameClient2
 						meet.SubItems.Add(prop.Points+"");
 						// Float division: Points 30 and Tier 4 give 7.5. A Tier of 0 gives
 						// Infinity instead of throwing.
-						float  f=(float)prop.Points/(float)prop.Tier;
+						float  f=(float)prop.Points/prop.Tier;
 						meet.SubItems.Add(f+"");
 					}
 				}
