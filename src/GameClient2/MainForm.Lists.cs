@@ -45,8 +45,8 @@ namespace GameClient2
 			SortByColumn(MapItemList, e.Column);
 		}
 
-		// The pattern of OnGuestDefinitionColumnClick: the same column again reverses the order, another
-		// column sorts ascending; the first column is then renumbered 1..n.
+		// The pattern of OnGuestDefinitionColumnClick: the same column again reverses the order,
+		// another column sorts ascending; the first column is then renumbered 1..n.
 		private void SortByColumn(ListView list, int column)
 		{
 			if(column==columnSorter.SortColumn){
@@ -68,8 +68,8 @@ namespace GameClient2
 		}
 
 		/// <summary>
-		/// Lists the items of the map chosen in MapItemsMapSelector (its index is the map index under which
-		/// VisitTable keeps the account's maps): row number, title, prop type, position,
+		/// Lists the items of the map chosen in MapItemsMapSelector (its index is the map index
+		/// under which VisitTable keeps the account's maps): row number, title, prop type, position,
 		/// direction, the goods on it (title, count, money), item id and its count as SaveMapFile
 		/// writes it (1, 2 with auto-collect, 4 with an extra slot). A map not visited yet, or no
 		/// account, leaves the list empty.
